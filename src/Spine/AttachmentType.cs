@@ -1,0 +1,5 @@
+namespace Spine {
+	public enum AttachmentType {
+		region, boundingbox, mesh, skinnedmesh
+	}
+}
