@@ -251,6 +251,11 @@ public class BauCuaDiaScript : MonoBehaviour
             ));
     }
 
+    public void MoveDiaOutFinished()
+    {
+        ResetDia();
+    }
+
     #endregion show Ketqua
 
     public void ResetDia ()

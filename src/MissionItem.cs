@@ -34,8 +34,8 @@ public class MissionItem : MonoBehaviour {
 	}
 	
 	//set gia tri cho mission
-	public void setMissionItem (UserMission item) {
-		mission = item;
+	public void setMissionItem (UserMission userMission) {
+		mission = userMission;
 		textTit.text = mission.name;
 		textDes.text = mission.des;
 				

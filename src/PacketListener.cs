@@ -1361,7 +1361,7 @@ public class PacketListener
                     {
 						if (UserInfo.Instance != null)
 						{
-							UserInfo.Instance.regisObroTorSuccess(regisResult,uid);
+							UserInfo.Instance.regisMegaIdSuccess(regisResult,uid);
 						}
 					});
 					}

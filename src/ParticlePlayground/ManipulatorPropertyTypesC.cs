@@ -143,7 +143,6 @@ namespace ParticlePlayground
 	/// <summary>
 	/// Method called with a particle event.
 	/// </summary>
-	public delegate void OnPlaygroundParticle (PlaygroundEventParticle particle);
 	
 	#endregion 
 }

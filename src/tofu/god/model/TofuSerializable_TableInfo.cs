@@ -12,7 +12,7 @@ namespace tofu.god.model
 	{
 		public  int id;
 		
-		public tofu.god.TID tid;
+		public TID tid;
 		public  string name;
 		
 		public  int tableType;
@@ -40,7 +40,7 @@ namespace tofu.god.model
 			id = tofu.god.serialization.SerializationUtil.ReadInt(input);
 			// The TID is a nested object carrying its own null marker and end marker; a null
 			// marker leaves tid null.
-			tid = (tofu.god.TID)tofu.god.serialization.SerializationUtil.deserialize(input, typeof(tofu.god.TID)) ;
+			tid = (TID)tofu.god.serialization.SerializationUtil.deserialize(input, typeof(TID)) ;
 			name = tofu.god.serialization.SerializationUtil.ReadString(input);
 			tableType = tofu.god.serialization.SerializationUtil.ReadInt(input);
 			size = tofu.god.serialization.SerializationUtil.ReadInt(input);

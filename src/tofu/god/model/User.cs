@@ -15,7 +15,7 @@ namespace tofu.god.model
 		public  int level = -1;
 		public  int percenExp = -1;
 		public  int avatarId = -1;
-		public tofu.god.TID tid;
+		public TID tid;
 		public  string status = string.Empty;
 
 		public  int gender;
@@ -67,7 +67,7 @@ namespace tofu.god.model
 			percenExp = tofu.god.serialization.SerializationUtil.ReadInt(input);
 			avatarId = tofu.god.serialization.SerializationUtil.ReadInt(input);
 			// This is a nested object with its own markers, sitting between avatarId and status.
-			tid = (tofu.god.TID)tofu.god.serialization.SerializationUtil.deserialize(input, typeof(tofu.god.TID)) ;
+			tid = (TID)tofu.god.serialization.SerializationUtil.deserialize(input, typeof(TID)) ;
 			status = tofu.god.serialization.SerializationUtil.ReadString(input);
 			gender = tofu.god.serialization.SerializationUtil.ReadInt(input);
 			phone = tofu.god.serialization.SerializationUtil.ReadString(input);

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BingoThongBaoSoTrungThuong : MonoBehaviour
+{
+	public void setup (int number)
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ConfigSQL {
+
+	/// <summary>
+	/// The data folder of the client's files.
+	/// </summary>
+	public static string htap {
+		get { return Application.persistentDataPath; }
+	}
+}

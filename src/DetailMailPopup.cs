@@ -1,0 +1,9 @@
+using UnityEngine;
+using tofu.god.model;
+
+public class DetailMailPopup : MonoBehaviour
+{
+	public void ShowDetailMail (Mail mail)
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using tofu.god.model;
+
+public class InfoUserPopup : MonoBehaviour
+{
+	public void setUserInfo (UserInfoModel userInfo)
+	{
+	}
+}

@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+using tofu.god.model;
+
+/// <summary>
+/// The game's side of the native bridge, on this machine: device info, brightness, links and SMS
+/// (logged), gallery and missions (nothing to open here).
+/// </summary>
+public class PluginAPI : MonoBehaviour {
+
+	private static PluginAPI instance;
+	public static PluginAPI Instance {
+		get { return instance; }
+	}
+
+	private float brightness = 1f;
+
+	void Awake () {
+		if (instance != null) {
+			Destroy (instance.gameObject);
+		}
+		instance = this;
+		DontDestroyOnLoad (gameObject);
+		if (PlayerPrefs.HasKey (Config.BRIGHTNESS)) {
+			brightness = PlayerPrefs.GetFloat (Config.BRIGHTNESS);
+		}
+		// platform@device@client version@os@device id@package@channel@ref code@language
+		Config.ClientInfo = Application.platform + "@" + Environment.MachineName + "@212@" + Environment.OSVersion + "@"
+			+ Environment.MachineName + "@game.client@" + Config.ChanelId + "@" + Config.RefCode + "@" + Config.language;
+	}
+
+	public void setBrightness (float value) {
+		brightness = value;
+	}
+
+	public float getBrightness () {
+		return brightness;
+	}
+
+	public void Vibrate () {
+	}
+
+	public void OpenURL (string url) {
+		Application.OpenURL (url);
+	}
+
+	public void MessageComposer (string to, string content) {
+		Debug.Log ("SMS to " + to + ": " + content);
+	}
+
+	public void GetImageFromGallery () {
+		Debug.Log ("GetImageFromGallery: no gallery on this machine");
+	}
+
+	public void MissionLikeFanPage () {
+		Debug.Log ("MissionLikeFanPage");
+	}
+
+	public void MissionVote () {
+		Debug.Log ("MissionVote");
+	}
+
+	public void MissionShare () {
+		Debug.Log ("MissionShare");
+	}
+
+	public void TrackPayment (Payment payment) {
+		Debug.Log ("TrackPayment " + payment);
+	}
+
+	public void requestNruInfo () {
+		ClientRequest.SendNruInfo (Application.platform.ToString (), Environment.MachineName, string.Empty, string.Empty);
+	}
+}

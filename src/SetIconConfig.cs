@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SetIconConfig : MonoBehaviour
+{
+	public void ReSet ()
+	{
+	}
+}

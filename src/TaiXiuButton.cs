@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class TaiXiuButton : MonoBehaviour
+{
+	private static TaiXiuButton instance;
+
+	public static TaiXiuButton Instance {
+		get {
+			return instance;
+		}
+	}
+
+	void Awake ()
+	{
+		if (instance != null)
+			GameObject.Destroy (instance.gameObject);
+		instance = this;
+	}
+
+	void OnDestroy ()
+	{
+		instance = null;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using tofu.god.model;
+
+public class VipItemGame : MonoBehaviour
+{
+	public void SetVipItem (ShopItem shopItem)
+	{
+	}
+}

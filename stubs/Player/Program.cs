@@ -1,0 +1,172 @@
+// The start: stands in for the Unity player. It builds the first scene (the kept managers the game expects
+// from it), loads "MSplash", runs frames and reads typed commands from standard input in place of touches.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Player
+{
+    static readonly Type[] keptManagers = {
+        typeof(LockScene), typeof(ThreadControl), typeof(EnergyCount), typeof(SoundManager), typeof(Toat), typeof(Toat2),
+        typeof(ThongBao), typeof(ThongBaoDisConnect), typeof(DestroyThread), typeof(LoadAssetFromAssetBundle),
+        typeof(PluginAPI), typeof(App360Plugin)
+    };
+
+    public static void Start(string ip, string port, string dataPath)
+    {
+        Host.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+        Host.PersistentDataPath = dataPath;
+        Directory.CreateDirectory(dataPath);
+        // Scenes whose root is not the class named like them (design.md: the start lists them).
+        Host.SceneRoots["TienLenMienNamScreen"] = new[] { typeof(TienLenBaseScreen), typeof(TienLenMienNamScreen) };
+        Host.SceneRoots["TienLenMienNamDemLaScreen"] = new[] { typeof(TienLenBaseScreen), typeof(TienLenMienNamDemLaScreen) };
+        Host.SceneRoots["TienLenMienBacScreen"] = new[] { typeof(TienLenBaseScreen) };
+        Host.SceneRoots["XamScreen"] = new[] { typeof(TienLenBaseScreen) };
+        LoginScreen.ip = ip;
+        LoginScreen.port = port;
+        foreach (Type t in keptManagers) {
+            GameObject go = new GameObject(t.Name);
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            go.AddComponent(t);
+        }
+        LockScene.Instance.LoadLevel("MSplash");
+        Host.Frame();
+    }
+
+    /// <summary>Runs one typed command and returns what it prints.</summary>
+    public static string Run(string line)
+    {
+        string[] parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0) return "";
+        try {
+            switch (parts[0]) {
+                case "show": return Show();
+                case "wait": Wait(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
+                case "click": return Click(parts[1]);
+                case "type": return Type(parts[1], parts.Length > 2 ? parts[2] : "");
+                case "quit": Host.Quit(); Host.QuitRequested = true; return "";
+                default: return "unknown command: " + parts[0] + "\n";
+            }
+        } catch (Exception e) {
+            return "error: " + (e.InnerException ?? e).Message + "\n";
+        }
+    }
+
+    /// <summary>Runs frames in real time for the given seconds.</summary>
+    public static void Wait(float seconds)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        do {
+            long start = watch.ElapsedMilliseconds;
+            Host.Frame();
+            int rest = 33 - (int)(watch.ElapsedMilliseconds - start);
+            if (rest > 0) Thread.Sleep(rest);
+        } while (watch.Elapsed.TotalSeconds < seconds && !Host.QuitRequested);
+    }
+
+    public static string Show()
+    {
+        StringBuilder sb = new StringBuilder("scene: " + Host.CurrentScene + "\n");
+        foreach (GameObject go in Host.AllObjects()) {
+            if (!go.activeInHierarchy) continue;
+            foreach (tk2dTextMesh mesh in go.GetComponents<tk2dTextMesh>()) {
+                if (!string.IsNullOrEmpty(mesh.text)) sb.Append(PathOf(go.transform)).Append(": ").Append(mesh.text.Replace("\n", " ")).Append('\n');
+            }
+        }
+        return sb.ToString();
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name;
+    }
+
+    // "Class.member": the active script of that class, and its member.
+    static object Target(string spec, out MemberInfo member)
+    {
+        int dot = spec.LastIndexOf('.');
+        string typeName = spec.Substring(0, dot), memberName = spec.Substring(dot + 1);
+        foreach (GameObject go in Host.AllObjects()) {
+            if (!go.activeInHierarchy) continue;
+            foreach (Component c in go.GetComponents<Component>()) {
+                if (c == null || c.GetType().Name != typeName) continue;
+                MemberInfo[] found = c.GetType().GetMember(memberName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+                if (found.Length == 0) throw new Exception(typeName + " has no member " + memberName);
+                member = found[0];
+                return c;
+            }
+        }
+        throw new Exception("no active " + typeName);
+    }
+
+    static object ValueOf(object target, MemberInfo member)
+    {
+        if (member is FieldInfo f) return f.GetValue(target);
+        if (member is PropertyInfo p) return p.GetValue(target);
+        return null;
+    }
+
+    static string Click(string spec)
+    {
+        object target = Target(spec, out MemberInfo member);
+        if (member is MethodInfo m) {
+            object result = m.Invoke(target, new object[m.GetParameters().Length]);
+            if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)target).StartCoroutine(routine);
+        } else {
+            object value = ValueOf(target, member);
+            if (value is tk2dUIItem item) item.SimulateClick();
+            else if (value is Component c && c.GetComponent<tk2dUIItem>() != null) c.GetComponent<tk2dUIItem>().SimulateClick();
+            else if (value is GameObject go && go.GetComponent<tk2dUIItem>() != null) go.GetComponent<tk2dUIItem>().SimulateClick();
+            else throw new Exception(spec + " is not a button");
+        }
+        Host.Frame();
+        return "";
+    }
+
+    static string Type(string spec, string text)
+    {
+        object target = Target(spec, out MemberInfo member);
+        tk2dUITextInput input = ValueOf(target, member) as tk2dUITextInput;
+        if (input == null) throw new Exception(spec + " is not a text input");
+        input.Text = text;
+        Host.Frame();
+        return "";
+    }
+}
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string ip = "127.0.0.1", port = "9000";
+        string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game-client");
+        for (int i = 0; i + 1 < args.Length; i += 2) {
+            if (args[i] == "--ip") ip = args[i + 1];
+            else if (args[i] == "--port") port = args[i + 1];
+            else if (args[i] == "--data") data = args[i + 1];
+        }
+        Player.Start(ip, port, data);
+        BlockingCollection<string> lines = new BlockingCollection<string>();
+        new Thread(() => {
+            string line;
+            while ((line = Console.ReadLine()) != null) lines.Add(line);
+            lines.Add("quit");
+        }) { IsBackground = true }.Start();
+        while (!Host.QuitRequested) {
+            if (lines.TryTake(out string command, 33)) {
+                Console.Write(Player.Run(command));
+                Console.WriteLine(".");
+                Console.Out.Flush();
+            } else {
+                Host.Frame();
+            }
+        }
+        return 0;
+    }
+}

@@ -1,0 +1,79 @@
+// Stands in for the Android Native plug-in (Google Play billing) and its common singleton base SA_Singleton: there is
+// no store here, so setup, product details, purchases and consumes all end with a failed billing result, nothing is
+// owned, and nothing is paid or granted.
+using System;
+using UnityEngine;
+
+public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
+{
+	static T _instance;
+
+	public static T instance
+	{
+		get
+		{
+			if (_instance == null) _instance = new GameObject(typeof(T).Name).AddComponent<T>();
+			return _instance;
+		}
+	}
+
+	public static T Instance { get { return instance; } }
+}
+
+public class GooglePurchaseTemplate
+{
+	public string SKU;
+	public string originalJson;
+	public string signature;
+}
+
+public class BillingResult
+{
+	public bool isSuccess { get { return false; } }
+	public GooglePurchaseTemplate purchase { get; }
+}
+
+public class AndroidInventory
+{
+	public bool IsProductPurchased(string SKU)
+	{
+		return false;
+	}
+}
+
+public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseManager>
+{
+	public static event Action<BillingResult> ActionBillingSetupFinished;
+	public static event Action<BillingResult> ActionRetrieveProducsFinished;
+	public static event Action<BillingResult> ActionProductPurchased;
+	public static event Action<BillingResult> ActionProductConsumed;
+
+	public AndroidInventory inventory = new AndroidInventory();
+
+	public void addProduct(string SKU) { }
+
+	public void LoadStore(string base64EncodedPublicKey)
+	{
+		if (ActionBillingSetupFinished != null) ActionBillingSetupFinished(new BillingResult());
+	}
+
+	public void retrieveProducDetails()
+	{
+		if (ActionRetrieveProducsFinished != null) ActionRetrieveProducsFinished(new BillingResult());
+	}
+
+	public void purchase(string SKU)
+	{
+		if (ActionProductPurchased != null) ActionProductPurchased(new BillingResult());
+	}
+
+	public void consume(string SKU)
+	{
+		if (ActionProductConsumed != null) ActionProductConsumed(new BillingResult());
+	}
+
+	public void Consume(string SKU)
+	{
+		consume(SKU);
+	}
+}

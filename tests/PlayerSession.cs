@@ -1,0 +1,61 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using Xunit;
+
+/// <summary>Test helper: the player's start as a child process, pointed at a server stand-in, driven by typed commands.</summary>
+public sealed class PlayerSession : IDisposable
+{
+    public readonly GameServer.Server Server;
+    public readonly string DataDir;
+    readonly Process process;
+    readonly bool ownsServer;
+    public readonly StringBuilder Log = new StringBuilder();
+
+    public PlayerSession(GameServer.Server server = null, string dataDir = null)
+    {
+        ownsServer = server == null;
+        Server = server ?? new GameServer.Server();
+        int port = ownsServer ? Server.Start(0) : Server.Port;
+        DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
+        ProcessStartInfo info = new ProcessStartInfo("dotnet") {
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+            StandardOutputEncoding = Encoding.UTF8
+        };
+        foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--port", port.ToString(), "--data", DataDir }) info.ArgumentList.Add(a);
+        process = Process.Start(info);
+        process.ErrorDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
+        process.BeginErrorReadLine();
+    }
+
+    /// <summary>Types one command and returns what the player prints for it.</summary>
+    public string Send(string command)
+    {
+        process.StandardInput.WriteLine(command);
+        process.StandardInput.Flush();
+        StringBuilder sb = new StringBuilder();
+        string line;
+        while ((line = process.StandardOutput.ReadLine()) != null && line != ".") sb.AppendLine(line);
+        return sb.ToString();
+    }
+
+    /// <summary>Runs frames until the screen shows the text; fails with the last screen otherwise.</summary>
+    public string WaitFor(string text, double seconds = 20)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        string screen;
+        while (!(screen = Send("show")).Contains(text)) {
+            if (watch.Elapsed.TotalSeconds > seconds) Assert.Fail("screen never showed \"" + text + "\":\n" + screen + "\nlog:\n" + Log);
+            Send("wait 0.3");
+        }
+        return screen;
+    }
+
+    public void Dispose()
+    {
+        try { if (!process.HasExited) { Send("quit"); process.WaitForExit(5000); } } catch (Exception) { }
+        if (!process.HasExited) process.Kill();
+        if (ownsServer) Server.Stop();
+    }
+}
