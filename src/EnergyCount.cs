@@ -130,57 +130,351 @@ public class EnergyCount : MonoBehaviour {
 	#region table and games (later issues)
 
 	public void waitForTableKick (string log) { }
-	public void showNotice (string noticeCode) { }
-	public void showRetrievePopUp (string messages) { }
+	public void showNotice (string noticeCode) {
+		ThreadControl.QueueOnMainThread (() => ThongBao.Instance.ShowInfo (noticeCode));
+	}
+	public void showRetrievePopUp (string messages) {
+		ThreadControl.QueueOnMainThread (() => MLoginScreen.instance.showText (messages));
+	}
 	public void ShowEffectPayment (string info = "") { }
 	public void ChangeAvatar (string avatarUrl) { }
 	public void OffHoaDao () { }
-	public void resetList () { }
-	public void Joining (MatchPlayer player) { }
-	public void Master (int uid) { }
-	public void ActiveCuocLon (int maxRate) { }
-	public void TableStart (int firstUid, Card[] listCard, int[] listHono) { }
-	public void ShowBaoXam (int uid) { }
-	public void ShowMatchXam (int uid) { }
-	public void ShowTurn (int turn) { }
-	public void ShowPass (int uid) { }
-	public void ReceiveMatchCast (int uid) { }
-	public void ShowAction (int uid, List<Card> listCard, int typeCast) { }
-	public void ShowActionLieng (int uid, long amount, int typeCast) { }
-	public void ShowMatchSteal (int to, int typeQuit, int amountChange) { }
-	public void ShowMatchWin (int typeMatch, int typeWin) { }
-	public void GetMatchResult (BinhResult result) { }
-	public void tableEndTL (MatchPlayerResult[] listPlayerResult, List<Hand> listHand) { }
-	public void TableEnd (TienLenPlayerResult[] listPlayerResult, List<Hand> listHand) { }
-	public void ShowDKQuit (int uid) { }
-	public void ShowQuit (int uid) { }
-	public void ShowForceQuit (int uid) { }
-	public void Chat (string text, int uid) { }
-	public void EmotionIcon (int typeEmo, int uid) { }
+	public void resetList () {
+		ThreadControl.QueueOnMainThread (() => {
+			Toat.Instance.ShowToat (LanguageManager.GetText ("bongdascreen01"));
+			ClientRequest.RequestListMatch ();
+		});
+	}
+	public void Joining (MatchPlayer player) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.TableJoin (player);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.Joining (player);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.Joining (player);
+			}
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.Joining (player);
+			}
+		});
+	}
+	public void Master (int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.SetMaster (uid);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.SetMaster (uid);
+			}
+		});
+	}
+	public void ActiveCuocLon (int maxRate) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.ActiveCuocLon (maxRate);
+			}
+		});
+	}
+	public void TableStart (int firstUid, Card[] listCard, int[] listHono) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.TableStart (firstUid, listCard);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.TableStart (firstUid, listCard);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.TableStart (firstUid, listCard);
+			}
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.TableStart (firstUid, listCard, listHono);
+			}
+		});
+	}
+	public void ShowBaoXam (int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowBaoXam (uid);
+			}
+		});
+	}
+	public void ShowMatchXam (int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowMatchXam (uid);
+			}
+		});
+	}
+	public void ShowTurn (int turn) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.ShowTurn (turn);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowTurn (turn);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.ShowTurn (turn);
+			}
+		});
+	}
+	public void ShowPass (int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.ShowPass (uid);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowPass (uid);
+			}
+		});
+	}
+	public void ReceiveMatchCast (int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.ReceiveMatchCast (uid);
+			}
+		});
+	}
+	public void ShowAction (int uid, List<Card> listCard, int typeCast) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowAction (uid, listCard, typeCast);
+			}
+		});
+	}
+	public void ShowActionLieng (int uid, long amount, int typeCast) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.ShowAction (uid, amount, typeCast);
+			}
+		});
+	}
+	public void ShowMatchSteal (int to, int typeQuit, int amountChange) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.ShowMatchSteal (amountChange, to, typeQuit);
+			}
+		});
+	}
+	public void ShowMatchWin (int typeMatch, int typeWin) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowMatchWin (typeMatch, typeWin);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.ShowMatchWin (typeMatch, typeWin);
+			}
+		});
+	}
+	public void GetMatchResult (BinhResult result) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.GetMatchResult (result);
+			}
+		});
+	}
+	public void tableEndTL (MatchPlayerResult[] listPlayerResult, List<Hand> listHand) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.TableEnd (listPlayerResult, listHand);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.TableEnd (listPlayerResult, listHand);
+			}
+		});
+	}
+	public void TableEnd (TienLenPlayerResult[] listPlayerResult, List<Hand> listHand) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.TableEnd (listPlayerResult, listHand);
+			}
+		});
+	}
+	public void ShowDKQuit (int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.ShowDKQuit (uid);
+			}
+		});
+	}
+	public void ShowQuit (int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.ShowQuit (uid);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowQuit (uid);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.ShowQuit (uid);
+			}
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.ShowQuit (uid);
+			}
+		});
+	}
+	public void ShowForceQuit (int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.ShowQuit (uid);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowQuit (uid);
+			}
+		});
+	}
+	public void Chat (string text, int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.setChat (text, uid);
+			}
+		});
+	}
+	public void EmotionIcon (int typeEmo, int uid) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.setEmotionIcon (typeEmo, uid);
+			}
+		});
+	}
 	public void ShowReconnect (Table table, List<Card> listCard, int currentTurnPlayerID, int currentSecond, int[] playerIds,
-		int[] statePlayer, long[] listMyBets, int lanToConLai, string theoAndUpbo) { }
+		int[] statePlayer, long[] listMyBets, int lanToConLai, string theoAndUpbo) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.ShowReconnect (table, listCard, currentTurnPlayerID, lanToConLai, theoAndUpbo);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowReconnect (table, listCard, currentTurnPlayerID);
+			}
+		});
+	}
 	public void ShowReconnectBaCay (Table table, List<Card> listCard, long myBetToBot, long myBetGa, int[] listIdOppDanhBien,
 		long[] listAmountOfDanhBien, int[] listIdKeCua, long[] listAmountofKeCua) { }
 	public void WaitXocDiaAwakeFinish (bool isNeedRegisBoss) { }
 	public void WaitBauCuaAwakeFinish (bool isNeedRegisBoss) { }
 	public void ChangeBossBaCay (bool isNeedRegisBoss) { }
-	public void InitListDanhSach (List<BongDa> listDanhSach) { }
-	public void InitListResult (List<BongDa> listResult) { }
-	public void InitListHistory (List<BongDaHistoryBet> listBet) { }
-	public void InitListDapTrung (List<ShopItem> listItem) { }
-	public void OpenDapTrungScene (int id, string result) { }
-	public void InitDaptrungHistory (List<DoiThuongHistory> listHistory) { }
-	public void InitListThe (string name, string phone) { }
-	public void InitTaiXiu (TaiXiu taiXiu, long betTai, long betXiu, int[] gates) { }
-	public void TaiXiuBet (int typeBet, long amount, int myBalance, long myBetTotal) { }
-	public void UpdateTaiXiu (int typeUpdate, int quantityBet, long taiBetAmount, long xiuBetAmount) { }
-	public void TaiXiuResult (int[] gates) { }
-	public void TaiXiuEnd (long balance) { }
-	public void TaiXiuStart (int timeRemain) { }
-	public void TaiXiuRefund (int type, long amountReturn, long gemReturn) { }
-	public void TaiXiuRank (int myRank, List<UserInfoModel> listTop) { }
-	public void TaiXiuHistory (List<MatchLog> listHistory) { }
-	public void TaiXiuReconnect () { }
+	#endregion
+
+	#region events: football (shown in the lottery popup), prize redemption, Tai Xiu
+
+	public void InitListDanhSach (List<BongDa> listDanhSach) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (XoSoPopup.Instance != null)
+				XoSoPopup.Instance.ShowBongDaList (listDanhSach);
+		});
+	}
+
+	public void InitListResult (List<BongDa> listResult) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (XoSoPopup.Instance != null)
+				XoSoPopup.Instance.ShowBongDaResult (listResult);
+		});
+	}
+
+	public void InitListHistory (List<BongDaHistoryBet> listBet) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (XoSoPopup.Instance != null)
+				XoSoPopup.Instance.ShowBongDaHistory (listBet);
+		});
+	}
+
+	public void InitListDapTrung (List<ShopItem> listItem) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (DapTrungScreen.Instance != null)
+				DapTrungScreen.Instance.ShowListItem (listItem);
+		});
+	}
+
+	public void OpenDapTrungScene (int id, string result) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (DapTrungScreen.Instance != null)
+				DapTrungScreen.Instance.ShowPurchase (id, result);
+		});
+	}
+
+	public void InitDaptrungHistory (List<DoiThuongHistory> listHistory) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (DapTrungScreen.Instance != null)
+				DapTrungScreen.Instance.ShowHistory (listHistory);
+		});
+	}
+
+	public void InitListThe (string name, string phone) {
+		ThreadControl.QueueOnMainThread (() => ThongBao.Instance.ShowInfo (name + "\n" + phone));
+	}
+
+	public void InitTaiXiu (TaiXiu taiXiu, long betTai, long betXiu, int[] gates) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				TaiXiuScreen.Instance.Init (taiXiu, betTai, betXiu, gates);
+		});
+	}
+
+	public void TaiXiuBet (int typeBet, long amount, int myBalance, long myBetTotal) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				TaiXiuScreen.Instance.ReceiveBet (typeBet, amount, myBalance, myBetTotal);
+		});
+	}
+
+	public void UpdateTaiXiu (int typeUpdate, int quantityBet, long taiBetAmount, long xiuBetAmount) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				TaiXiuScreen.Instance.UpdateTotal (typeUpdate, quantityBet, taiBetAmount, xiuBetAmount);
+		});
+	}
+
+	public void TaiXiuResult (int[] gates) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				TaiXiuScreen.Instance.ShowResult (gates);
+		});
+	}
+
+	public void TaiXiuEnd (long balance) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				TaiXiuScreen.Instance.EndRound (balance);
+		});
+	}
+
+	public void TaiXiuStart (int timeRemain) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				TaiXiuScreen.Instance.StartRound (timeRemain);
+		});
+	}
+
+	public void TaiXiuRefund (int type, long amountReturn, long gemReturn) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				TaiXiuScreen.Instance.Refund (type, amountReturn);
+		});
+	}
+
+	public void TaiXiuRank (int myRank, List<UserInfoModel> listTop) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				TaiXiuScreen.Instance.ShowRank (myRank, listTop);
+		});
+	}
+
+	public void TaiXiuHistory (List<MatchLog> listHistory) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				TaiXiuScreen.Instance.ShowHistory (listHistory);
+		});
+	}
+
+	public void TaiXiuReconnect () {
+		ThreadControl.QueueOnMainThread (() => {
+			if (TaiXiuScreen.Instance != null)
+				ClientRequest.requestTaiXiu ();
+		});
+	}
 
 	#endregion
 }

@@ -18,5 +18,6 @@ public class LoginScreen : MonoBehaviour {
 	}
 
 	public void DataConfig (string userID) {
+		ThreadControl.QueueOnMainThread (() => LoadAssetFromAssetBundle.Instance.checkVersionBundle ());
 	}
 }

@@ -21,4 +21,12 @@ public class TaiXiuButton : MonoBehaviour
 	{
 		instance = null;
 	}
+
+	public void Open ()
+	{
+		if (TaiXiuScreen.Instance == null) {
+			Instantiate (Resources.Load ("TaiXiuScreen", typeof(TaiXiuScreen)));
+		}
+		gameObject.SetActive (false);
+	}
 }

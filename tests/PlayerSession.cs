@@ -52,6 +52,38 @@ public sealed class PlayerSession : IDisposable
         return screen;
     }
 
+    /// <summary>Waits for the login screen, plays as guest (naming the guest if asked) and returns the lobby screen.</summary>
+    public string LoginAsGuest()
+    {
+        WaitFor("scene: MMainLoginScreen");
+        Send("click MMainLoginScreen.touchGuest");
+        Stopwatch watch = Stopwatch.StartNew();
+        string screen;
+        while (!(screen = Send("show")).Contains("scene: ListGameScreen")) {
+            if (watch.Elapsed.TotalSeconds > 20) Assert.Fail("guest login never reached the lobby:\n" + screen + "\nlog:\n" + Log);
+            if (Send("type InputNameGuest.textNameInput guest" + Random.Shared.Next(100000, 999999)) == "") Send("click InputNameGuest.creatName");
+            Send("wait 0.3");
+        }
+        return screen;
+    }
+
+    static readonly System.Collections.Generic.Dictionary<string, string> gameScenes = new System.Collections.Generic.Dictionary<string, string> {
+        { "tlmn", "TienLenMienNamScreen" }, { "tldl", "TienLenMienNamDemLaScreen" }, { "tlmb", "TienLenMienBacScreen" }, { "xam", "XamScreen" },
+        { "binh", "MauBinhScreen" }, { "phom", "TaLaScreen" }, { "lieng", "LiengScreen" }, { "bacay", "BaCayScreen" },
+        { "xocdia", "XocDiaScreen" }, { "baucua", "BauCuaScreen" }
+    };
+
+    /// <summary>From the lobby (after LoginAsGuest): picks the game, creates a table at the lowest stake and returns the game scene.</summary>
+    public string SitAt(string domain)
+    {
+        WaitFor("scene: ListGameScreen");
+        Send("click ItemGame.TouchPlayGame " + (Array.IndexOf(ListGameScreen.listGame, domain) + 1));
+        WaitFor("scene: ManageTableScreen");
+        Send("click ManageTableScreen.ShowCreatTablePopup");
+        Send("click ManageTableScreen.CreatTable");
+        return WaitFor("scene: " + gameScenes[domain]);
+    }
+
     public void Dispose()
     {
         try { if (!process.HasExited) { Send("quit"); process.WaitForExit(5000); } } catch (Exception) { }

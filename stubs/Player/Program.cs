@@ -28,6 +28,9 @@ public static class Player
         Host.SceneRoots["TienLenMienNamDemLaScreen"] = new[] { typeof(TienLenBaseScreen), typeof(TienLenMienNamDemLaScreen) };
         Host.SceneRoots["TienLenMienBacScreen"] = new[] { typeof(TienLenBaseScreen) };
         Host.SceneRoots["XamScreen"] = new[] { typeof(TienLenBaseScreen) };
+        // Popups whose prefab is named unlike their script.
+        Host.Prefabs["chatBox"] = typeof(Chat);
+        Host.Prefabs["listEmotion"] = typeof(Emotion);
         LoginScreen.ip = ip;
         LoginScreen.port = port;
         foreach (Type t in keptManagers) {
@@ -48,8 +51,10 @@ public static class Player
             switch (parts[0]) {
                 case "show": return Show();
                 case "wait": Wait(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
-                case "click": return Click(parts[1]);
+                case "click": return Click(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 1);
                 case "type": return Type(parts[1], parts.Length > 2 ? parts[2] : "");
+                case "tap": return Tap(parts[1], parts[2]);
+                case "drag": return Drag(parts[1], parts[2].Split(' '));
                 case "quit": Host.Quit(); Host.QuitRequested = true; return "";
                 default: return "unknown command: " + parts[0] + "\n";
             }
@@ -87,15 +92,15 @@ public static class Player
         return t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name;
     }
 
-    // "Class.member": the active script of that class, and its member.
-    static object Target(string spec, out MemberInfo member)
+    // "Class.member": the active script of that class (the n-th one, in show order), and its member.
+    static object Target(string spec, out MemberInfo member, int n = 1)
     {
         int dot = spec.LastIndexOf('.');
         string typeName = spec.Substring(0, dot), memberName = spec.Substring(dot + 1);
         foreach (GameObject go in Host.AllObjects()) {
             if (!go.activeInHierarchy) continue;
             foreach (Component c in go.GetComponents<Component>()) {
-                if (c == null || c.GetType().Name != typeName) continue;
+                if (c == null || c.GetType().Name != typeName || --n > 0) continue;
                 MemberInfo[] found = c.GetType().GetMember(memberName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
                 if (found.Length == 0) throw new Exception(typeName + " has no member " + memberName);
                 member = found[0];
@@ -112,9 +117,9 @@ public static class Player
         return null;
     }
 
-    static string Click(string spec)
+    static string Click(string spec, int n)
     {
-        object target = Target(spec, out MemberInfo member);
+        object target = Target(spec, out MemberInfo member, n);
         if (member is MethodInfo m) {
             object result = m.Invoke(target, new object[m.GetParameters().Length]);
             if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)target).StartCoroutine(routine);
@@ -125,6 +130,29 @@ public static class Player
             else if (value is GameObject go && go.GetComponent<tk2dUIItem>() != null) go.GetComponent<tk2dUIItem>().SimulateClick();
             else throw new Exception(spec + " is not a button");
         }
+        Host.Frame();
+        return "";
+    }
+
+    // "Class.list i": the i-th element of a list or array field of that script (a card of a hand).
+    static Component Item(string spec, string index)
+    {
+        object target = Target(spec, out MemberInfo member);
+        return (Component)((System.Collections.IList)ValueOf(target, member))[int.Parse(index)];
+    }
+
+    // A tap on the i-th element, as its collider's click would send.
+    static string Tap(string spec, string index)
+    {
+        Item(spec, index).SendMessage("Click");
+        Host.Frame();
+        return "";
+    }
+
+    // Drags the i-th element onto the j-th one (EasyTouch drag start, move and end).
+    static string Drag(string spec, string[] ij)
+    {
+        EasyTouch.Drag(Item(spec, ij[0]).gameObject, Item(spec, ij[1]).transform.position);
         Host.Frame();
         return "";
     }

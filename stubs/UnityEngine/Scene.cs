@@ -80,7 +80,13 @@ namespace UnityEngine
 			{
 				bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 				GameObject g = new GameObject(name, owner.inScene && !prefab) { fromHost = true };
-				if (!prefab) { g.tr.p = owner.tr; owner.tr.kids.Add(g.tr); }
+				if (!prefab)
+				{
+					// Each blank sits in a panel of its own, as saved UI does, so hiding its parent hides only it.
+					GameObject panel = new GameObject(name, owner.inScene) { fromHost = true };
+					panel.tr.p = owner.tr; owner.tr.kids.Add(panel.tr);
+					g.tr.p = panel.tr; panel.tr.kids.Add(g.tr);
+				}
 				return ft == typeof(GameObject) ? g : (object)Add(g, ft, depth);
 			}
 			return typeof(Object).IsAssignableFrom(ft) && ft != typeof(Object) ? Placeholder(ft, name) : null;

@@ -1,0 +1,70 @@
+// Stand-in for the game server: the lobby (protocol.md §5.4, §5.10, §5.19): casino main info 10200
+// with the players-online push 27, user stats 35, invitations 10802.
+using System.IO;
+using System.Linq;
+using tofu.god.model;
+using tofu.god.serialization;
+
+namespace GameServer
+{
+	public class Lobby : Feature
+	{
+		public override void Register(Server server)
+		{
+			server.On((int)TofuCMD.CMD_CASINO_MAIN_INFO, MainInfo);
+			server.On((int)TofuCMD.CMD_USER_GET_STAT, Stat);
+			server.On(10802, Invite);
+		}
+
+		private static void MainInfo(Session s, Packet p)
+		{
+			s.Send((int)TofuCMD.CMD_CASINO_MAIN_INFO, w =>
+			{
+				w.Write(SerializationUtil.Serialize(s.User));
+				SerializationUtil.WriteLong(w, ((Account)s.User).Gold);
+				SerializationUtil.WriteInt(w, 0);
+				SerializationUtil.WriteString(w, "tlmn");
+				SerializationUtil.WriteInt(w, 0);
+				SerializationUtil.WriteInt(w, 0);
+			});
+			int online;
+			lock (s.Server.Sessions)
+				online = s.Server.Sessions.Count(x => x.User != null);
+			s.Send((int)TofuCMD.CMD_USER_COUNT_CHAT, w => SerializationUtil.WriteInt(w, online));
+		}
+
+		private static void Stat(Session s, Packet p)
+		{
+			int id = SerializationUtil.ReadInt(new BinaryReader(new MemoryStream(p.getBody())));
+			User u;
+			lock (s.Server.Accounts)
+				u = s.Server.Accounts.Values.FirstOrDefault(x => x.id == id) ?? s.User;
+			s.Send((int)TofuCMD.CMD_USER_GET_STAT, w => w.Write(SerializationUtil.Serialize(new Wire(o =>
+			{
+				SerializationUtil.WriteInt(o, u.id);
+				SerializationUtil.WriteInt(o, 0);
+				SerializationUtil.WriteInt(o, 0);
+				SerializationUtil.WriteLong(o, 0);
+				SerializationUtil.WriteInt(o, 0);
+				SerializationUtil.WriteInt(o, u.level);
+				SerializationUtil.WriteInt(o, 0);
+				SerializationUtil.WriteLong(o, 0);
+			}))));
+		}
+
+		// The invitation goes to every other logged-in player who sits at no table.
+		private static void Invite(Session s, Packet p)
+		{
+			TableInfo table = (TableInfo)SerializationUtil.deserialize(p.getBody(), typeof(TableInfo));
+			Session[] idle;
+			lock (s.Server.Sessions)
+				idle = s.Server.Sessions.Where(x => x != s && x.User != null && Tables.Of(x) == null).ToArray();
+			foreach (Session x in idle)
+				x.Send((int)TofuCMD.CMD_QUIT_TABLE_PLAYING, w =>
+				{
+					SerializationUtil.WriteString(w, s.User.name);
+					w.Write(SerializationUtil.Serialize(table));
+				}, s.User.tid, null);
+		}
+	}
+}

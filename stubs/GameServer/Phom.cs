@@ -1,0 +1,349 @@
+// Stand-in for the game server: Phỏm / tá lả (protocol.md §5.10, §5.12). Start 1020 deals 10 cards to the
+// starter and 9 to the others; a turn draws (1024, answered with the card) or eats the last discard (1060,
+// paid with 1028, the eater's last discard moves over with 1063), may lay down (1064) and send (1061), then
+// discards (1025). Ù (all cards in phỏm) wins at once (1026); after four discards each, the fewest points
+// win (1021). Stand-in players draw and discard a card outside their phỏm.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using tofu.god.model;
+using tofu.god.serialization;
+
+namespace GameServer
+{
+	public class Phom : Feature, ITableGame
+	{
+		class Match
+		{
+			public List<Card> Deck;
+			public List<Card>[] Hands, Cast;
+			public List<List<Card>>[] Laid;
+			public int[] Discards;
+			public int Turn, Last = -1;
+			public bool Took;
+		}
+
+		// The client's HandPhom as it writes it: the cards only.
+		class PhomCards : TofuSerializable
+		{
+			public List<Card> Cards;
+
+			public void Deserialize(BinaryReader input)
+			{
+				Cards = SerializationUtil.deserializeArray(input, typeof(Card)).Cast<Card>().ToList();
+			}
+
+			public void Serialize(BinaryWriter output)
+			{
+			}
+		}
+
+		// The deck of the next deal (dealt from the starter's seat on), for tests; null = shuffled.
+		public static List<Card> NextDeck;
+
+		public override void Register(Server server)
+		{
+			Tables.Games["phom"] = this;
+		}
+
+		public void OnJoined(Table t, Session s)
+		{
+		}
+
+		public void WriteTail(Table t, BinaryWriter w)
+		{
+			if (t.State != 1)
+				return;
+			w.Write(SerializationUtil.SerializeArray(new HandPhom[0]));
+			w.Write(SerializationUtil.SerializeArray(new HandPhom[0]));
+			SerializationUtil.WriteInt(w, 0);
+			SerializationUtil.WriteInt(w, t.Info.special1);
+			w.Write(SerializationUtil.SerializeArray(new HandPhom[0]));
+		}
+
+		public void Handle(int code, Session s, Table t, Packet p)
+		{
+			int seat = Array.IndexOf(t.Sessions, s);
+			Match m = t.Data as Match;
+			BinaryReader r = new BinaryReader(new MemoryStream(p.getBody()));
+			if (code == 1020 && t.State == 0)
+				Deal(t, seat);
+			else if (m == null || m.Turn != seat)
+				return;
+			else if (code == 1024 && !m.Took)
+				Draw(t, m, seat);
+			else if (code == 1060 && !m.Took)
+				Eat(t, m, seat, (Card)SerializationUtil.deserialize(r, typeof(Card)));
+			else if (code == 1025 && m.Took)
+				Discard(t, m, seat, (Card)SerializationUtil.deserialize(r, typeof(Card)));
+			else if (code == 1064 && m.Took)
+				Lay(t, m, seat, SerializationUtil.deserializeArray(r, typeof(PhomCards)).Select(x => ((PhomCards)x).Cards).ToList());
+			else if (code == 1061 && m.Took)
+				SendCards(t, m, seat, SerializationUtil.deserializeArray(r, typeof(Card)).Cast<Card>().ToList());
+		}
+
+		static void Deal(Table t, int first)
+		{
+			List<Card> deck = NextDeck ?? Enumerable.Range(0, 52).Select(i => new Card { rank = i % 13, suit = i / 13 })
+				.OrderBy(c => Random.Shared.Next()).ToList();
+			NextDeck = null;
+			int n = t.Players.Length;
+			Match m = new Match
+			{
+				Hands = new List<Card>[n], Cast = new List<Card>[n], Laid = new List<List<Card>>[n], Discards = new int[n], Turn = first, Took = true
+			};
+			for (int k = 0; k < n; k++)
+			{
+				int i = (first + k) % n;
+				if (t.Players[i] == null)
+					continue;
+				int count = i == first ? 10 : 9;
+				m.Hands[i] = deck.Take(count).ToList();
+				deck.RemoveRange(0, count);
+				m.Cast[i] = new List<Card>();
+				m.Laid[i] = new List<List<Card>>();
+				t.Players[i].state = 0;
+			}
+			m.Deck = deck;
+			t.Data = m;
+			t.State = 1;
+			for (int i = 0; i < n; i++)
+			{
+				List<Card> hand = m.Hands[i];
+				if (hand != null)
+					t.Send(i, (int)TofuCMD.CMD_TABLE_START, w =>
+					{
+						SerializationUtil.WriteInt(w, t.Players[first].user.id);
+						w.Write(SerializationUtil.SerializeArray(hand.ToArray()));
+						SerializationUtil.WriteInt(w, t.Info.special1);
+					});
+			}
+			Turn(t, m, first);
+		}
+
+		static void Turn(Table t, Match m, int seat)
+		{
+			m.Turn = seat;
+			t.Broadcast((int)TofuCMD.CMD_TIMEOUT, w => { }, t.Tid(seat));
+			if (t.Sessions[seat] != null)
+				return;
+			if (!m.Took && !Draw(t, m, seat))
+				return;
+			List<Card> hand = m.Hands[seat];
+			List<Card> rest = Rest(hand);
+			Discard(t, m, seat, (rest.Count > 0 ? rest : hand).OrderBy(Points).Last());
+		}
+
+		// The taken card is in the hand: Ù ends the match.
+		static bool Took(Table t, Match m, int seat)
+		{
+			m.Took = true;
+			if (m.Laid[seat].Count > 0 || Rest(m.Hands[seat]).Count > 1)
+				return true;
+			t.Broadcast((int)TofuCMD.CMD_MATCH_WIN, w =>
+			{
+				SerializationUtil.WriteInt(w, 1);
+				SerializationUtil.WriteInt(w, 1);
+			}, t.Tid(seat));
+			End(t, m, seat);
+			return false;
+		}
+
+		static bool Draw(Table t, Match m, int seat)
+		{
+			Card card = m.Deck[0];
+			m.Deck.RemoveAt(0);
+			m.Hands[seat].Add(card);
+			t.Broadcast((int)TofuCMD.CMD_PASS, w => w.Write(SerializationUtil.Serialize(card)), t.Tid(seat));
+			return Took(t, m, seat);
+		}
+
+		static void Eat(Table t, Match m, int seat, Card card)
+		{
+			int from = m.Last;
+			if (from < 0 || !Same(m.Cast[from].LastOrDefault(), card))
+				return;
+			m.Cast[from].RemoveAt(m.Cast[from].Count - 1);
+			m.Hands[seat].Add(card);
+			ToAll(t, (int)TofuCMD.CMD_MATCH_AN, w => w.Write(SerializationUtil.Serialize(card)), t.Tid(seat), t.Tid(from));
+			long amount = t.Info.minBet * (t.Info.special1 == 1 ? 2 : 1);
+			t.Players[seat].cash += amount;
+			t.Players[from].cash -= amount;
+			t.Broadcast((int)TofuCMD.CMD_PLAYER_MATCH_HAU, w =>
+			{
+				SerializationUtil.WriteInt(w, t.Players[seat].user.id);
+				SerializationUtil.WriteInt(w, t.Players[from].user.id);
+				SerializationUtil.WriteInt(w, (int)amount);
+			}, t.Tid(seat));
+			if (m.Cast[seat].Count > 0)
+			{
+				Card moved = m.Cast[seat].Last();
+				m.Cast[seat].RemoveAt(m.Cast[seat].Count - 1);
+				m.Cast[from].Add(moved);
+				t.Broadcast((int)TofuCMD.CMD_MATCH_CHANGE, w =>
+				{
+					w.Write(SerializationUtil.Serialize(moved));
+					SerializationUtil.WriteInt(w, t.Players[seat].user.id);
+					SerializationUtil.WriteInt(w, t.Players[from].user.id);
+				});
+			}
+			Took(t, m, seat);
+		}
+
+		static void Discard(Table t, Match m, int seat, Card card)
+		{
+			Card own = m.Hands[seat].FirstOrDefault(c => Same(c, card));
+			if (own == null)
+				return;
+			m.Hands[seat].Remove(own);
+			m.Cast[seat].Add(own);
+			m.Discards[seat]++;
+			m.Last = seat;
+			m.Took = false;
+			t.Broadcast((int)TofuCMD.CMD_MATCH_CAST, w => w.Write(SerializationUtil.Serialize(own)), t.Tid(seat));
+			int next = seat;
+			do
+				next = (next + 1) % t.Players.Length;
+			while (m.Hands[next] == null);
+			if (m.Discards[next] >= 4 || m.Deck.Count == 0)
+				End(t, m, -1);
+			else
+				Turn(t, m, next);
+		}
+
+		static void Lay(Table t, Match m, int seat, List<List<Card>> groups)
+		{
+			List<List<Card>> laid = new List<List<Card>>();
+			foreach (List<Card> g in groups)
+			{
+				List<Card> own = g.Select(c => m.Hands[seat].FirstOrDefault(h => Same(h, c))).ToList();
+				if (own.Contains(null) || !IsPhom(own))
+					continue;
+				m.Hands[seat].RemoveAll(own.Contains);
+				laid.Add(own);
+			}
+			m.Laid[seat].AddRange(laid);
+			t.Broadcast((int)TofuCMD.CMD_MATCH_HA, w => WritePhoms(w, t, seat, laid), t.Tid(seat));
+		}
+
+		static void SendCards(Table t, Match m, int seat, List<Card> cards)
+		{
+			HashSet<int> owners = new HashSet<int>();
+			foreach (Card c in cards)
+			{
+				Card own = m.Hands[seat].FirstOrDefault(h => Same(h, c));
+				for (int i = 0; i < t.Players.Length && own != null; i++)
+				{
+					List<Card> phom = i == seat || m.Laid[i] == null ? null : m.Laid[i].FirstOrDefault(g => IsPhom(g.Append(own).ToList()));
+					if (phom == null)
+						continue;
+					phom.Add(own);
+					m.Hands[seat].Remove(own);
+					owners.Add(i);
+					own = null;
+				}
+			}
+			foreach (int i in owners)
+				t.Broadcast((int)TofuCMD.CMD_MATCH_U, w => WritePhoms(w, t, i, m.Laid[i]), t.Tid(seat));
+		}
+
+		static void WritePhoms(BinaryWriter w, Table t, int seat, List<List<Card>> phoms)
+		{
+			Wire.Array(w, phoms, (o, g) =>
+			{
+				SerializationUtil.WriteInt(o, t.Players[seat].user.id);
+				SerializationUtil.WriteInt(o, 0);
+				SerializationUtil.WriteInt(o, 0);
+				o.Write(SerializationUtil.Serialize(g[0]));
+				o.Write(SerializationUtil.SerializeArray(g.ToArray()));
+			});
+		}
+
+		// Ù: the winner takes five stakes from each; else by points of the cards outside phỏm (no phỏm: móm,
+		// last), each rank below the first pays one stake more (móm four) to the first.
+		static void End(Table t, Match m, int u)
+		{
+			long bet = t.Info.minBet;
+			List<int> seats = Enumerable.Range(0, m.Hands.Length).Where(i => m.Hands[i] != null).ToList();
+			Func<int, bool> mom = i => m.Laid[i].Count == 0 && Rest(m.Hands[i]).Count == m.Hands[i].Count;
+			Func<int, int> points = i => Rest(m.Hands[i]).Sum(Points);
+			List<int> order = u >= 0 ? seats.OrderBy(i => i == u ? 0 : 1).ToList()
+				: seats.OrderBy(i => mom(i) ? 1 : 0).ThenBy(points).ToList();
+			long[] gold = new long[m.Hands.Length];
+			for (int k = 1; k < order.Count; k++)
+			{
+				int i = order[k];
+				gold[i] = -bet * (u >= 0 ? 5 : mom(i) ? 4 : k);
+				gold[order[0]] -= gold[i];
+			}
+			t.Broadcast((int)TofuCMD.CMD_MATCH_END, w =>
+			{
+				Wire.Array(w, order, (o, i) =>
+				{
+					SerializationUtil.WriteInt(o, t.Players[i].user.id);
+					SerializationUtil.WriteInt(o, order.IndexOf(i) + 1);
+					SerializationUtil.WriteInt(o, i == u ? 1 : mom(i) ? 4 : 0);
+					SerializationUtil.WriteLong(o, gold[i]);
+				});
+				w.Write(SerializationUtil.SerializeArray(order.Select(i => new Hand { userID = t.Players[i].user.id, cards = m.Hands[i] }).ToArray()));
+			});
+			foreach (int i in seats)
+			{
+				t.Players[i].cash += gold[i];
+				t.Players[i].currentCash = t.Players[i].cash;
+			}
+			t.Data = null;
+			Tables.MatchEnded(t);
+		}
+
+		static void ToAll(Table t, int code, Action<BinaryWriter> write, TID from, TID to)
+		{
+			foreach (Session s in t.Sessions)
+				if (s != null)
+					s.Send(code, write, from, to);
+		}
+
+		static bool Same(Card a, Card b)
+		{
+			return a != null && b != null && a.rank == b.rank && a.suit == b.suit;
+		}
+
+		// A counts 1, 2..10 their value, J 11, Q 12, K 13; in a run A is low.
+		static int Points(Card c)
+		{
+			return (c.rank + 1) % 13 + 1;
+		}
+
+		public static bool IsPhom(List<Card> g)
+		{
+			if (g.Count < 3)
+				return false;
+			if (g.All(c => c.rank == g[0].rank))
+				return true;
+			List<int> run = g.Select(Points).OrderBy(x => x).ToList();
+			return g.All(c => c.suit == g[0].suit) && run.Last() - run[0] == g.Count - 1 && run.Distinct().Count() == g.Count;
+		}
+
+		// The cards left outside phỏm: runs taken first, then sets of one rank.
+		public static List<Card> Rest(List<Card> hand)
+		{
+			List<Card> rest = hand.OrderBy(c => c.suit).ThenBy(Points).ToList();
+			for (int i = 0; i < rest.Count; i++)
+			{
+				int j = i;
+				while (j + 1 < rest.Count && rest[j + 1].suit == rest[i].suit && Points(rest[j + 1]) == Points(rest[j]) + 1)
+					j++;
+				if (j - i >= 2)
+				{
+					rest.RemoveRange(i, j - i + 1);
+					i--;
+				}
+			}
+			foreach (IGrouping<int, Card> g in rest.GroupBy(c => c.rank).ToList())
+				if (g.Count() >= 3)
+					rest.RemoveAll(c => c.rank == g.Key);
+			return rest;
+		}
+	}
+}

@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using tofu.god.model;
+using UnityEngine;
+using Xunit;
+
+public class TienLenTests
+{
+    const string Ranks = "2 3 4 5 6 7 8 9 10 J Q K A", Suits = "scdh";
+
+    // "3s 10h 2d": rank symbol + suit (s bích, c tép, d rô, h cơ).
+    static List<Card> Deck(string spec)
+    {
+        List<string> ranks = Ranks.Split(' ').ToList();
+        return spec.Split(' ').Select(c => new Card { rank = ranks.IndexOf(c.Substring(0, c.Length - 1)), suit = Suits.IndexOf(c[^1]) }).ToList();
+    }
+
+    static List<CardGame> Hand(string spec)
+    {
+        return Deck(spec).Select(c => { CardGame g = new GameObject("card").AddComponent<CardGame>(); g.card = c; return g; }).ToList();
+    }
+
+    // The scene's roots, in-process: the table screen and the rule component.
+    static ScreenBase Rules(Type rules, string table = null, int typeAction = -2)
+    {
+        Host.Reset();
+        Config.gameTID = new TID(0, 3, rules == typeof(TienLenMienNamScreen) ? "tlmn" : "tldl");
+        GameObject root = new GameObject("screen");
+        TienLenBaseScreen screen = root.AddComponent<TienLenBaseScreen>();
+        ScreenBase r = (ScreenBase)root.AddComponent(rules);
+        screen.listLastCardGameOnTable = table == null ? new List<CardGame>() : Hand(table);
+        screen.typeAction = typeAction;
+        return r;
+    }
+
+    // Sits at a table of the game with the next deal fixed: the first 13 cards go to the player.
+    static PlayerSession Seat(string domain, string hand = null)
+    {
+        PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.SitAt(domain);
+        if (hand != null) {
+            List<Card> mine = Deck(hand);
+            GameServer.TienLen.NextDeck = mine.Concat(Enumerable.Range(0, 52).Select(i => new Card { rank = i % 13, suit = i / 13 })
+                .Where(c => !mine.Any(m => m.rank == c.rank && m.suit == c.suit))).ToList();
+        }
+        p.Send("click TienLenBaseScreen.StartTable");
+        p.WaitFor("myHandTransform/");
+        return p;
+    }
+
+    static string Labels(string screen, string parent)
+    {
+        return string.Join(" ", Regex.Matches(screen, parent + "/cardPrefab\\(Clone\\)/rankLabel: (\\S+)").Select(m => m.Groups[1].Value));
+    }
+
+    // Everyone else passed: the table is cleared and the turn is back with the player.
+    static string MyLead(PlayerSession p)
+    {
+        for (int i = 0; i < 60; i++) {
+            string screen = p.Send("show");
+            if (screen.Contains("player0/secondLabel") && !screen.Contains("tableTransform/")) return screen;
+            p.Send("wait 0.3");
+        }
+        Assert.Fail("the turn never came back:\n" + p.Send("show"));
+        return null;
+    }
+
+    const string Combos = "3s 4d 5h 7s 7c 9s 9d 9h Jc Qd Kh Ah 2s";
+
+    [Fact]
+    public void DealShowsThirteenCardsInTheHand()
+    {
+        using PlayerSession p = Seat("tlmn");
+        string screen = p.WaitFor("player0/secondLabel");
+        Assert.Equal(13, Labels(screen, "myHandTransform").Split(' ').Length);
+        Assert.Contains("player1/remainingCardsLabel: 13", screen);
+    }
+
+    [Fact]
+    public void SortPutsTheCombosInTheCodesOrder()
+    {
+        using PlayerSession p = Seat("tlmn", Combos);
+        Assert.Equal("3 4 5 7 7 9 9 9 J Q K A 2", Labels(p.Send("show"), "myHandTransform"));
+        p.Send("click TienLenBaseScreen.Sort");
+        Assert.Equal("J Q K A 3 4 5 9 9 9 7 7 2", Labels(p.Send("show"), "myHandTransform"));
+    }
+
+    [Fact]
+    public void ChoosingTwoCardsOfATripleLiftsTheTriple()
+    {
+        using PlayerSession p = Seat("tlmn", Combos);
+        p.Send("click CardGame.Click 6");
+        p.Send("click CardGame.Click 7");
+        p.Send("click TienLenBaseScreen.Action");
+        Assert.Equal("9 9 9", Labels(p.WaitFor("tableTransform/"), "tableTransform"));
+        Assert.Equal("3 4 5 7 7 J Q K A 2", Labels(p.Send("show"), "myHandTransform"));
+    }
+
+    [Fact]
+    public void CastReachesTheTableAndTheTurnGoesRound()
+    {
+        using PlayerSession p = Seat("tlmn", Combos);
+        p.Send("click CardGame.Click 1");
+        p.Send("click TienLenBaseScreen.Action");
+        p.Send("wait 0.2");
+        string screen = p.Send("show");
+        Assert.Equal("3", Labels(screen, "tableTransform"));
+        Assert.Contains("player1/secondLabel", screen);
+        screen = MyLead(p);
+        Assert.Equal(12, Labels(screen, "myHandTransform").Split(' ').Length);
+    }
+
+    // A straight of twelve, then the two: the stand-in players pass, the hand is out, the round ends.
+    [Theory]
+    [InlineData("tlmn")]
+    [InlineData("tldl")]
+    [InlineData("tlmb")]
+    [InlineData("xam")]
+    public void PlayingOutTheHandEndsTheRoundWithTheResult(string domain)
+    {
+        using PlayerSession p = Seat(domain, "3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As 2h");
+        for (int i = 1; i <= (domain == "tlmn" || domain == "tldl" ? 2 : 12); i++) p.Send("click CardGame.Click " + i);
+        p.Send("click TienLenBaseScreen.Action");
+        Assert.Equal("2", Labels(p.WaitFor("tableTransform/"), "myHandTransform"));
+        MyLead(p);
+        p.Send("click CardGame.Click 1");
+        p.Send("click TienLenBaseScreen.Action");
+        Assert.Contains("player1/goldLabel: -", p.WaitFor("player0/goldLabel: +"));
+    }
+
+    [Fact]
+    public void XamDeclarationIsShownToTheTable()
+    {
+        using PlayerSession p = Seat("xam");
+        p.Send("click TienLenBaseScreen.BaoXam");
+        p.WaitFor("báo Sâm");
+    }
+
+    [Theory]
+    [InlineData(typeof(TienLenMienNamScreen))]
+    [InlineData(typeof(TienLenMienNamDemLaScreen))]
+    public void ComboTypesOfACast(Type rules)
+    {
+        ScreenBase r = Rules(rules);
+        Assert.Equal(TienLenMienNamScreen.RAC, r.GetTypeCard(Hand("7d")));
+        Assert.Equal(TienLenMienNamScreen.HEO, r.GetTypeCard(Hand("2h")));
+        Assert.Equal(TienLenMienNamScreen.DOI, r.GetTypeCard(Hand("9s 9h")));
+        Assert.Equal(TienLenMienNamScreen.DOIHEO, r.GetTypeCard(Hand("2s 2h")));
+        Assert.Equal(TienLenMienNamScreen.SAMCO, r.GetTypeCard(Hand("Qs Qd Qh")));
+        Assert.Equal(TienLenMienNamScreen.SANH, r.GetTypeCard(Hand("3s 4d 5h 6c")));
+        Assert.Equal(TienLenMienNamScreen.TUQUY, r.GetTypeCard(Hand("8s 8c 8d 8h")));
+        Assert.Equal(TienLenMienNamScreen.BADOITHONG, r.GetTypeCard(Hand("4s 4h 5s 5d 6c 6h")));
+        Assert.Equal(TienLenMienNamScreen.BONDOITHONG, r.GetTypeCard(Hand("4s 4h 5s 5d 6c 6h 7s 7c")));
+        Assert.Equal(-2, r.GetTypeCard(Hand("3s 5d")));
+        Assert.Equal(-2, r.GetTypeCard(Hand("Ks As 2s")));
+    }
+
+    // What the chosen cards (lifted out of the hand) may be played on the table's cast.
+    [Theory]
+    [InlineData("5s", TienLenMienNamScreen.RAC, "6c", true)]
+    [InlineData("5h", TienLenMienNamScreen.RAC, "5s", false)]
+    [InlineData("As", TienLenMienNamScreen.RAC, "2s", true)]
+    [InlineData("9s 9c", TienLenMienNamScreen.DOI, "9d 9h", true)]
+    [InlineData("9d 9h", TienLenMienNamScreen.DOI, "10s 10c 10d", false)]
+    [InlineData("3s 4s 5s", TienLenMienNamScreen.SANH, "4d 5d 6d", true)]
+    [InlineData("3s 4s 5s", TienLenMienNamScreen.SANH, "4d 5d 6d 7d", false)]
+    [InlineData("2h", TienLenMienNamScreen.HEO, "6s 6c 6d 6h", true)]
+    [InlineData("2h", TienLenMienNamScreen.HEO, "4s 4h 5s 5d 6c 6h", true)]
+    [InlineData("2s 2c", TienLenMienNamScreen.DOIHEO, "6s 6c 6d 6h", true)]
+    [InlineData("2s 2c", TienLenMienNamScreen.DOIHEO, "4s 4h 5s 5d 6c 6h", false)]
+    [InlineData("Ks Kc Kd Kh", TienLenMienNamScreen.TUQUY, "4s 4h 5s 5d 6c 6h 7s 7c", true)]
+    public void WhatBeatsTheCastOnTheTable(string table, int type, string chosen, bool beats)
+    {
+        ScreenBase r = Rules(typeof(TienLenMienNamScreen), table, type);
+        List<CardGame> hand = Hand(chosen + " 3h Jd");
+        foreach (CardGame c in hand.Take(hand.Count - 2)) c.state = CardGame.IN_CHOICE;
+        TienLenBaseScreen.Instance.listCardGameInMyHand = hand;
+        Assert.Equal(beats, r.CheckCard());
+    }
+
+    [Fact]
+    public void ChopBranchesAreTheChopsOfTwosAndBombs()
+    {
+        ScreenBase r = Rules(typeof(TienLenMienNamScreen));
+        Assert.True(r.CheckChat(TienLenMienNamScreen.HEO, TienLenMienNamScreen.TUQUY));
+        Assert.True(r.CheckChat(TienLenMienNamScreen.TUQUY, TienLenMienNamScreen.BONDOITHONG));
+        Assert.False(r.CheckChat(TienLenMienNamScreen.HEO, TienLenMienNamScreen.HEO));
+        Assert.False(r.CheckChat(TienLenMienNamScreen.DOI, TienLenMienNamScreen.DOI));
+    }
+
+    // Miền Bắc: a pair answers a pair of the same colour, a straight one of the same suit; Xâm: rank only.
+    [Fact]
+    public void NorthernAndXamAnswersFollowColourSuitOrRank()
+    {
+        Host.Reset();
+        Config.gameTID = new TID(0, 3, "tlmb");
+        Assert.NotNull(ConfigCardGameManager.findDupLonHonTLMB(Hand("7s 7c 9d 9h"), 2, null, Hand("5s 5c"), false));
+        Assert.Null(ConfigCardGameManager.findDupLonHonTLMB(Hand("9d 9h"), 2, null, Hand("5s 5c"), false));
+        Assert.NotNull(ConfigCardGameManager.findSanhTLMB(Hand("6h 7h 8h"), null, Hand("3h 4h 5h"), false));
+        Assert.Null(ConfigCardGameManager.findSanhTLMB(Hand("6h 7s 8h"), null, Hand("3h 4h 5h"), false));
+        Config.gameTID = new TID(0, 3, "xam");
+        List<CardGame> table = Hand("5s 5c");
+        Assert.NotNull(ConfigCardGameManager.findDupLonHonXam(Hand("6d 6h"), 2, null, table[1], false));
+        Assert.Null(ConfigCardGameManager.findDupLonHonXam(Hand("5d 5h"), 2, null, table[1], false));
+    }
+}
