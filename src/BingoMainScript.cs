@@ -128,7 +128,9 @@ public class BingoMainScript : MonoBehaviour
 
 	public void receiveUserInfo (List<BingoUserInfoModel> listBingoUserInfoModel)
 	{
-		if (board != null && board.gameObject.activeSelf && board.bingo != null)
+		// A reply to an older request (before more cells were taken) does not fit the board.
+		if (board != null && board.gameObject.activeSelf && board.bingo != null
+			&& listBingoUserInfoModel.Count == System.Array.FindAll (board.bingo.cells, c => c != 0).Length)
 			board.receiveBingoUserInfoModel (listBingoUserInfoModel);
 	}
 

@@ -12,6 +12,8 @@ public class DailyGoldPopup : MonoBehaviour
 		}
 	}
 
+	public tk2dTextMesh txtGold;
+
 	void Awake ()
 	{
 		if (instance != null)
@@ -26,5 +28,15 @@ public class DailyGoldPopup : MonoBehaviour
 
 	public void ReceiveListGift (List<Gift> listGifts)
 	{
+		long gold = 0;
+		foreach (Gift gift in listGifts)
+			gold += gift.amount;
+		txtGold.text = "^Cff9700ff+" + Config.FormatGold (gold) + " ^CffffffffCHIP";
+	}
+
+	void Close ()
+	{
+		Config.isReceiveDailyGold = false;
+		Destroy (gameObject);
 	}
 }

@@ -298,6 +298,9 @@ public class EnergyCount : MonoBehaviour {
 			if (LiengScreen.Instance != null) {
 				LiengScreen.Instance.ShowDKQuit (uid);
 			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowDKQuit (uid);
+			}
 		});
 	}
 	public void ShowQuit (int uid) {

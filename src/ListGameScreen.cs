@@ -28,7 +28,6 @@ public class ListGameScreen : MonoBehaviour
 	public tk2dSprite iconVip;
 	public Renderer avatar;
 	public TaiXiuButton button;
-	public Notifications notifications;
 	public tk2dUIScrollableArea scrollableArea;
 
 	private int countMail;
@@ -49,7 +48,6 @@ public class ListGameScreen : MonoBehaviour
 	void Start ()
 	{
 		LockScene.Instance.gameObject.SetActive (true);
-		notifications.gameObject.SetActive (false);
 		txtName.text = Config.user.name;
 		UpdateGold ();
 		UpdateUserInfoVipTaiphu ();
@@ -213,6 +211,21 @@ public class ListGameScreen : MonoBehaviour
 		Open<GhepChuPopup> ("GhepChuPopup");
 	}
 
+	void ShowXoSo ()
+	{
+		Open<XoSoPopup> ("XoSoPopup");
+	}
+
+	void ShowLucky ()
+	{
+		Open<LuckyPopup> ("LuckyPopup");
+	}
+
+	void ShowDapTrung ()
+	{
+		Open<DapTrungScreen> ("DapTrungScreen");
+	}
+
 	public void showPopupMission ()
 	{
 		Open<PopupMission> ("PopupMission");
@@ -228,7 +241,7 @@ public class ListGameScreen : MonoBehaviour
 	public void showGroupNotification ()
 	{
 		if (Config.isShowThongBao ()) {
-			notifications.show ();
+			ShowNotification ();
 		} else {
 			ShowTaiXiu ();
 		}
@@ -261,7 +274,10 @@ public class ListGameScreen : MonoBehaviour
 
 	void ShowNotification ()
 	{
-		notifications.show ();
+		if (Notifications.Instance == null) {
+			Open<Notifications> ("Notifications");
+		}
+		Notifications.Instance.show ();
 	}
 
 	void ShowSpecialOffer ()

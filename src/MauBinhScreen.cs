@@ -55,6 +55,9 @@ public class MauBinhScreen : MonoBehaviour
 		LockScene.Instance.SetTransparent ();
 		LockScene.Instance.gameObject.SetActive (false);
 		infoTableLabel.text = LanguageManager.GetText ("game08") + " " + table.info.id + " - " + Config.ConvertAmountToShortText (table.info.minBet);
+		if (table.info.special1 == 1) {
+			infoTableLabel.text += " - " + LanguageManager.GetText ("binh02");
+		}
 		xepXongButton.SetActive (false);
 		SetPlayerPos ();
 	}
@@ -100,11 +103,11 @@ public class MauBinhScreen : MonoBehaviour
 		return new Vector3 (-80 + (slot - 10) * 80, -100, 0);
 	}
 
-	CardGame MakeCard (Card card)
+	CardGame MakeCard (Card card, Transform parent)
 	{
 		CardGame c = Instantiate (cardPrefab) as CardGame;
 		c.gameObject.name = Card.RANK_SYMBOLS [card.rank] + Card.SUIT_SYMBOLS_1 [card.suit];
-		c.transform.parent = listCardTransform;
+		c.transform.parent = parent;
 		c.card = card;
 		c.SetCardGame_NAM_NGUA (card);
 		return c;
@@ -146,8 +149,8 @@ public class MauBinhScreen : MonoBehaviour
 		StopAllCoroutines ();
 		table.state = 1;
 		startButton.SetActive (false);
-		foreach (Transform child in listCardTransform) {
-			Destroy (child.gameObject);
+		foreach (CardGame c in GetComponentsInChildren<CardGame> ()) {
+			Destroy (c.gameObject);
 		}
 		listCardGame.Clear ();
 		for (int i = 0; i < listPlayer.Length; i++) {
@@ -158,7 +161,7 @@ public class MauBinhScreen : MonoBehaviour
 		}
 		SoundManager.Instance.chiaBai ();
 		foreach (Card card in listCard) {
-			listCardGame.Add (MakeCard (card));
+			listCardGame.Add (MakeCard (card, listCardTransform));
 		}
 		CheckHand ();
 		if (listHono != null && listHono.Length > 0) {
@@ -251,6 +254,13 @@ public class MauBinhScreen : MonoBehaviour
 				seat.turnOffState ();
 			}
 			seat.setGoldBinh (info.total, 0f, (int)info.total);
+			if (seat != listPlayer [0] && info.hand != null) {
+				foreach (BinhChi chi in info.hand.chi) {
+					foreach (Card card in chi.cards) {
+						MakeCard (card, seat.transform);
+					}
+				}
+			}
 		}
 		table.state = 0;
 		StartCoroutine (WaitForNextMatch (5f));

@@ -1160,6 +1160,8 @@ public class PacketListener
                         {
                             MailPopup.Instance.ReceiveMail(listUserMail, listFriendRequests, theCao);
                         }
+                        else if (MailScreen.Instance != null)
+                            MailScreen.Instance.receiveUserMail(listUserMail);
                     });
                 }
                 break;

@@ -10,6 +10,8 @@ public class PopupShareFB : MonoBehaviour
 		}
 	}
 
+	public Renderer photo;
+
 	void Awake ()
 	{
 		if (instance != null)
@@ -24,5 +26,17 @@ public class PopupShareFB : MonoBehaviour
 
 	public void SetScreenShot (Texture2D snap)
 	{
+		photo.material.mainTexture = snap;
+	}
+
+	// Nobody is signed in to Facebook here.
+	void Share ()
+	{
+		Toat.Instance.ShowToat (LanguageManager.GetText ("NotAvailable"));
+	}
+
+	void Close ()
+	{
+		Destroy (gameObject);
 	}
 }

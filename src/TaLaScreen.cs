@@ -21,14 +21,14 @@ public class TaLaScreen : MonoBehaviour
 	public CardGame cardPrefab;
 	public Transform listCardTransform;
 	public tk2dTextMesh infoTableLabel;
-	public tk2dTextMesh secondLabel;
+	public tk2dTextMesh turnLabel;
 	public GameObject startButton;
 	public GameObject bocButton;
 	public GameObject anButton;
 	public GameObject danhButton;
 	public GameObject haButton;
 	public GameObject guiButton;
-	public GameObject cuocLonSprite;
+	public tk2dTextMesh cuocLonLabel;
 	// my hand (listPlayer [0].listCardGameInMyHand)
 	public List<CardGame> myCards;
 	// the last card cast on the table, the one that can be eaten
@@ -58,6 +58,7 @@ public class TaLaScreen : MonoBehaviour
 		SetLabel (haButton, "phom04");
 		SetLabel (guiButton, "phom05");
 		SetLabel (startButton, "phom06");
+		cuocLonLabel.text = LanguageManager.GetText ("phom07");
 	}
 
 	void SetLabel (GameObject button, string key)
@@ -75,7 +76,7 @@ public class TaLaScreen : MonoBehaviour
 		LockScene.Instance.SetTransparent ();
 		LockScene.Instance.gameObject.SetActive (false);
 		infoTableLabel.text = LanguageManager.GetText ("game07") + " " + table.info.id + " - " + Config.ConvertAmountToShortText (table.info.minBet);
-		cuocLonSprite.SetActive (false);
+		cuocLonLabel.gameObject.SetActive (false);
 		SetButtons (false, false);
 		SetPlayerPos ();
 	}
@@ -170,7 +171,7 @@ public class TaLaScreen : MonoBehaviour
 
 	public void ActiveCuocLon (int maxRate)
 	{
-		cuocLonSprite.SetActive (maxRate > 0);
+		cuocLonLabel.gameObject.SetActive (maxRate > 0);
 	}
 
 	public void TableStart (int firstUid, Card[] listCard)
@@ -178,8 +179,8 @@ public class TaLaScreen : MonoBehaviour
 		StopAllCoroutines ();
 		table.state = 1;
 		startButton.SetActive (false);
-		foreach (Transform child in listCardTransform) {
-			Destroy (child.gameObject);
+		foreach (CardGame c in GetComponentsInChildren<CardGame> ()) {
+			Destroy (c.gameObject);
 		}
 		for (int i = 0; i < listPlayer.Length; i++) {
 			MatchPlayer p = listPlayer [i].player;
@@ -209,7 +210,7 @@ public class TaLaScreen : MonoBehaviour
 	{
 		turnId = fromId;
 		daBoc = myCards.Count == 10;
-		secondLabel.text = SeatOf (fromId) != null ? SeatOf (fromId).user.name : string.Empty;
+		turnLabel.text = SeatOf (fromId) != null ? SeatOf (fromId).user.name : string.Empty;
 		if (lastCast != null) {
 			lastCast.activeCanScore (fromId == Config.user.tid.id && !daBoc
 				&& ConfigCardGameManager.CheckCardCanScore (myCards, listPlayer [0].listCardTakeScore, lastCast));
@@ -323,10 +324,11 @@ public class TaLaScreen : MonoBehaviour
 				myCards.Remove (c);
 				SetButtons (false, false);
 			} else {
-				c = MakeCard (card, listCardTransform, true);
+				c = MakeCard (card, seat.transform, true);
 				seat.remainingCards--;
 			}
 			c.state = CardGame.IN_TABLE;
+			c.transform.parent = seat.transform;
 			seat.listCardGameCast.Add (c);
 			lastCast = c;
 			SoundManager.Instance.danh1Cay ();
@@ -351,6 +353,7 @@ public class TaLaScreen : MonoBehaviour
 			c.setCardSpecial ();
 			eater.listCardTakeScore.Add (c);
 			if (eater == listPlayer [0]) {
+				c.transform.parent = listCardTransform;
 				myCards.Add (c);
 				daBoc = true;
 				SetButtons (false, true);
@@ -373,6 +376,7 @@ public class TaLaScreen : MonoBehaviour
 				return;
 			}
 			from.listCardGameCast.Remove (c);
+			c.transform.parent = to.transform;
 			to.listCardGameCast.Add (c);
 			Layout ();
 		});
@@ -391,7 +395,7 @@ public class TaLaScreen : MonoBehaviour
 		foreach (HandPhom hand in listHandPhom) {
 			List<CardGame> phom = new List<CardGame> ();
 			foreach (Card card in hand.cards) {
-				CardGame c = MakeCard (card, listCardTransform, true);
+				CardGame c = MakeCard (card, seat.transform, true);
 				c.state = CardGame.IN_TABLE;
 				c.transform.localPosition = new Vector3 (-300 + x * 40, -150 + System.Array.IndexOf (listPlayer, seat) * 100, -x);
 				phom.Add (c);
@@ -407,6 +411,7 @@ public class TaLaScreen : MonoBehaviour
 			CardGame c = seat == listPlayer [0] ? FindCard (myCards, card) : null;
 			if (c != null) {
 				myCards.Remove (c);
+				seat.listCardTakeScore.Remove (c);
 				Destroy (c.gameObject);
 			} else if (seat != listPlayer [0]) {
 				seat.remainingCards--;
@@ -493,12 +498,12 @@ public class TaLaScreen : MonoBehaviour
 	public void TableEnd (MatchPlayerResult[] listResult, List<Hand> listHand)
 	{
 		SetButtons (false, false);
-		secondLabel.text = string.Empty;
+		turnLabel.text = string.Empty;
 		foreach (Hand hand in listHand) {
 			MatchPlayerGame seat = SeatOf (hand.userID);
 			if (seat != null && seat != listPlayer [0]) {
 				for (int i = 0; i < hand.cards.Count; i++) {
-					CardGame c = MakeCard (hand.cards [i], listCardTransform, true);
+					CardGame c = MakeCard (hand.cards [i], seat.transform, true);
 					c.transform.localPosition = new Vector3 (200 + i * 30, 120 - System.Array.IndexOf (listPlayer, seat) * 60, -i);
 					seat.listCardGameInMyHand.Add (c);
 				}

@@ -118,6 +118,16 @@ public class TienLenBaseScreen : MonoBehaviour
 		SetPlayerPos ();
 	}
 
+	void Quit ()
+	{
+		ClientRequest.TableQuit ();
+	}
+
+	public void ShowDKQuit (int quit)
+	{
+		Toat2.Instance.ShowToat (LanguageManager.GetText (quit == 1 ? "table03" : "table04"));
+	}
+
 	public void ShowQuit (int uid)
 	{
 		if (uid == Config.user.id) {
@@ -204,6 +214,12 @@ public class TienLenBaseScreen : MonoBehaviour
 				listPlayer [i].boluotEffect.SetActive (false);
 		}
 		main.SetActive (uid == Config.user.id);
+		if (uid == Config.user.id && rules != null && listLastCardGameOnTable.Count > 0) {
+			listCardGameInMyHand = new List<CardGame> (handCards);
+			bool canCast = rules.HasCardsToCast (listLastCardGameOnTable);
+			actionButtonEffect.SetActive (canCast);
+			passButtonEffect.SetActive (!canCast);
+		}
 		MatchPlayerGame player = GetPlayer (uid);
 		if (player != null) {
 			secondLabel.transform.parent = player.transform;
@@ -229,7 +245,10 @@ public class TienLenBaseScreen : MonoBehaviour
 		if (rules != null) {
 			rules.sortByCombo ();
 		} else {
+			bool tlmb = Config.currentTable.info.tid.domain.Equals ("tlmb");
 			listCardGameInMyHand.Sort (delegate(CardGame c1, CardGame c2) {
+				if (tlmb && c1.card.suit != c2.card.suit)
+					return c1.card.suit - c2.card.suit;
 				if (c1.card.rank == c2.card.rank)
 					return c1.card.suit - c2.card.suit;
 				return (c1.card.rank + 12) % 13 - (c2.card.rank + 12) % 13;

@@ -48,7 +48,7 @@ public class LoginTests
         }
         using (PlayerSession second = new PlayerSession(server, data)) {
             second.WaitFor("scene: ListGameScreen");
-            Assert.Contains("username = alice01", second.Log.ToString());
+            Assert.True(second.Logged("username = alice01"));
         }
         server.Stop();
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using tofu.god.model;
@@ -19,6 +20,188 @@ public class PhomBinhTests
     {
         if (spec == "") return new List<CardGame>();
         return Deck(spec).Select(c => { CardGame g = new GameObject("card").AddComponent<CardGame>(); g.card = c; return g; }).ToList();
+    }
+
+    // A card as the screens name it: rank symbol ("=" for 10) and suit.
+    static string Shown(string card)
+    {
+        Card c = Deck(card)[0];
+        return Card.RANK_SYMBOLS[c.rank] + Card.SUIT_SYMBOLS_1[c.suit];
+    }
+
+    // A new table with the game's option (cược lớn / tính Át), as the lobby offers it: a stake, then the
+    // other type in the choice popup; no table is found, so one is made.
+    static PlayerSession SitWithOption(string domain, string scene)
+    {
+        PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ItemGame.TouchPlayGame " + (Array.IndexOf(ListGameScreen.listGame, domain) + 1));
+        p.WaitFor("scene: ManageTableScreen");
+        p.Send("click BetGame.Click");
+        p.Send("click ManageTableScreen.ChoiceOther");
+        p.WaitFor("scene: " + scene);
+        return p;
+    }
+
+    // Phỏm, the player first with 10 cards, then three stand-in players with 9, then the pile.
+    const string PhomDeck = "Jh Qh 2s 2c 2d 5c 7d 9s 4h 6s  10c 10d 10s 3h 8h Ks Kd 5d 9c  Jc Jd Js 3d 8s 4c 9h 7c As  "
+        + "Kh 3s 4s 5s 6c 6d 6h 8c 9d  7s 2h Ac 5h 7h 10h Kc 3c 4d 8d Qs Qc Qd Ad Ah";
+
+    static PlayerSession StartPhom()
+    {
+        PlayerSession p = SitWithOption("phom", "TaLaScreen");
+        GameServer.Phom.NextDeck = Deck(PhomDeck.Replace("  ", " "));
+        p.Send("click TaLaScreen.StartTable");
+        p.WaitFor("/danhButton:");
+        return p;
+    }
+
+    // Discards the i-th card of the sorted hand and waits for the next turn.
+    static void Discard(PlayerSession p, int i)
+    {
+        p.Send("tap TaLaScreen.myCards " + i);
+        p.Send("click TaLaScreen.TouchDanh");
+        p.WaitFor("/bocButton:");
+    }
+
+    [Fact]
+    public void PhomTableWithCuocLon()
+    {
+        using PlayerSession p = StartPhom();
+        string screen = p.Send("show");
+        Assert.Contains("cuocLonLabel: Cược lớn", screen);
+        Assert.Equal(10, screen.Split('\n').Count(l => l.Contains("listCardTransform/listCardTransform/")));
+    }
+
+    [Fact]
+    public void PhomDraw()
+    {
+        using PlayerSession p = StartPhom();
+        Discard(p, 7);
+        Assert.Contains("player0/" + Shown("9s") + "/", p.Send("show"));
+        p.Send("click TaLaScreen.TouchBoc");
+        p.WaitFor("listCardTransform/" + Shown("5h") + "/");
+    }
+
+    // The discard K♥ makes J-Q-K♥: eaten, paid, and the eater's last discard moves to the eaten player.
+    [Fact]
+    public void PhomEatAndTransfer()
+    {
+        using PlayerSession p = StartPhom();
+        Discard(p, 7);
+        p.WaitFor("/anButton:");
+        p.Send("click TaLaScreen.TouchAn");
+        string screen = p.WaitFor("listCardTransform/" + Shown("Kh") + "/");
+        Assert.Contains("player3/" + Shown("9s") + "/", screen);
+        Assert.Contains("/danhButton:", screen);
+    }
+
+    static void EatLayAndSend(PlayerSession p)
+    {
+        Discard(p, 7);
+        p.WaitFor("/anButton:");
+        p.Send("click TaLaScreen.TouchAn");
+        p.WaitFor("/haButton:");
+        p.Send("click TaLaScreen.TouchHa");
+        p.WaitFor("player0/" + Shown("Kh") + "/");
+        Discard(p, 3);
+        p.Send("click TaLaScreen.TouchBoc");
+        p.WaitFor("listCardTransform/" + Shown("Kc") + "/");
+        Discard(p, 3);
+        p.Send("click TaLaScreen.TouchBoc");
+        p.WaitFor("/guiButton:");
+        p.Send("click TaLaScreen.TouchGui");
+    }
+
+    // Lay down J-Q-K♥ and 2-2-2, then send 6♠ to the 3-4-5♠ the last stand-in player laid down.
+    [Fact]
+    public void PhomLayDownAndSend()
+    {
+        using PlayerSession p = StartPhom();
+        EatLayAndSend(p);
+        string screen = p.WaitFor("player3/" + Shown("6s") + "/");
+        Assert.Contains("player0/" + Shown("2d") + "/", screen);
+        Assert.DoesNotContain("listCardTransform/" + Shown("6s") + "/", screen);
+    }
+
+    // Fewest points first; the others pay one, two and three stakes.
+    [Fact]
+    public void PhomResult()
+    {
+        using PlayerSession p = StartPhom();
+        EatLayAndSend(p);
+        p.WaitFor("player3/" + Shown("6s") + "/");
+        p.Send("tap TaLaScreen.myCards 2");
+        p.Send("click TaLaScreen.TouchDanh");
+        string screen = p.WaitFor("player0/goldLabel/goldLabel:");
+        Assert.Contains("player0/goldLabel/goldLabel: +6", screen);
+    }
+
+    // Ù: three sets of three and the drawn Q♥ make a fourth Q; each stand-in player pays five stakes.
+    [Fact]
+    public void PhomU()
+    {
+        using PlayerSession p = SitWithOption("phom", "TaLaScreen");
+        GameServer.Phom.NextDeck = Deck("2s 2c 2d Ah Ad Ac Qs Qc Qd Kc " + PhomDeck.Split("  ")[1] + " " + PhomDeck.Split("  ")[2] + " "
+            + PhomDeck.Split("  ")[3] + " 7s 5h 4d Qh Jh 5c 7d 9s 4h 6s 2h 7h 10h 3c 8d");
+        p.Send("click TaLaScreen.StartTable");
+        p.WaitFor("/danhButton:");
+        Discard(p, 6);
+        p.Send("click TaLaScreen.TouchBoc");
+        Assert.Contains("player0/goldLabel/goldLabel: +15", p.WaitFor("player0/goldLabel/goldLabel:"));
+    }
+
+    // Mậu Binh: the player's 13 (dealt order lủng: the front chi 8-8-8 beats the middle two pairs; moving K♠ to
+    // the front mends it), a stand-in player whose dealt order holds, two whose dealt order is lủng.
+    const string BinhDeck = "As Ah Ad 4c 6h Ks Kh Qd Qc 2d 8s 8c 8d  2s 2h 2c 4h 6c 3s 3d 9d Js Qs 5h 7c 10d  "
+        + "4s 7h 9c Jd Kc 5s 8h 10c 3h 6d 9h 9s 4d  Ac 3c 6s Qh Kd 7s 10s Jh 5c 7d 10h Jc 5d";
+
+    static PlayerSession StartBinh()
+    {
+        PlayerSession p = SitWithOption("binh", "MauBinhScreen");
+        GameServer.MauBinh.NextDeck = Deck(BinhDeck.Replace("  ", " "));
+        p.Send("click MauBinhScreen.StartTable");
+        p.WaitFor("/xepXongButton:");
+        return p;
+    }
+
+    [Fact]
+    public void BinhTableWithAces()
+    {
+        using PlayerSession p = SitWithOption("binh", "MauBinhScreen");
+        Assert.Contains("Tính Át", p.Send("show"));
+    }
+
+    [Fact]
+    public void BinhDeal()
+    {
+        using PlayerSession p = StartBinh();
+        string screen = p.Send("show");
+        Assert.Equal(13, screen.Split('\n').Count(l => l.Contains("listCardTransform/listCardTransform/")));
+        Assert.Contains("listCardTransform/" + Shown("8d") + "/", screen);
+    }
+
+    [Fact]
+    public void BinhArrangeByDrag()
+    {
+        using PlayerSession p = StartBinh();
+        p.Send("drag MauBinhScreen.listCardGame 5 12");
+        p.Send("click MauBinhScreen.TouchXepXong");
+        string screen = p.WaitFor("player0/goldLabel/goldLabel:");
+        Assert.Contains("player0/goldLabel/goldLabel: +18", screen);
+        Assert.Contains("player1/goldLabel/goldLabel: +6", screen);
+    }
+
+    // Submitted as dealt: binh lủng loses every chi (twice: sập) to the one arranged hand, and ties the other lủng.
+    [Fact]
+    public void BinhSubmitAndPay()
+    {
+        using PlayerSession p = StartBinh();
+        p.Send("click MauBinhScreen.TouchXepXong");
+        string screen = p.WaitFor("player0/goldLabel/goldLabel:");
+        Assert.Contains("player0/goldLabel/goldLabel: -6", screen);
+        Assert.Contains("player1/goldLabel/goldLabel: +18", screen);
+        Assert.Contains("player1/" + Shown("2s") + "/", screen);
     }
 
     static string Names(List<CardGame> cards)

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 /// <summary>Test helper: the player's start as a child process, pointed at a server stand-in, driven by typed commands.</summary>
@@ -28,6 +29,18 @@ public sealed class PlayerSession : IDisposable
         process.ErrorDataReceived += (s, e) => { lock (Log) Log.AppendLine(e.Data); };
         process.BeginErrorReadLine();
     }
+
+    /// <summary>Whether the player's log (standard error) shows the text within a few seconds.</summary>
+    public bool Logged(string text)
+    {
+        for (int i = 0; i < 50; i++) {
+            lock (Log) if (Log.ToString().Contains(text)) return true;
+            Thread.Sleep(100);
+        }
+        return false;
+    }
+
+    public bool Exited { get { return process.WaitForExit(5000); } }
 
     /// <summary>Types one command and returns what the player prints for it.</summary>
     public string Send(string command)

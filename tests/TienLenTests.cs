@@ -53,7 +53,7 @@ public class TienLenTests
 
     static string Labels(string screen, string parent)
     {
-        return string.Join(" ", Regex.Matches(screen, parent + "/cardPrefab\\(Clone\\)/rankLabel: (\\S+)").Select(m => m.Groups[1].Value));
+        return string.Join(" ", Regex.Matches(screen, parent + "/cardPrefab\\(Clone\\)/\\S*rankLabel: (\\S+)").Select(m => m.Groups[1].Value));
     }
 
     // Everyone else passed: the table is cleared and the turn is back with the player.
@@ -76,7 +76,7 @@ public class TienLenTests
         using PlayerSession p = Seat("tlmn");
         string screen = p.WaitFor("player0/secondLabel");
         Assert.Equal(13, Labels(screen, "myHandTransform").Split(' ').Length);
-        Assert.Contains("player1/remainingCardsLabel: 13", screen);
+        Assert.Matches("player1/\\S*remainingCardsLabel: 13", screen);
     }
 
     [Fact]
@@ -128,7 +128,9 @@ public class TienLenTests
         MyLead(p);
         p.Send("click CardGame.Click 1");
         p.Send("click TienLenBaseScreen.Action");
-        Assert.Contains("player1/goldLabel: -", p.WaitFor("player0/goldLabel: +"));
+        string screen = p.WaitFor("goldLabel: +");
+        Assert.Matches("player0/\\S*goldLabel: \\+", screen);
+        Assert.Matches("player1/\\S*goldLabel: -", screen);
     }
 
     [Fact]

@@ -6,10 +6,6 @@ using System.Threading;
 using tofu.god.serialization;
 using UnityEngine;
 
-// The server stand-in and the tests build and read frames with the game's SerializationUtil.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("GameServer")]
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
-
 namespace TCP
 {
 	/// <summary>

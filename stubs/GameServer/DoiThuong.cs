@@ -24,7 +24,7 @@ namespace GameServer
 				SerializationUtil.WriteInt(o, 0);
 				Wire.Array(o, new Gift[0], (g, x) => { });
 				Wire.Array(o, new Gift[0], (g, x) => { });
-				SerializationUtil.WriteInt(o, Cards[i] * 12);
+				SerializationUtil.WriteInt(o, Cards[i] * 5);
 				SerializationUtil.WriteInt(o, 0);
 				SerializationUtil.WriteInt(o, Cards[i]);
 				SerializationUtil.WriteString(o, Name(i));
@@ -41,11 +41,11 @@ namespace GameServer
 				string result;
 				lock (this)
 				{
-					if (i < 0 || i >= Cards.Length || a.Gold < Cards[i] * 12)
+					if (i < 0 || i >= Cards.Length || a.Gold < Cards[i] * 5)
 						result = "Bạn không đủ chip để đổi phần thưởng này";
 					else
 					{
-						a.Gold -= Cards[i] * 12;
+						a.Gold -= Cards[i] * 5;
 						history.Add(Tuple.Create(a, new DoiThuongHistory { item = Name(i), status = DoiThuongHistory.WAITING, detail = string.Empty,
 							time = DateTime.Now.ToString("dd/MM/yyyy HH:mm"), transactionId = history.Count + 1 }));
 						result = "Yêu cầu đổi " + Name(i) + " đang chờ duyệt";

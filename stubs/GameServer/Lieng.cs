@@ -1,7 +1,8 @@
 // Stand-in for the game server: Liêng (protocol.md §5.10-5.11). Start 1020 takes the ante and deals
 // three cards a seat; turns go round (1023); call/raise/all-in 1025 and fold 1024 are relayed; stand-in
 // players call (fold when short); a real player silent for a turn folds. The end 1021 pays the pot to
-// the best hand (sáp > liêng > ảnh > points), pushes the balances (50) and drops the broke.
+// the best hand (sáp > liêng > ảnh > points) and pushes the balances (50); broke stand-ins leave, a broke
+// player gets the quick top-up offer (60010) and no round starts until he tops up or leaves (95).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +25,9 @@ namespace GameServer
 
 		private static readonly int[] Raises = { 0, 1, 2, 5, 10 };
 
+		// The deck of the next deal (three a seat from seat 0), for tests; null = shuffled.
+		public static List<Card> NextDeck;
+
 		public override void Register(Server server)
 		{
 			Tables.Games["lieng"] = this;
@@ -37,7 +41,7 @@ namespace GameServer
 		{
 			int seat = Array.IndexOf(t.Sessions, s);
 			Round r = t.Data as Round;
-			if (code == 1020 && t.State == 0 && seat == t.Host && t.Players.Count(m => m != null) > 1)
+			if (code == 1020 && t.State == 0 && seat == t.Host && t.Players.Count(m => m != null) > 1 && t.Players.All(m => m == null || m.cash >= t.Info.minBet))
 				Start(t);
 			else if (r != null && seat == r.Turn && code == 1024)
 				Act(t, r, seat, -1);
@@ -48,7 +52,8 @@ namespace GameServer
 		private static void Start(Table t)
 		{
 			int n = t.Players.Length;
-			List<Card> deck = Enumerable.Range(0, 52).Select(i => new Card(i / 4, i % 4)).OrderBy(c => Random.Shared.Next()).ToList();
+			List<Card> deck = NextDeck ?? Enumerable.Range(0, 52).Select(i => new Card(i / 4, i % 4)).OrderBy(c => Random.Shared.Next()).ToList();
+			NextDeck = null;
 			Round r = new Round { Hands = new List<Card>[n], Put = new long[n], In = new bool[n], Folded = new bool[n], AllIn = new bool[n], Acted = new bool[n] };
 			t.State = 1;
 			t.Data = r;

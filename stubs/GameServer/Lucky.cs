@@ -29,14 +29,14 @@ namespace GameServer
 						a.Gold += Prizes[index];
 					}
 				}
+				if (ok)
+					Login.SendBalance(s);
 				s.Send(10501, w =>
 				{
 					SerializationUtil.WriteInt(w, ok ? 1 : 0);
 					if (ok)
 						SerializationUtil.WriteInt(w, index);
 				});
-				if (ok)
-					Login.SendBalance(s);
 			});
 		}
 

@@ -2,7 +2,7 @@
 // starter and 9 to the others; a turn draws (1024, answered with the card) or eats the last discard (1060,
 // paid with 1028, the eater's last discard moves over with 1063), may lay down (1064) and send (1061), then
 // discards (1025). Ù (all cards in phỏm) wins at once (1026); after four discards each, the fewest points
-// win (1021). Stand-in players draw and discard a card outside their phỏm.
+// win (1021). Stand-in players draw, lay their phỏm on their third turn and discard a card outside them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -131,6 +131,8 @@ namespace GameServer
 			if (!m.Took && !Draw(t, m, seat))
 				return;
 			List<Card> hand = m.Hands[seat];
+			if (m.Discards[seat] == 2 && Groups(hand).Count > 0)
+				Lay(t, m, seat, Groups(hand));
 			List<Card> rest = Rest(hand);
 			Discard(t, m, seat, (rest.Count > 0 ? rest : hand).OrderBy(Points).Last());
 		}
@@ -325,9 +327,10 @@ namespace GameServer
 			return g.All(c => c.suit == g[0].suit) && run.Last() - run[0] == g.Count - 1 && run.Distinct().Count() == g.Count;
 		}
 
-		// The cards left outside phỏm: runs taken first, then sets of one rank.
-		public static List<Card> Rest(List<Card> hand)
+		// The phỏm of a hand: runs taken first, then sets of one rank.
+		public static List<List<Card>> Groups(List<Card> hand)
 		{
+			List<List<Card>> groups = new List<List<Card>>();
 			List<Card> rest = hand.OrderBy(c => c.suit).ThenBy(Points).ToList();
 			for (int i = 0; i < rest.Count; i++)
 			{
@@ -336,14 +339,19 @@ namespace GameServer
 					j++;
 				if (j - i >= 2)
 				{
+					groups.Add(rest.GetRange(i, j - i + 1));
 					rest.RemoveRange(i, j - i + 1);
 					i--;
 				}
 			}
-			foreach (IGrouping<int, Card> g in rest.GroupBy(c => c.rank).ToList())
-				if (g.Count() >= 3)
-					rest.RemoveAll(c => c.rank == g.Key);
-			return rest;
+			groups.AddRange(rest.GroupBy(c => c.rank).Where(g => g.Count() >= 3).Select(g => g.ToList()));
+			return groups;
+		}
+
+		public static List<Card> Rest(List<Card> hand)
+		{
+			List<List<Card>> groups = Groups(hand);
+			return hand.Where(c => !groups.Any(g => g.Contains(c))).ToList();
 		}
 	}
 }

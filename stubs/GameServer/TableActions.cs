@@ -1,6 +1,6 @@
-// Stand-in for the game server: actions inside any table (protocol.md §5.6, §5.7, §5.10): chat and
-// emotions broadcast to the table (67), friend requests (61, answered by a toast), the quick top-up
-// offer (91) and its cancel (95: the player short of money leaves the table).
+// Stand-in for the game server: actions inside any table (protocol.md §5.7, §5.10): chat and emotions
+// broadcast to the table (67), the quick top-up offer (91) and its cancel (95: the player short of
+// money leaves the table). Friend requests (61) are Friends.cs's, user stats (35) and invites (10802) Lobby.cs's.
 using System;
 using System.IO;
 using tofu.god.model;
@@ -13,7 +13,6 @@ namespace GameServer
 		public override void Register(Server server)
 		{
 			server.On((int)TofuCMD.CMD_CHAT_EMOTION, Chat);
-			server.On(61, (s, p) => s.SendError(40, "Đã gửi lời mời kết bạn"));
 			server.On((int)TofuCMD.CMD_MINI_OFFER_POPUP_INFO, QuickShop);
 			server.On(95, (s, p) =>
 			{

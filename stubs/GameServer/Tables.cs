@@ -151,7 +151,7 @@ namespace GameServer
 			lock (Sync)
 			{
 				Table t = all.FirstOrDefault(x => x.Server == s.Server && x.Domain == domain && x.Info.minBet == bet
-					&& x.Info.currentMoney == money && (size != 2 || x.Players.Length == 2) && FreeSeat(x) >= 0);
+					&& x.Info.currentMoney == money && (size == 2) == (x.Players.Length == 2) && FreeSeat(x) >= 0);
 				if (t == null)
 					s.SendError(101, "Không tìm thấy bàn phù hợp");
 				else

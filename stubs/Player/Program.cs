@@ -28,6 +28,7 @@ public static class Player
         Host.SceneRoots["TienLenMienNamDemLaScreen"] = new[] { typeof(TienLenBaseScreen), typeof(TienLenMienNamDemLaScreen) };
         Host.SceneRoots["TienLenMienBacScreen"] = new[] { typeof(TienLenBaseScreen) };
         Host.SceneRoots["XamScreen"] = new[] { typeof(TienLenBaseScreen) };
+        Host.SceneRoots["ListGameScreen"] = new[] { typeof(ListGameScreen), typeof(Announecement) };
         // Popups whose prefab is named unlike their script.
         Host.Prefabs["chatBox"] = typeof(Chat);
         Host.Prefabs["listEmotion"] = typeof(Emotion);
@@ -53,6 +54,7 @@ public static class Player
                 case "wait": Wait(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
                 case "click": return Click(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 1);
                 case "type": return Type(parts[1], parts.Length > 2 ? parts[2] : "");
+                case "select": return Select(parts[1], int.Parse(parts[2]));
                 case "tap": return Tap(parts[1], parts[2]);
                 case "drag": return Drag(parts[1], parts[2].Split(' '));
                 case "quit": Host.Quit(); Host.QuitRequested = true; return "";
@@ -153,6 +155,18 @@ public static class Player
     static string Drag(string spec, string[] ij)
     {
         EasyTouch.Drag(Item(spec, ij[0]).gameObject, Item(spec, ij[1]).transform.position);
+        Host.Frame();
+        return "";
+    }
+
+    // "select Class.field N": taps the N-th toggle of a toggle group (or picks the N-th entry of a drop-down menu).
+    static string Select(string spec, int index)
+    {
+        object target = Target(spec, out MemberInfo member);
+        if (ValueOf(target, member) is tk2dUIDropDownMenu menu) { menu.Index = index; Host.Frame(); return ""; }
+        tk2dUIToggleButtonGroup group = ValueOf(target, member) as tk2dUIToggleButtonGroup;
+        if (group == null) throw new Exception(spec + " is not a toggle group");
+        group.SelectedIndex = index;
         Host.Frame();
         return "";
     }

@@ -1,0 +1,96 @@
+// Stand-in for the game server: the profile (protocol.md §5.3, §5.4). Status, gender and phone (42), password
+// (10012), link of a guest to a user name (10007, conflict 10008, wrong password 10013; Facebook and Google are
+// never signed in), avatar upload kept as a blank image (38), achievements per game (46) and match history (1050),
+// both empty since no feature records finished matches. Register from the profile is Login's 10006.
+using System.IO;
+using System.Linq;
+using tofu.god.model;
+using tofu.god.serialization;
+
+namespace GameServer
+{
+	public class Profile : Feature
+	{
+		private static readonly string[] Games = { "tlmn", "tldl", "tlmb", "xam", "binh", "phom", "lieng", "bacay", "xocdia", "baucua" };
+
+		public override void Register(Server server)
+		{
+			server.On(42, (s, p) =>
+			{
+				BinaryReader r = Shop.Read(p);
+				Account a = (Account)s.User;
+				lock (a)
+				{
+					a.status = SerializationUtil.ReadString(r);
+					a.gender = SerializationUtil.ReadInt(r);
+					a.Phone = a.phone = SerializationUtil.ReadString(r);
+				}
+				s.Send(42, new byte[0]);
+			});
+			server.On(10012, (s, p) =>
+			{
+				BinaryReader r = Shop.Read(p);
+				Account a = (Account)s.User;
+				bool ok = SerializationUtil.ReadString(r) == a.Password;
+				if (ok)
+					a.Password = SerializationUtil.ReadString(r);
+				s.Send(10012, w => SerializationUtil.WriteInt(w, ok ? 1 : 0));
+			});
+			server.On(10007, (s, p) => Link(s, p, false));
+			server.On(10008, (s, p) => Link(s, p, true));
+			server.On(38, (s, p) => s.Send(38, w => SerializationUtil.WriteString(w, string.Empty)));
+			server.On(46, (s, p) => s.Send(46, w => Wire.Array(w, Games, (o, g) =>
+			{
+				SerializationUtil.WriteInt(o, s.User.id);
+				SerializationUtil.WriteString(o, g);
+				SerializationUtil.WriteString(o, string.Empty);
+				SerializationUtil.WriteInt(o, 0);
+				SerializationUtil.WriteInt(o, 0);
+				SerializationUtil.WriteLong(o, 0);
+				SerializationUtil.WriteInt(o, 0);
+				SerializationUtil.WriteInt(o, s.User.level);
+				SerializationUtil.WriteInt(o, 0);
+				SerializationUtil.WriteLong(o, 0);
+			})));
+			server.On(1050, (s, p) => s.Send(1050, w =>
+			{
+				SerializationUtil.WriteString(w, SerializationUtil.ReadString(Shop.Read(p)));
+				Wire.Array(w, new MatchLog[0], (o, m) => { });
+			}));
+		}
+
+		// 10007 links the user name to this account, or names the account that already holds it (10008);
+		// 10008 (the user keeps this account) moves the name over.
+		private static void Link(Session s, Packet p, bool keep)
+		{
+			BinaryReader r = Shop.Read(p);
+			if (keep)
+				SerializationUtil.ReadInt(r);
+			int type = SerializationUtil.ReadInt(r);
+			for (int i = 0; i < 3; i++)
+				SerializationUtil.ReadString(r);
+			string name = SerializationUtil.ReadString(r), password = SerializationUtil.ReadString(r);
+			Account a = (Account)s.User;
+			lock (s.Server.Accounts)
+			{
+				User held;
+				s.Server.Accounts.TryGetValue(name, out held);
+				if (type != 3 || held != null && ((Account)held).Password != password)
+				{
+					s.Send(10013, w => SerializationUtil.WriteString(w, "Sai tên đăng nhập hoặc mật khẩu"));
+					return;
+				}
+				if (held != null && held != a && !keep)
+				{
+					s.Send(10008, SerializationUtil.Serialize(held));
+					return;
+				}
+				string guest = s.Server.Accounts.FirstOrDefault(x => x.Value == a).Key;
+				s.Server.Accounts.Remove(guest);
+				s.Server.Accounts[name] = a;
+				a.Password = password;
+			}
+			s.Send(10007, SerializationUtil.Serialize(a));
+		}
+	}
+}

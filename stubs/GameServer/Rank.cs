@@ -1,0 +1,48 @@
+// Stand-in for the game server: rankings (protocol.md §5.6): the event-rank table (200) and a ranking of the
+// accounts (73 or 79, the code of setup config's "rankPacket", answered with the code asked): by level for
+// "ranklevel", else by gem (isRankMega 1) or chip.
+using System.IO;
+using System.Linq;
+using tofu.god.model;
+using tofu.god.serialization;
+
+namespace GameServer
+{
+	public class Rank : Feature
+	{
+		public override void Register(Server server)
+		{
+			server.On((int)TofuCMD.CMD_EVENT_RANK, (s, p) => s.Send((int)TofuCMD.CMD_EVENT_RANK, w => Wire.Array(w, new[] { 1 }, (o, i) =>
+			{
+				SerializationUtil.WriteInt(o, i);
+				SerializationUtil.WriteString(o, "Đại gia");
+				SerializationUtil.WriteString(o, "Đua top người chơi giàu nhất tuần");
+				SerializationUtil.WriteString(o, "01/01");
+				SerializationUtil.WriteString(o, "31/12");
+				SerializationUtil.WriteString(o, "[{\"userId\":0,\"itemId\":2,\"amount\":1000000},{\"userId\":0,\"itemId\":2,\"amount\":500000}]");
+			})));
+			server.On((int)TofuCMD.CMD_USER_GET_RANK, Ranking);
+			server.On((int)TofuCMD.CMD_GET_RANK, Ranking);
+		}
+
+		private static void Ranking(Session s, Packet p)
+		{
+			BinaryReader r = new BinaryReader(new MemoryStream(p.getBody()));
+			string name = SerializationUtil.ReadString(r);
+			int mega = SerializationUtil.ReadInt(r);
+			Account[] top;
+			lock (s.Server.Accounts)
+				top = s.Server.Accounts.Values.OfType<Account>().OrderByDescending(a => Value(a, name, mega)).Take(20).ToArray();
+			s.Send(p.type, w =>
+			{
+				SerializationUtil.WriteInt(w, System.Array.IndexOf(top, s.User) + 1);
+				Wire.Array(w, top, (o, a) => TaiXiu.WriteUserInfo(o, a, Value(a, name, mega)));
+			});
+		}
+
+		private static long Value(Account a, string name, int mega)
+		{
+			return name == "ranklevel" ? a.level : mega == 1 ? a.Gem : a.Gold;
+		}
+	}
+}

@@ -1,0 +1,103 @@
+// Stand-in for the game server: support tickets (protocol.md §5.9). A ticket (10401) and each message (10402)
+// get a staff answer at once; the list (10400) and a ticket's messages (10403, own lines marked "@@:").
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using tofu.god.model;
+using tofu.god.serialization;
+
+namespace GameServer
+{
+	public class Tickets : Feature
+	{
+		public const string Answer = "CSKH: Chúng tôi đã nhận yêu cầu và sẽ xử lý sớm.";
+
+		private class Ticket
+		{
+			public int Id, Owner;
+			public string Title, Date;
+			public readonly List<string> Messages = new List<string>();
+		}
+
+		private readonly List<Ticket> tickets = new List<Ticket>();
+
+		public override void Register(Server server)
+		{
+			server.On(10400, (s, p) =>
+			{
+				List<Ticket> mine;
+				lock (tickets)
+					mine = tickets.Where(t => t.Owner == s.User.id).ToList();
+				s.Send(10400, w => Wire.Array(w, mine, (o, t) =>
+				{
+					SerializationUtil.WriteInt(o, t.Id);
+					SerializationUtil.WriteString(o, t.Title);
+					SerializationUtil.WriteInt(o, 1);
+					lock (tickets)
+						SerializationUtil.WriteString(o, t.Messages.Last());
+					SerializationUtil.WriteString(o, t.Date.Substring(0, 10));
+					SerializationUtil.WriteString(o, t.Date.Substring(11));
+					SerializationUtil.WriteInt(o, 1);
+				}));
+			});
+			server.On(10401, (s, p) =>
+			{
+				BinaryReader r = Shop.Read(p);
+				string title = SerializationUtil.ReadString(r);
+				SerializationUtil.ReadString(r);
+				Ticket t;
+				lock (tickets)
+				{
+					t = new Ticket { Id = tickets.Count + 1, Owner = s.User.id, Title = title, Date = DateTime.Now.ToString("dd/MM/yyyy HH:mm") };
+					t.Messages.Add("@@:" + s.User.name + ": " + SerializationUtil.ReadString(r));
+					t.Messages.Add(Answer);
+					tickets.Add(t);
+				}
+				s.Send(10401, w =>
+				{
+					SerializationUtil.WriteInt(w, 1);
+					SerializationUtil.WriteInt(w, t.Id);
+				});
+			});
+			server.On(10402, (s, p) =>
+			{
+				BinaryReader r = Shop.Read(p);
+				Ticket t = Find(s, SerializationUtil.ReadInt(r));
+				if (t != null)
+					lock (tickets)
+						t.Messages.Add("@@:" + s.User.name + ": " + SerializationUtil.ReadString(r));
+				s.Send(10402, w => SerializationUtil.WriteInt(w, t == null ? 0 : 1));
+				if (t != null)
+				{
+					lock (tickets)
+						t.Messages.Add(Answer);
+					s.Send(10404, w =>
+					{
+						SerializationUtil.WriteInt(w, t.Id);
+						SerializationUtil.WriteString(w, Answer);
+					});
+				}
+			});
+			server.On(10403, (s, p) =>
+			{
+				Ticket t = Find(s, SerializationUtil.ReadInt(Shop.Read(p)));
+				string[] lines;
+				lock (tickets)
+					lines = t == null ? null : t.Messages.ToArray();
+				s.Send(10403, w =>
+				{
+					SerializationUtil.WriteInt(w, t == null ? 0 : 1);
+					if (t != null)
+						w.Write(SerializationUtil.SerializeStringArray(lines));
+				});
+			});
+		}
+
+		private Ticket Find(Session s, int id)
+		{
+			lock (tickets)
+				return tickets.FirstOrDefault(t => t.Id == id && t.Owner == s.User.id);
+		}
+	}
+}

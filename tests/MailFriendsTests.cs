@@ -1,0 +1,102 @@
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using GameServer;
+using tofu.god.model;
+using Xunit;
+
+public class MailFriendsTests
+{
+    static Account Me(PlayerSession p) => p.Server.Accounts.Values.OfType<Account>().Last();
+
+    [Fact]
+    public void MailSentByTheServerIsListedReadAndDeleted()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        MailBox.Send(p.Server, Me(p), Mail.TYPE_TEXT, "Thư chào mừng", "Chào bạn mới");
+        p.WaitFor("Bạn có thư mới từ hệ thống");
+        p.Send("click ListGameScreen.ShowMail");
+        Assert.Contains("Hệ thống (1)", p.WaitFor("Thư chào mừng"));
+        p.Send("click ItemMailScript.TouchMail");
+        Assert.Contains("Hệ thống (0)", p.WaitFor("Chào bạn mới"));
+        p.Send("click DetailMailPopup.Delete");
+        Assert.DoesNotContain("Thư chào mừng", p.Send("show"));
+        p.Send("click ListGameScreen.ShowMail");
+        p.WaitFor("Hệ thống (0)");
+        Assert.DoesNotContain("Thư chào mừng", p.Send("show"));
+    }
+
+    [Fact]
+    public void GuideShowsTheFirstEntryThenTheOneTouched()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowGuide");
+        p.WaitFor("Luật Tiến Lên Miền Nam");
+        p.Send("click ItemGuide.TouchGuide 2");
+        Assert.Contains("Mỗi người 9 lá", p.WaitFor("Luật Phỏm"));
+    }
+
+    [Fact]
+    public void PresetKeepsSoundAndBrightnessInPlayerPrefs()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowSetting");
+        p.Send("select SettingPopup.mode 3");
+        p.Send("click SettingPopup.setupmode");
+        p.Send("click SettingPopup.Close");
+        var prefs = JsonSerializer.Deserialize<System.Collections.Generic.Dictionary<string, string[]>>(File.ReadAllText(Path.Combine(p.DataDir, "PlayerPrefs.json")));
+        Assert.Equal("3", prefs["QUICK_CONFIG"][1]);
+        Assert.Equal("0", prefs["SOUND"][1]);
+        Assert.Equal("0.25", prefs["BRIGHTNESS"][1]);
+        Assert.Equal("0", prefs["VIBRATE"][1]);
+    }
+
+    [Fact]
+    public void FriendRequestAcceptedShowsInBothLists()
+    {
+        Server server = new Server();
+        server.Start(0);
+        using PlayerSession a = new PlayerSession(server), b = new PlayerSession(server);
+        a.LoginAsGuest();
+        Account accA = Me(a);
+        b.LoginAsGuest();
+        Account accB = Me(b);
+        a.Send("click ListGameScreen.ShowFriend");
+        a.Send("click FriendPopup.ShowInputAddFriend");
+        a.Send("type FriendPopup.UID " + accB.id);
+        a.Send("click FriendPopup.SendRequestAddFriend");
+        a.WaitFor("Đã gửi lời mời kết bạn tới " + accB.name);
+        b.Send("click ListGameScreen.ShowMail");
+        b.WaitFor("Bạn bè (1)");
+        b.Send("click MailPopup.TouchMessageAddFriend");
+        b.Send("click ItemMailFriendScript.Accept");
+        b.WaitFor("Đã kết bạn với " + accA.name);
+        b.Send("click ListGameScreen.ShowFriend");
+        b.WaitFor("/name: " + accA.name);
+        a.Send("click ListGameScreen.ShowFriend");
+        a.WaitFor("/name: " + accB.name);
+        server.Stop();
+    }
+
+    [Fact]
+    public void RankingListsAccountsInOrderOfTheChosenMoney()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.Server.Accounts["rich01"] = new Account { id = 501, name = "rich01", Gem = 500, Gold = 5000, tid = new TID(501, TID.TYPE_PLAYER, "") };
+        p.Server.Accounts["poor01"] = new Account { id = 502, name = "poor01", Gem = 5, Gold = 900000, tid = new TID(502, TID.TYPE_PLAYER, "") };
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.showPopupRank");
+        string screen = p.WaitFor("rich01");
+        Assert.True(screen.IndexOf("rich01") < screen.IndexOf("poor01"));
+        Assert.Contains("txtMyRank: 2", screen);
+        p.Send("click RankPopup.touchRankChip");
+        p.Send("wait 1");
+        screen = p.Send("show");
+        Assert.True(screen.IndexOf("poor01") < screen.IndexOf("rich01"));
+        p.Send("click ItemRank.TouchInfo 2");
+        p.WaitFor("ID:" + Me(p).id);
+    }
+}

@@ -1,0 +1,96 @@
+using System.IO;
+using System.Threading;
+using Xunit;
+
+// Start-up jobs (A1-A9, AG1-AG2) through the player's start and the server stand-in.
+public class StartupTests
+{
+    static string File(PlayerSession p, string name) { return System.IO.File.ReadAllText(Path.Combine(p.DataDir, name)); }
+
+    [Fact]
+    public void StartConnectsKeepsTheKeyAndSetupConfigThenShowsTheLoginScreenWithTheHotline()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.WaitFor("scene: MMainLoginScreen");
+        Assert.Equal(6, System.IO.File.ReadAllBytes(Path.Combine(p.DataDir, "doBietLaGi.bytes")).Length);
+        Assert.Contains("hotLine$19001234", File(p, "setupconfig.bytes"));
+        p.Send("click MMainLoginScreen.touchLogin");
+        p.WaitFor("scene: MLoginScreen");
+        p.Send("click MLoginScreen.touchContact");
+        Assert.True(p.Logged("tel:19001234"), p.Log.ToString());
+    }
+
+    [Fact]
+    public void NewerVersionOffersTheUpdateAndAForcedOneCanOnlyQuit()
+    {
+        GameServer.Server server = new GameServer.Server { Version = 215 };
+        server.Start(0);
+        try {
+            using (PlayerSession p = new PlayerSession(server)) {
+                Assert.Contains("Để sau", p.WaitFor("Đã có phiên bản mới"));
+                p.Send("click MSplash.buttonCancelUpdateVersion");
+                p.WaitFor("scene: MMainLoginScreen");
+            }
+            server.ForceUpdate = true;
+            using (PlayerSession p = new PlayerSession(server)) {
+                Assert.Contains("Thoát", p.WaitFor("Đã có phiên bản mới"));
+                p.Send("click MSplash.buttonCancelUpdateVersion");
+                Assert.True(p.Exited);
+            }
+        } finally {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void MaintenanceShowsItsNoticeAndExitQuits()
+    {
+        GameServer.Server server = new GameServer.Server { Maintenance = true };
+        server.Start(0);
+        try {
+            using PlayerSession p = new PlayerSession(server);
+            p.WaitFor("Máy chủ đang bảo trì");
+            p.Send("click MSplash.showExitGame");
+            p.Send("click MSplash.exitGameQuit");
+            Assert.True(p.Exited);
+        } finally {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void LostConnectionShowsTheNoticeAndTryAgainReconnects()
+    {
+        GameServer.Server server = new GameServer.Server();
+        int port = server.Start(0);
+        using PlayerSession p = new PlayerSession(server);
+        p.WaitFor("scene: MMainLoginScreen");
+        server.Stop();
+        GameServer.Server again = new GameServer.Server();
+        again.Start(port);
+        try {
+            for (int i = 0; p.Send("click ThongBaoDisConnect.tryAgainConnect").StartsWith("error"); i++) {
+                Assert.True(i < 60, "the lost-connection notice never showed");
+                p.Send("wait 0.5");
+            }
+            p.WaitFor("scene: MMainLoginScreen");
+            Assert.NotEmpty(again.Sessions);
+        } finally {
+            again.Stop();
+        }
+    }
+
+    [Fact]
+    public void ServerErrorsShowTheirNoticeAndLogOutReturnsToTheStart()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.WaitFor("scene: MMainLoginScreen");
+        p.Server.Sessions[0].SendError(0, "Thông báo thử");
+        p.WaitFor("Thông báo thử");
+        p.Server.Sessions[0].SendError(19, "Tài khoản đăng nhập nơi khác");
+        Assert.Contains("Đăng xuất", p.WaitFor("Tài khoản đăng nhập nơi khác"));
+        p.Send("click ThongBao.logout");
+        p.WaitFor("scene: MMainLoginScreen");
+        Assert.Equal("0", File(p, "lastHeroSessionId.bytes"));
+    }
+}
