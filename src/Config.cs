@@ -119,7 +119,7 @@ public class Config : MonoBehaviour
 		public static float sound = 0.75f;
 		public static float brightness = 0.75f;
 		public static bool isVibrate = true;
-		public static Dictionary<int, string> itemDict = null;
+		public static Dictionary<int, string> itemDict = new Dictionary<int, string> { { 1, "Mega" }, { 2, "Chip" } };
 		public static string defaultAvatar = string.Empty;
 		public static string preLoginName = string.Empty;
 		public static string preLoginPass = string.Empty;

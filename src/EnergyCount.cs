@@ -136,7 +136,14 @@ public class EnergyCount : MonoBehaviour {
 	public void showRetrievePopUp (string messages) {
 		ThreadControl.QueueOnMainThread (() => MLoginScreen.instance.showText (messages));
 	}
-	public void ShowEffectPayment (string info = "") { }
+	public void ShowEffectPayment (string info = "") {
+		int type = Config.lastAddGem <= 0 ? 1 : Config.lastAddGold <= 0 ? 2 : 3;
+		if (info.Equals (string.Empty)) {
+			string gold = Config.FormatGold (Config.lastAddGold) + "^Cffffffff©^Cff9100ff", gem = Config.FormatGold (Config.lastAddGem) + "^Cffffffff¶^Cff9100ff";
+			info = string.Format (LanguageManager.GetText ("payment15"), type == 1 ? gold : type == 2 ? gem : gold + " " + gem);
+		}
+		ThongBao.Instance.ShowInfoWithCoinEffect (info, type);
+	}
 	public void ChangeAvatar (string avatarUrl) { }
 	public void OffHoaDao () { }
 	public void resetList () {
@@ -158,6 +165,15 @@ public class EnergyCount : MonoBehaviour {
 			}
 			if (MauBinhScreen.Instance != null) {
 				MauBinhScreen.Instance.Joining (player);
+			}
+			if (XocDiaScreen.Instance != null) {
+				XocDiaScreen.Instance.Joining (player);
+			}
+			if (BauCuaScreen.Instance != null) {
+				BauCuaScreen.Instance.Joining (player);
+			}
+			if (BaCayScreen.Instance != null) {
+				BaCayScreen.Instance.Joining (player);
 			}
 		});
 	}
@@ -317,6 +333,15 @@ public class EnergyCount : MonoBehaviour {
 			if (MauBinhScreen.Instance != null) {
 				MauBinhScreen.Instance.ShowQuit (uid);
 			}
+			if (XocDiaScreen.Instance != null) {
+				XocDiaScreen.Instance.ShowQuit (uid);
+			}
+			if (BauCuaScreen.Instance != null) {
+				BauCuaScreen.Instance.ShowQuit (uid);
+			}
+			if (BaCayScreen.Instance != null) {
+				BaCayScreen.Instance.ShowQuit (uid);
+			}
 		});
 	}
 	public void ShowForceQuit (int uid) {
@@ -355,10 +380,34 @@ public class EnergyCount : MonoBehaviour {
 		});
 	}
 	public void ShowReconnectBaCay (Table table, List<Card> listCard, long myBetToBot, long myBetGa, int[] listIdOppDanhBien,
-		long[] listAmountOfDanhBien, int[] listIdKeCua, long[] listAmountofKeCua) { }
-	public void WaitXocDiaAwakeFinish (bool isNeedRegisBoss) { }
-	public void WaitBauCuaAwakeFinish (bool isNeedRegisBoss) { }
-	public void ChangeBossBaCay (bool isNeedRegisBoss) { }
+		long[] listAmountOfDanhBien, int[] listIdKeCua, long[] listAmountofKeCua) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (BaCayScreen.Instance != null) {
+				BaCayScreen.Instance.ShowReconnect (listCard, myBetToBot, myBetGa);
+			}
+		});
+	}
+	public void WaitXocDiaAwakeFinish (bool isNeedRegisBoss) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (XocDiaScreen.Instance != null) {
+				XocDiaScreen.Instance.receiveXocDiaWaitChangeBoss (isNeedRegisBoss);
+			}
+		});
+	}
+	public void WaitBauCuaAwakeFinish (bool isNeedRegisBoss) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (BauCuaScreen.Instance != null) {
+				BauCuaScreen.Instance.receiveBauCuaWaitChangeBoss (isNeedRegisBoss);
+			}
+		});
+	}
+	public void ChangeBossBaCay (bool isNeedRegisBoss) {
+		ThreadControl.QueueOnMainThread (() => {
+			if (BaCayScreen.Instance != null) {
+				BaCayScreen.Instance.ShowChangeBoss (isNeedRegisBoss);
+			}
+		});
+	}
 	#endregion
 
 	#region events: football (shown in the lottery popup), prize redemption, Tai Xiu

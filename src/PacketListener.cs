@@ -1427,7 +1427,7 @@ public class PacketListener
 
                     ThreadControl.QueueOnMainThread(() =>
                     {
-                        TheNewShop.Instance.ShowListShopItem(arrgem);
+                        if (TheNewShop.Instance != null) TheNewShop.Instance.ShowListShopItem(arrgem); else SwitchGemScreen.Instance.InitShopGem(arrgem);
                     });
                 }
                 break;
@@ -1445,7 +1445,7 @@ public class PacketListener
 
                     ThreadControl.QueueOnMainThread(() =>
                     {
-                        TheNewShop.Instance.ShowListShopItem(arrgold);
+                        if (TheNewShop.Instance != null) TheNewShop.Instance.ShowListShopItem(arrgold); else SwitchGemScreen.Instance.InitShopGold(arrgold);
                     });
                 }
                 break;
@@ -1517,7 +1517,7 @@ public class PacketListener
 
                     ThreadControl.QueueOnMainThread(() =>
                     {
-                        TheNewShop.Instance.ShowListShopItem(arrVipItem);
+                        if (TheNewShop.Instance != null) TheNewShop.Instance.ShowListShopItem(arrVipItem); else SwitchGemScreen.Instance.InitShopVip(arrVipItem);
                     });
                 }
                 break;
@@ -1556,7 +1556,7 @@ public class PacketListener
 
                     ThreadControl.QueueOnMainThread(() =>
                     {
-                        TheNewShop.Instance.InitShopTaiPhu(needVND, title, arrTaiPhuItem);
+                        if (TheNewShop.Instance != null) TheNewShop.Instance.InitShopTaiPhu(needVND, title, arrTaiPhuItem); else SwitchGemScreen.Instance.InitShopTaiPhu(needVND, title, arrTaiPhuItem);
                     });
                 }
                 break;
@@ -1998,7 +1998,8 @@ public class PacketListener
 
                 ThreadControl.QueueOnMainThread(() =>
                 {
-                    SupportDetail.Instance.ReceiveSupportList(listSupports);
+                    if (SupportDetail.Instance != null) SupportDetail.Instance.ReceiveSupportList(listSupports);
+                    if (SupportPopup.Instance != null) SupportPopup.Instance.ReceiveSupportList(listSupports);
                 });
                 break;
 
@@ -2012,7 +2013,7 @@ public class PacketListener
                     idSupportCreate = SerializationUtil.ReadInt(UBus);
                     ThreadControl.QueueOnMainThread(() =>
                     {
-                        SupportDetail.Instance.ReceiveSupportCreate(idSupportCreate);
+                        if (SupportDetail.Instance != null) SupportDetail.Instance.ReceiveSupportCreate(idSupportCreate); else SupportPopup.Instance.ReceiveSupportCreate(idSupportCreate);
                     });
                 }
                 else

@@ -12,11 +12,25 @@ public class PopupMission : MonoBehaviour
 		}
 	}
 
+	public tk2dUIScrollableArea scrollableArea;
+	public MissionItem missionItemPrefab;
+	private List<MissionItem> listItem = new List<MissionItem> ();
+
 	void Awake ()
 	{
 		if (instance != null)
 			GameObject.Destroy (instance.gameObject);
 		instance = this;
+		// the two reward lines of a row, as the row prefab holds them
+		missionItemPrefab.textGiftItem = new tk2dTextMesh[] { Part (missionItemPrefab.textGift), Part (missionItemPrefab.textGift) };
+		missionItemPrefab.iconGift = new tk2dSprite[] { Part (missionItemPrefab.icon), Part (missionItemPrefab.icon) };
+	}
+
+	T Part<T> (T original) where T : Component
+	{
+		T part = Instantiate (original) as T;
+		part.transform.parent = missionItemPrefab.transform;
+		return part;
 	}
 
 	void OnDestroy ()
@@ -26,9 +40,28 @@ public class PopupMission : MonoBehaviour
 
 	public void getListMission (List<UserMission> listMission)
 	{
+		foreach (MissionItem item in listItem)
+			Destroy (item.gameObject);
+		listItem.Clear ();
+		foreach (UserMission mission in listMission) {
+			MissionItem item = Instantiate (missionItemPrefab) as MissionItem;
+			item.transform.parent = scrollableArea.contentContainer.transform;
+			item.setMissionItem (mission);
+			listItem.Add (item);
+		}
 	}
 
 	public void getMissionRewardSuccess (int missionId)
 	{
+		foreach (MissionItem item in listItem) {
+			if (item.getMissionId () == missionId)
+				item.setDone ();
+		}
+	}
+
+	void Close ()
+	{
+		SoundManager.Instance.close ();
+		Destroy (gameObject);
 	}
 }

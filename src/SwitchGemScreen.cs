@@ -508,8 +508,8 @@ public class SwitchGemScreen : MonoBehaviour {
         }
     }
 	public void receiveResult(int result){
-	
-
+		LockScene.Instance.gameObject.SetActive(false);
+		ThongBao.Instance.ShowInfo(LanguageManager.GetText(result == 1 ? "packet04" : "packet08"));
 	}
 
     void resetScroll()

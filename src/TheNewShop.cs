@@ -79,7 +79,7 @@ public class TheNewShop : MonoBehaviour
 		case 0:
 		case 1:
 			string[] m = methods [shownTab];
-			string method = m [Mathf.Min (listMethod.SelectedIndex, m.Length - 1)];
+			string method = m [System.Math.Min (listMethod.SelectedIndex, m.Length - 1)];
 			if (shownTab == 0)
 				ClientRequest.requestShopGem (method);
 			else

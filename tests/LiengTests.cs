@@ -101,4 +101,21 @@ public class LiengTests
         p.WaitFor("itemText/itemText: ^Cff9700ff200.000 ^CffffffffCHIP");
         p.WaitFor("scene: ManageTableScreen", 30);
     }
+
+    [Fact]
+    public void PlayerSittingDownAppearsAtTheOthersTable()
+    {
+        using PlayerSession host = new PlayerSession();
+        using PlayerSession other = new PlayerSession(host.Server);
+        other.LoginAsGuest();
+        other.Send("click ItemGame.TouchPlayGame " + (Array.IndexOf(ListGameScreen.listGame, "lieng") + 1));
+        other.WaitFor("scene: ManageTableScreen");
+        host.LoginAsGuest();
+        host.SitAt("lieng");
+        other.Send("click BetGame.Click");
+        string name = Regex.Match(other.WaitFor("scene: LiengScreen"), @"player0/nameLabel/nameLabel: (\S+)").Groups[1].Value;
+        Assert.True(name.StartsWith("guest"), other.Send("show") + other.Log);
+        string h = host.WaitFor("nameLabel/nameLabel: " + name);
+        throw new Exception("DEBUG other:\n" + other.Send("show") + "\nhost:\n" + h);
+    }
 }

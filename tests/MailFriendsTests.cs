@@ -99,4 +99,40 @@ public class MailFriendsTests
         p.Send("click ItemRank.TouchInfo 2");
         p.WaitFor("ID:" + Me(p).id);
     }
+
+    [Fact]
+    public void ItemMailIsKeptUntilItsChipIsClaimedOnce()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        MailBox.Send(p.Server, Me(p), Mail.TYPE_ITEM, "Quà tặng", "Nhận 50.000 chip", "50000");
+        p.Send("click ListGameScreen.ShowMail");
+        p.WaitFor("Quà tặng");
+        p.Send("click ItemMailScript.TouchMail");
+        p.Send("click DetailMailPopup.Delete");
+        p.WaitFor("Không thể xóa thư này");
+        p.Send("click DetailMailPopup.Receive");
+        p.WaitFor("txtGold: 150.000");
+        p.Send("click DetailMailPopup.Receive");
+        p.Send("click DetailMailPopup.Delete");
+        p.Send("click ListGameScreen.ShowMail");
+        Assert.DoesNotContain("Quà tặng", p.WaitFor("Hệ thống (0)"));
+        Assert.Equal(150000, Me(p).Gold);
+    }
+
+    [Fact]
+    public void TopupPrizeMailIsAnsweredUnpaid()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        Mail mail = MailBox.Send(p.Server, Me(p), Mail.TYPE_TOPUP, "Thẻ nạp", "Chọn loại thẻ để nhận");
+        p.Send("click ListGameScreen.ShowMail");
+        p.WaitFor("Thẻ nạp");
+        p.Send("click ItemMailScript.TouchMail");
+        p.Send("select TopupMailPopup.selectGroup 2");
+        p.Send("click TopupMailPopup.TouchReceive");
+        p.WaitFor("Hệ thống (0)");
+        Assert.Equal(Mail.TYPE_TOPUP_PENDING, mail.type);
+        Assert.Equal(100000, Me(p).Gold);
+    }
 }

@@ -91,8 +91,8 @@ public class PhomBinhTests
         Discard(p, 7);
         p.WaitFor("/anButton:");
         p.Send("click TaLaScreen.TouchAn");
-        string screen = p.WaitFor("listCardTransform/" + Shown("Kh") + "/");
-        Assert.Contains("player3/" + Shown("9s") + "/", screen);
+        string screen = p.WaitFor("player3/" + Shown("9s") + "/");
+        Assert.Contains("listCardTransform/" + Shown("Kh") + "/", screen);
         Assert.Contains("/danhButton:", screen);
     }
 
@@ -133,8 +133,7 @@ public class PhomBinhTests
         p.WaitFor("player3/" + Shown("6s") + "/");
         p.Send("tap TaLaScreen.myCards 2");
         p.Send("click TaLaScreen.TouchDanh");
-        string screen = p.WaitFor("player0/goldLabel/goldLabel:");
-        Assert.Contains("player0/goldLabel/goldLabel: +6", screen);
+        p.WaitFor("player0/goldLabel/goldLabel: +6");
     }
 
     // Ù: three sets of three and the drawn Q♥ make a fourth Q; each stand-in player pays five stakes.
@@ -148,7 +147,7 @@ public class PhomBinhTests
         p.WaitFor("/danhButton:");
         Discard(p, 6);
         p.Send("click TaLaScreen.TouchBoc");
-        Assert.Contains("player0/goldLabel/goldLabel: +15", p.WaitFor("player0/goldLabel/goldLabel:"));
+        p.WaitFor("player0/goldLabel/goldLabel: +15");
     }
 
     // Mậu Binh: the player's 13 (dealt order lủng: the front chi 8-8-8 beats the middle two pairs; moving K♠ to
@@ -187,8 +186,7 @@ public class PhomBinhTests
         using PlayerSession p = StartBinh();
         p.Send("drag MauBinhScreen.listCardGame 5 12");
         p.Send("click MauBinhScreen.TouchXepXong");
-        string screen = p.WaitFor("player0/goldLabel/goldLabel:");
-        Assert.Contains("player0/goldLabel/goldLabel: +18", screen);
+        string screen = p.WaitFor("player0/goldLabel/goldLabel: +18");
         Assert.Contains("player1/goldLabel/goldLabel: +6", screen);
     }
 
@@ -198,8 +196,7 @@ public class PhomBinhTests
     {
         using PlayerSession p = StartBinh();
         p.Send("click MauBinhScreen.TouchXepXong");
-        string screen = p.WaitFor("player0/goldLabel/goldLabel:");
-        Assert.Contains("player0/goldLabel/goldLabel: -6", screen);
+        string screen = p.WaitFor("player0/goldLabel/goldLabel: -6");
         Assert.Contains("player1/goldLabel/goldLabel: +18", screen);
         Assert.Contains("player1/" + Shown("2s") + "/", screen);
     }

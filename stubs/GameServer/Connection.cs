@@ -13,7 +13,7 @@ namespace GameServer
 		private static readonly string[] Common =
 		{
 			"iosLockVersion", "0", "bauCuaReq", "5", "xocDiaReq", "5", "baCayReq", "5", "agentPopup", "1000",
-			"taiXiuActive", "false", "liengMaxCountTo", "3", "registerPolicyUrl", "http://game.example/policy",
+			"taiXiuActive", "true", "liengMaxCountTo", "3", "registerPolicyUrl", "http://game.example/policy",
 			"hotLine", "19001234", "rankPacket", "79", "rankTitle", "Top tuần",
 			"questFriendInfo", "Mời bạn bè cùng chơi để nhận thưởng", "questFriendValue", "1.000",
 			"fbLoginBonus", "1000", "megaLoginBonus", "1000", "ggLoginBonus", "1000", "mamoi", "true"

@@ -11,7 +11,9 @@ namespace GameServer
 {
 	public class Profile : Feature
 	{
-		private static readonly string[] Games = { "tlmn", "tldl", "tlmb", "xam", "binh", "phom", "lieng", "bacay", "xocdia", "baucua" };
+		private static readonly string[][] Games = { new[] { "tlmn", "Tiến Lên Miền Nam" }, new[] { "tldl", "Tiến Lên Đếm Lá" },
+			new[] { "tlmb", "Tiến Lên Miền Bắc" }, new[] { "xam", "Sâm Lốc" }, new[] { "binh", "Mậu Binh" }, new[] { "phom", "Phỏm" },
+			new[] { "lieng", "Liêng" }, new[] { "bacay", "Ba Cây" }, new[] { "xocdia", "Xóc Đĩa" }, new[] { "baucua", "Bầu Cua" } };
 
 		public override void Register(Server server)
 		{
@@ -42,8 +44,8 @@ namespace GameServer
 			server.On(46, (s, p) => s.Send(46, w => Wire.Array(w, Games, (o, g) =>
 			{
 				SerializationUtil.WriteInt(o, s.User.id);
-				SerializationUtil.WriteString(o, g);
-				SerializationUtil.WriteString(o, string.Empty);
+				SerializationUtil.WriteString(o, g[0]);
+				SerializationUtil.WriteString(o, g[1]);
 				SerializationUtil.WriteInt(o, 0);
 				SerializationUtil.WriteInt(o, 0);
 				SerializationUtil.WriteLong(o, 0);

@@ -25,23 +25,24 @@ namespace GameServer
 			server.On(85, (s, p) =>
 			{
 				string method = SerializationUtil.ReadString(Read(p));
-				s.Send(85, w => Items(w, GemForVnd.Select(g => Item(g[1] / 10, 1, g[1], 0, g[0], method, "gem." + g[1]))));
+				s.Send(85, w => Items(w, GemForVnd.Select(g => Item(g[1] / 10, 1, g[1], 0, g[0], method))));
 			});
 			server.On(86, (s, p) =>
 			{
 				string method = SerializationUtil.ReadString(Read(p));
-				List<ShopItem> items = ChipForGem.Select(g => method == "gem" ? Item(g[0], 2, g[1], g[0], 0, method, "")
-					: Item(g[0], 2, g[1], 0, g[0] * 1000, method, "")).ToList();
+				List<ShopItem> items = ChipForGem.Select(g => method == "gem" ? Item(g[0], 2, g[1], g[0], 0, method)
+					: Item(g[0], 2, g[1], 0, g[0] * 1000, method)).ToList();
 				if (method == "gem")
-					items.Add(Item(9, 2, Vip.Loan, 0, 0, "credit", ""));
+					items.Add(Item(9, 2, Vip.Loan, 0, 0, "credit"));
 				s.Send(86, w => Items(w, items));
 			});
-			server.On(88, (s, p) => s.Send(88, w => Items(w, new[] { Item(1, 3, 30, Vip.GemPrice, 0, "gem", "vip"), Item(2, 3, 30, 0, 0, "vippoint", "vip") })));
+			server.On(88, (s, p) => s.Send(88, w => Items(w, new[] { Item(1, 3, Vip.Days, Vip.GemPrice, 0, "gem", "VIP " + Vip.Days + " ngày", "¶" + Vip.GemPrice),
+				Item(2, 3, Vip.Days, 0, 0, "vippoint", "VIP " + Vip.Days + " ngày", Vip.PointPrice + " điểm VIP") })));
 			server.On(84, (s, p) => s.Send(84, w =>
 			{
 				SerializationUtil.WriteInt(w, 500000);
 				SerializationUtil.WriteString(w, "Đại gia");
-				Items(w, new[] { Item(1, 2, 1000000, 0, 0, "Phú hộ", "") });
+				Items(w, new[] { Item(1, 2, 1000000, 0, 0, string.Empty, "Phú hộ") });
 			}));
 			server.On(99, (s, p) => s.Send(99, w => Wire.Array(w, new[] { "Đại lý Mega" }, (o, name) =>
 			{
@@ -155,9 +156,9 @@ namespace GameServer
 			});
 		}
 
-		private static ShopItem Item(int id, int itemId, long amount, int priceGem, int priceVnd, string method, string action)
+		private static ShopItem Item(int id, int itemId, long amount, int priceGem, int priceVnd, string method, string name = "", string description = "")
 		{
-			ShopItem item = new ShopItem { shopId = id, priceGem = priceGem, priceVND = priceVnd, method = method, action = action, name = string.Empty, status = 1 };
+			ShopItem item = new ShopItem { shopId = id, priceGem = priceGem, priceVND = priceVnd, method = method, action = "item." + id, name = name, description = description, status = 1 };
 			item.items.Add(new Gift { itemId = itemId, amount = amount });
 			return item;
 		}
@@ -175,7 +176,7 @@ namespace GameServer
 				SerializationUtil.WriteInt(o, i.priceGem);
 				SerializationUtil.WriteInt(o, i.priceVND);
 				SerializationUtil.WriteString(o, i.name);
-				SerializationUtil.WriteString(o, i.description ?? string.Empty);
+				SerializationUtil.WriteString(o, i.description);
 				SerializationUtil.WriteString(o, i.method);
 				SerializationUtil.WriteString(o, i.action);
 				SerializationUtil.WriteInt(o, i.status);

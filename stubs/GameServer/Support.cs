@@ -1,5 +1,5 @@
 // Stand-in for the game server: support tickets (protocol.md §5.9). A ticket (10401) and each message (10402)
-// get a staff answer at once; the list (10400) and a ticket's messages (10403, own lines marked "@@:").
+// get a staff answer at once; the list (10400) and a ticket's messages (10403, own lines start "@@: ").
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,7 +50,7 @@ namespace GameServer
 				lock (tickets)
 				{
 					t = new Ticket { Id = tickets.Count + 1, Owner = s.User.id, Title = title, Date = DateTime.Now.ToString("dd/MM/yyyy HH:mm") };
-					t.Messages.Add("@@:" + s.User.name + ": " + SerializationUtil.ReadString(r));
+					t.Messages.Add("@@: " + SerializationUtil.ReadString(r));
 					t.Messages.Add(Answer);
 					tickets.Add(t);
 				}
@@ -66,7 +66,7 @@ namespace GameServer
 				Ticket t = Find(s, SerializationUtil.ReadInt(r));
 				if (t != null)
 					lock (tickets)
-						t.Messages.Add("@@:" + s.User.name + ": " + SerializationUtil.ReadString(r));
+						t.Messages.Add("@@: " + SerializationUtil.ReadString(r));
 				s.Send(10402, w => SerializationUtil.WriteInt(w, t == null ? 0 : 1));
 				if (t != null)
 				{

@@ -11,7 +11,8 @@
 //   Domain, State (0 free, 1 playing), Host (seat), Players (MatchPlayer, null = empty seat),
 //   Sessions (null = stand-in player), Data (the game's own state), Broadcast/Send/Tid/Write.
 //   Tables.MatchEnded(t): State 0, players who asked to leave during the match leave now.
-//   Tables.Reconnect(s): for the login feature, before CMD_LOG_IN: true when it sent CMD_RECONNECT.
+//   Tables.Reconnect(s): when a signed-in user comes back (new session, User set): true when it sent
+//   CMD_RECONNECT with his table, else the caller answers CMD_LOG_IN.
 using System;
 using System.Collections.Generic;
 using System.IO;

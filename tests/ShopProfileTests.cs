@@ -1,0 +1,108 @@
+using System.Linq;
+using GameServer;
+using Xunit;
+
+/// <summary>Shop, payments, transfers, support, profile and missions (issue 13) through the start and the server stand-in.</summary>
+public class ShopProfileTests
+{
+    static Session Me(PlayerSession p, string lobby)
+    {
+        lock (p.Server.Sessions) return p.Server.Sessions.Single(s => s.User != null && lobby.Contains("txtName: " + s.User.name + "\n"));
+    }
+
+    [Fact]
+    public void CardPaymentEndsUnpaidAndLeavesTheBalance()
+    {
+        using PlayerSession p = new PlayerSession();
+        Account a = (Account)Me(p, p.LoginAsGuest()).User;
+        p.Send("click ListGameScreen.Payment");
+        p.WaitFor("10.000 VND");
+        p.Send("click ShopItemPrefab.button");
+        p.Send("type PopUpCard.inputPin 123456789");
+        p.Send("type PopUpCard.inputSerial 987654321");
+        p.Send("click PopUpCard.Send");
+        p.WaitFor(Payments.NotPaid);
+        Assert.Equal(100, a.Gem);
+        Assert.Equal(100000, a.Gold);
+    }
+
+    [Fact]
+    public void ExchangingGemMovesTheBalanceByThePriceTable()
+    {
+        using PlayerSession p = new PlayerSession();
+        Account a = (Account)Me(p, p.LoginAsGuest()).User;
+        p.Send("click ListGameScreen.Payment");
+        p.Send("select TheNewShop.listTab 1");
+        p.WaitFor("valueText: ¶" + Shop.ChipForGem[0][0]);
+        p.Send("click ShopItemPrefab.button");
+        System.Console.WriteLine(p.WaitFor("txtGold: 200.000"));
+        Assert.Equal(100 - Shop.ChipForGem[0][0], a.Gem);
+        Assert.Equal(100000 + Shop.ChipForGem[0][1], a.Gold);
+    }
+
+    [Fact]
+    public void TransferReachesTheOtherAccountAndBothHistories()
+    {
+        using PlayerSession p = new PlayerSession(), q = new PlayerSession(p.Server);
+        Account a = (Account)Me(p, p.LoginAsGuest()).User, b = (Account)Me(q, q.LoginAsGuest()).User;
+        p.Send("click ListGameScreen.Payment");
+        p.Send("select TheNewShop.listTab 3");
+        p.WaitFor("Đại lý Mega");
+        p.Send("type TheNewShop.inputId " + b.id);
+        p.Send("type TheNewShop.inputAmount 30");
+        p.Send("click TheNewShop.Transfer");
+        System.Console.WriteLine(p.WaitFor("toNameLabel: " + b.name));
+        Assert.Equal(70, a.Gem);
+        Assert.Equal(130, b.Gem);
+        q.WaitFor("txtMega: 130");
+        q.Send("click ListGameScreen.Payment");
+        q.Send("select TheNewShop.listTab 6");
+        System.Console.WriteLine(q.WaitFor("fromNameLabel: " + a.name));
+    }
+
+    [Fact]
+    public void TicketIsCreatedAndAnswered()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowSupport");
+        p.Send("click SupportPopup.TouchCreateSupport");
+        p.Send("type CreateSupport.inputTitle Lỗi nạp thẻ");
+        p.Send("type CreateSupport.inputPhone 0912345678");
+        p.Send("type CreateSupport.inputContent Không nạp được");
+        p.Send("click CreateSupport.TouchSendSupport");
+        System.Console.WriteLine(p.WaitFor(Tickets.Answer));
+        p.Send("type SupportDetail.txtMessage Cảm ơn");
+        p.Send("click SupportDetail.TouchSendSupportDetail");
+        System.Console.WriteLine(p.WaitFor("Cảm ơn"));
+    }
+
+    [Fact]
+    public void ProfileEditIsShownAfterTheReply()
+    {
+        using PlayerSession p = new PlayerSession();
+        Account a = (Account)Me(p, p.LoginAsGuest()).User;
+        p.Send("click ListGameScreen.ShowUserInfo");
+        p.Send("click UserInfo.showChangeInfo");
+        p.Send("type UserInfo.inputStatus Vui vẻ");
+        p.Send("type UserInfo.inputSDT 0912345678");
+        p.Send("click UserInfo.confirmChangeInfo");
+        p.WaitFor("^CffffffffVui vẻ");
+        Assert.Equal("0912345678", a.phone);
+    }
+
+    [Fact]
+    public void FinishedMissionRewardIsClaimedOnce()
+    {
+        using PlayerSession p = new PlayerSession();
+        Account a = (Account)Me(p, p.LoginAsGuest()).User;
+        p.Send("click ListGameScreen.showPopupMission");
+        p.WaitFor("Chào ngày mới");
+        p.Send("click MissionItem.sendGetReward");
+        System.Console.WriteLine(p.WaitFor("Nhận thưởng thành công"));
+        Assert.Equal(100000 + Missions.Reward, a.Gold);
+        p.Send("click MissionItem.sendGetReward");
+        System.Console.WriteLine(p.WaitFor("Nhận thưởng không thành công"));
+        Assert.Equal(100000 + Missions.Reward, a.Gold);
+    }
+}
