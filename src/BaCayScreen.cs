@@ -30,7 +30,7 @@ public class BaCayScreen : MonoBehaviour
 	public tk2dTextMesh[] listBien;
 	public tk2dTextMesh[] listGoldWin;
 	public int[] listChip = {1, 5, 10, 50};
-	private int chip;
+	private int chip = -1;
 	private int chon;
 	private int soNguoiVaoGa;
 	private bool canBet;

@@ -29,7 +29,7 @@ public class BauCuaScreen : MonoBehaviour
 	public tk2dTextMesh[] listTongCuoc;
 	public List<BauCuaItemTienBay> listTienBay = new List<BauCuaItemTienBay> ();
 	public int[] listChip = {1, 5, 10, 50};
-	private int chip;
+	private int chip = -1;
 	private bool canBet;
 	private float timeLeft;
 	private long[] lastMyBets = new long[6];

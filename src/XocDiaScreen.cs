@@ -32,7 +32,7 @@ public class XocDiaScreen : MonoBehaviour
 	public GameObject canKeoObj;
 	public GameObject changeBossObj;
 	public int[] listChip = {1, 5, 10, 50};
-	private int chip;
+	private int chip = -1;
 	private bool canBet;
 	private float timeLeft;
 	private int lastResult;

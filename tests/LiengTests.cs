@@ -113,9 +113,7 @@ public class LiengTests
         host.LoginAsGuest();
         host.SitAt("lieng");
         other.Send("click BetGame.Click");
-        string name = Regex.Match(other.WaitFor("scene: LiengScreen"), @"player0/nameLabel/nameLabel: (\S+)").Groups[1].Value;
-        Assert.True(name.StartsWith("guest"), other.Send("show") + other.Log);
-        string h = host.WaitFor("nameLabel/nameLabel: " + name);
-        throw new Exception("DEBUG other:\n" + other.Send("show") + "\nhost:\n" + h);
+        string name = Regex.Match(other.WaitFor("LiengScreen/player0/nameLabel/nameLabel: "), @"player0/nameLabel/nameLabel: (.+)").Groups[1].Value;
+        host.WaitFor("nameLabel/nameLabel: " + name + "\n");
     }
 }

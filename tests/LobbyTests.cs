@@ -158,4 +158,22 @@ public class LobbyTests
         b.WaitFor("scene: TienLenMienNamScreen");
         Assert.Same(t, Tables.Of(sb));
     }
+
+    [Fact]
+    public void ReconnectWhileSeatedResumesTheTable()
+    {
+        using PlayerSession p = new PlayerSession();
+        Session s = SessionOf(p, p.LoginAsGuest());
+        p.SitAt("phom");
+        Table t = Tables.Of(s);
+        p.Send("click EnergyCount.Reconnect");
+        p.Send("click ThongBaoDisConnect.tryAgainConnect");
+        p.WaitFor("scene: TaLaScreen");
+        Session back = null;
+        for (int i = 0; i < 50 && back == null; i++) {
+            p.Send("wait 0.1");
+            lock (p.Server.Sessions) back = p.Server.Sessions.FirstOrDefault(x => x != s && x.User == s.User);
+        }
+        Assert.Same(t, Tables.Of(back));
+    }
 }

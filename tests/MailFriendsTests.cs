@@ -135,4 +135,16 @@ public class MailFriendsTests
         Assert.Equal(Mail.TYPE_TOPUP_PENDING, mail.type);
         Assert.Equal(100000, Me(p).Gold);
     }
+
+    [Fact]
+    public void TickerAndNotificationsShowAfterLogin()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.WaitFor("txtAnnounecement: Chào mừng bạn đến với sòng bài!");
+        p.Send("click ListGameScreen.ShowNotification");
+        p.WaitFor("Đua top đại gia");
+        p.Send("click Notifications.showContent");
+        Assert.Contains("Xếp hạng", p.WaitFor("Người chơi giàu nhất tuần nhận 1.000.000 chip."));
+    }
 }

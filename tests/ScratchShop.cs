@@ -20,6 +20,6 @@ public class ScratchShop
             string r = c.StartsWith("waitfor ") ? p.WaitFor(c.Substring(8), 8) : p.Send(c);
             o.WriteLine("> " + c + "\n" + F(r));
         }
-        o.WriteLine(string.Join("\n", p.Log.ToString().Split('\n').Where(l => l.Contains("rror") || l.Contains("xception")).Take(30)));
+        o.WriteLine(string.Join("\n", p.Log.ToString().Split('\n').Where(l => l.Contains("rror") || l.Contains("xception") || l.Contains("   at ")).Take(40)));
     }
 }

@@ -23,7 +23,9 @@ namespace GameServer
 			public DateTime Close;
 		}
 
-		public static int BetSeconds = 10, ShowSeconds = 3, PauseSeconds = 5;
+		public static int BetSeconds = 10, ShowSeconds = 3, PauseSeconds = 8;
+		// The next deal's cards, seat by seat, when a test sets them (else shuffled).
+		public static List<Card> NextDeck;
 
 		public override void Register(Server server)
 		{
@@ -175,7 +177,8 @@ namespace GameServer
 		{
 			Game g = (Game)t.Data;
 			g.Open = false;
-			List<Card> deck = Enumerable.Range(0, 52).Select(i => new Card(i / 4, i % 4)).OrderBy(c => Random.Shared.Next()).ToList();
+			List<Card> deck = NextDeck ?? Enumerable.Range(0, 52).Select(i => new Card(i / 4, i % 4)).OrderBy(c => Random.Shared.Next()).ToList();
+			NextDeck = null;
 			List<Card>[] dealt = new List<Card>[t.Players.Length];
 			for (int i = 0; i < dealt.Length; i++)
 				if (t.Players[i] != null)

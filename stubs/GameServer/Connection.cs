@@ -2,6 +2,7 @@
 // key exchange, ping echo, version, setup config, bundle info; silence for the background requests.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using tofu.god.model;
 using tofu.god.serialization;
 
@@ -44,6 +45,20 @@ namespace GameServer
 			Random.Shared.NextBytes(k);
 			s.Send(10, new byte[] { k[0], k[3], k[4], k[1], k[5], k[2] });
 			s.Key = k;
+			User u = null;
+			if (p.from != null)
+				lock (s.Server.Accounts)
+					u = s.Server.Accounts.Values.FirstOrDefault(a => a.id == p.from.id && 1000 + a.id == p.sessionId);
+			if (u != null)
+			{
+				s.User = u;
+				s.SessionId = p.sessionId;
+				if (!Tables.Reconnect(s))
+				{
+					s.Send((int)TofuCMD.CMD_LOG_IN, SerializationUtil.Serialize(u));
+					Login.SendBalance(s);
+				}
+			}
 		}
 
 		private static void Version(Session s, Packet p)

@@ -1,5 +1,5 @@
 // Stand-in for the game server: the event notifications (protocol.md §5.4, 2) and the announcement ticker
-// (§5.19, 21) pushed every 3 s to the logged-in sessions. The language change (-400) needs no reply
+// (§5.19, 21) pushed to the logged-in sessions every cycle (10 s). The language change (-400) needs no reply
 // (Connection.cs answers it with silence).
 using System;
 using System.Linq;
@@ -16,7 +16,7 @@ namespace GameServer
 		public override void Register(Server server)
 		{
 			server.On((int)TofuCMD.CMD_LIST_NOTIFICATION, List);
-			timer = new Timer(_ => Announce(server), null, 1000, 3000);
+			timer = new Timer(_ => Announce(server), null, 1000, 10000);
 		}
 
 		private void List(Session s, Packet p)
@@ -44,7 +44,7 @@ namespace GameServer
 				s.Send((int)TofuCMD.CMD_ANNOUNCEMENT, w => Wire.Array(w, new[] { 1 }, (o, i) =>
 				{
 					SerializationUtil.WriteInt(o, i);
-					SerializationUtil.WriteLong(o, 0);
+					SerializationUtil.WriteLong(o, 10000);
 					SerializationUtil.WriteLong(o, 3600000);
 					SerializationUtil.WriteString(o, "Chào mừng bạn đến với sòng bài!");
 				}));

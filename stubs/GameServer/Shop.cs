@@ -1,5 +1,5 @@
 // Stand-in for the game server: the shop (protocol.md §5.7). Item lists (85 gem, 86 chip, 88 VIP, 84 tài phú,
-// 99 agents, 89-91 offers, none on offer), gem to chip by the chip list (81)
+// 99 agents, 89 special offers for money, 90-91 none), gem to chip by the chip list (81)
 // or by price table (51), transfers of gem between accounts (52) and their history (102). Money is never taken:
 // items priced in VND are only ever answered by Payment.cs as not paid.
 using System;
@@ -54,7 +54,7 @@ namespace GameServer
 				SerializationUtil.WriteString(o, string.Empty);
 				SerializationUtil.WriteString(o, string.Empty);
 			})));
-			server.On(89, (s, p) => s.Send(89, w => Items(w, new ShopItem[0])));
+			server.On(89, (s, p) => s.Send(89, w => Items(w, new[] { Item(20, 1, 30, 0, 20000, "card"), Item(21, 1, 80, 0, 50000, "card") })));
 			server.On(90, (s, p) => s.Send(90, w => w.Write(SerializationUtil.Serialize(null))));
 			server.On(91, (s, p) => s.Send(91, w => Items(w, new ShopItem[0])));
 			server.On(95, (s, p) => s.Send(95, new byte[0]));

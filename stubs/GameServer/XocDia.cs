@@ -26,7 +26,9 @@ namespace GameServer
 			public DateTime Close;
 		}
 
-		public static int BetSeconds = 15, PauseSeconds = 7;
+		public static int BetSeconds = 15, PauseSeconds = 10;
+		// The next round's result, when a test sets it (else random).
+		public static int NextRoll = -1;
 		// Door odds: chẵn, lẻ, 4 trắng, 4 đỏ, 3 trắng 1 đỏ, 3 đỏ 1 trắng (result = white discs).
 		private static readonly int[] Odds = { 1, 1, 12, 12, 3, 3 };
 
@@ -293,7 +295,8 @@ namespace GameServer
 		private void Settle(Table t)
 		{
 			Game g = (Game)t.Data;
-			int result = Roll();
+			int result = NextRoll >= 0 ? NextRoll : Roll();
+			NextRoll = -1;
 			int[] pays = Pays(result);
 			g.History.Add(result);
 			if (g.History.Count > 20)

@@ -1,0 +1,107 @@
+using System.Linq;
+using GameServer;
+using tofu.god.model;
+using Xunit;
+
+/// <summary>Xóc Đĩa (L1-L6), Bầu Cua (M1-M4) and Ba Cây (N1-N6), typed through the player.</summary>
+public class XocDiaTests
+{
+    static Account Me(PlayerSession p) => (Account)p.Server.Sessions.First(s => s.User != null).User;
+
+    // Seated at a table of the game, the betting window open (the countdown shows).
+    static PlayerSession Sit(string domain)
+    {
+        PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.SitAt(domain);
+        p.WaitFor("txtTime/txtTime: ");
+        return p;
+    }
+
+    [Fact]
+    public void BetOnADoorShowsOnThatDoorAndLeavesTheBalanceUndoAndCancelGiveItBack()
+    {
+        using PlayerSession p = Sit("xocdia");
+        p.Send("click XocDiaScreen.BetLe");
+        p.WaitFor("XocDiaScreen/cua1/cuaMy1: 1");
+        p.WaitFor("txtBalance/txtBalance: 99");
+        Assert.Equal(99, Me(p).Gem);
+        p.Send("click XocDiaScreen.BetLe");
+        p.WaitFor("XocDiaScreen/cua1/cuaMy1: 2");
+        p.Send("click XocDiaScreen.RevertBet");
+        p.WaitFor("XocDiaScreen/cua1/cuaMy1: 1");
+        p.Send("click XocDiaScreen.BetChan");
+        p.WaitFor("XocDiaScreen/cua0/cuaMy0: 1");
+        p.Send("click XocDiaScreen.CancelBet");
+        string screen = p.WaitFor("txtBalance/txtBalance: 100");
+        Assert.DoesNotContain("cuaMy", screen);
+        Assert.Equal(100, Me(p).Gem);
+    }
+
+    [Fact]
+    public void RoundOpensWithTheResultAndPaysEachDoorAsTheResultSays()
+    {
+        using PlayerSession p = Sit("xocdia");
+        // three white discs: lẻ pays 1:1, "3 trắng 1 đỏ" 3:1, chẵn loses
+        XocDia.NextRoll = 3;
+        p.Send("click XocDiaScreen.BetLe");
+        p.Send("click XocDiaScreen.Bet3Trang");
+        p.Send("click XocDiaScreen.BetChan");
+        p.WaitFor("txtBalance/txtBalance: 97");
+        string end = p.WaitFor("txtResult/txtResult: Lẻ 3/4", 40);
+        Assert.Contains("XocDiaScreen/player0/goldLabel/goldLabel: +3", end);
+        p.WaitFor("txtBalance/txtBalance: 103");
+        Assert.Equal(103, Me(p).Gem);
+    }
+
+    [Fact]
+    public void BankerRegisteringAndLeavingIsShown()
+    {
+        using PlayerSession p = Sit("xocdia");
+        p.Send("click XocDiaScreen.RegisterBoss");
+        p.WaitFor("bossPlayerObj/txtName/txtName: " + Me(p).name);
+        p.Send("click XocDiaScreen.UnRegisterBoss");
+        string screen = p.WaitFor("txtThongBao/txtThongBao: Nhà cái đã rời");
+        Assert.DoesNotContain("bossPlayerObj/txtName", screen);
+    }
+
+    [Fact]
+    public void BauCuaRoundShowsTheDiceAndPaysAnAnimalByItsCount()
+    {
+        using PlayerSession p = Sit("baucua");
+        // one gourd, two fish
+        XocDia.NextRoll = 100200;
+        p.Send("click BauCuaScreen.BetCa");
+        p.Send("click BauCuaScreen.BetCua");
+        p.WaitFor("BauCuaScreen/cua3/cuaMy3: 1");
+        p.WaitFor("txtBalance/txtBalance: 98");
+        string end = p.WaitFor("txtResult/txtResult: Bầu Cá Cá", 40);
+        Assert.Contains("BauCuaScreen/player0/goldWin: +1", end);
+        Assert.Equal(101, Me(p).Gem);
+    }
+
+    [Fact]
+    public void BaCayRoundDealsThreeCardsSettlesAndOffersTheBankToTheWinner()
+    {
+        // me 4 5 K (9 points), the banker (first stand-in) 2 3 10 (5 points), the others 6 7 8, ...
+        BaCay.NextDeck = new[] { 2, 3, 11, 0, 1, 8 }.Select((rank, i) => new Card(rank, i % 4))
+            .Concat(Enumerable.Range(0, 12).Select(i => new Card(4 + i % 4, i / 4))).ToList();
+        using PlayerSession p = Sit("bacay");
+        p.WaitFor("BaCayScreen/txtBoss/txtBoss: ");
+        p.Send("click BaCayScreen.Bet");
+        p.Send("click BaCayScreen.VaoGa");
+        p.WaitFor("BaCayScreen/player0/bet: 1");
+        p.WaitFor("BaCayScreen/txtGa/txtGa: 1");
+        p.WaitFor("txtBalance/txtBalance: 98");
+        string dealt = p.WaitFor("BaCayScreen/player0/card: 4Bich 5Tep KRo", 20);
+        Assert.Contains("BaCayScreen/player1/card: ? ? ?", dealt);
+        string end = p.WaitFor("BaCayScreen/player1/card: 2Co 3Bich =Tep (5)");
+        Assert.Contains("BaCayScreen/player0/card: 4Bich 5Tep KRo (9)", end);
+        Assert.Contains("BaCayScreen/player0/goldWin: +1", end);
+        p.WaitFor("txtBalance/txtBalance: 101");
+        // beating the banker offers the bank
+        p.WaitFor("txtThongBao/txtThongBao: Bạn có muốn làm chương?");
+        p.Send("click BaCayScreen.AcceptBoss");
+        p.WaitFor("BaCayScreen/txtBoss/txtBoss: " + Me(p).name, 20);
+    }
+}
