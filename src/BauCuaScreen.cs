@@ -91,7 +91,7 @@ public class BauCuaScreen : MonoBehaviour
 	{
 		if (timeLeft > 0) {
 			timeLeft -= Time.deltaTime;
-			txtTime.text = timeLeft > 0 ? ((int)timeLeft).ToString () : string.Empty;
+			txtTime.text = canBet && timeLeft > 0 ? ((int)timeLeft).ToString () : string.Empty;
 			if (timeLeft <= 0)
 				canBet = false;
 		}

@@ -53,6 +53,7 @@ public class LiengScreen : MonoBehaviour
 			for (int i = 0; i < n; i++) {
 				listPlayer [i] = new GameObject ("player" + i).AddComponent<MatchPlayerGame> ();
 				listPlayer [i].transform.parent = transform;
+				listPlayer [i].avatarPlayer = null;
 				new GameObject ("gold").transform.parent = listPlayer [i].goldLabel.transform;
 				listDiemLabel [i] = new GameObject ("diem").AddComponent<tk2dTextMesh> ();
 				listDiemLabel [i].transform.parent = listPlayer [i].transform;

@@ -308,6 +308,9 @@ public class MauBinhScreen : MonoBehaviour
 
 	public void ShowBalancePlayer (Balance userBalance)
 	{
+		if (listPlayer [0].player != null) {
+			listPlayer [0].SetBalance (table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold);
+		}
 	}
 
 	public void ShowBalancePlayer (int balance)

@@ -562,6 +562,9 @@ public class TaLaScreen : MonoBehaviour
 
 	public void ShowBalancePlayer (Balance userBalance)
 	{
+		if (listPlayer [0].player != null) {
+			listPlayer [0].SetBalance (table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold);
+		}
 	}
 
 	public void SetQuickPayment (List<ShopItem> listItem)

@@ -105,7 +105,7 @@ public class XocDiaScreen : MonoBehaviour
 	{
 		if (timeLeft > 0) {
 			timeLeft -= Time.deltaTime;
-			txtTime.text = timeLeft > 0 ? ((int)timeLeft).ToString () : string.Empty;
+			txtTime.text = canBet && timeLeft > 0 ? ((int)timeLeft).ToString () : string.Empty;
 			if (timeLeft <= 0)
 				EndBet ();
 		}

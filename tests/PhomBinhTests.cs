@@ -40,6 +40,7 @@ public class PhomBinhTests
         p.Send("click BetGame.Click");
         p.Send("click ManageTableScreen.ChoiceOther");
         p.WaitFor("scene: " + scene);
+        p.WaitFor(scene + "/startButton/");
         return p;
     }
 
@@ -190,7 +191,8 @@ public class PhomBinhTests
         Assert.Contains("player1/goldLabel/goldLabel: +6", screen);
     }
 
-    // Submitted as dealt: binh lủng loses every chi (twice: sập) to the one arranged hand, and ties the other lủng.
+    // Submitted as dealt: binh lủng loses every chi (twice: sập) to the one arranged hand, ties the other lủng
+    // hands, and pays from the balance (100 gems).
     [Fact]
     public void BinhSubmitAndPay()
     {
@@ -199,6 +201,7 @@ public class PhomBinhTests
         string screen = p.WaitFor("player0/goldLabel/goldLabel: -6");
         Assert.Contains("player1/goldLabel/goldLabel: +18", screen);
         Assert.Contains("player1/" + Shown("2s") + "/", screen);
+        p.WaitFor("player0/cashLabel/cashLabel: ¶^Cfcc530ff94");
     }
 
     static string Names(List<CardGame> cards)

@@ -24,6 +24,8 @@ public class ShopProfileTests
         p.WaitFor(Payments.NotPaid);
         Assert.Equal(100, a.Gem);
         Assert.Equal(100000, a.Gold);
+        p.Send("select TheNewShop.listTab 5");
+        Assert.Contains("amountLabel: 0\n", p.WaitFor("methodLabel: CARD"));
     }
 
     [Fact]
@@ -35,7 +37,7 @@ public class ShopProfileTests
         p.Send("select TheNewShop.listTab 1");
         p.WaitFor("valueText: ¶" + Shop.ChipForGem[0][0]);
         p.Send("click ShopItemPrefab.button");
-        System.Console.WriteLine(p.WaitFor("txtGold: 200.000"));
+        p.WaitFor("txtGold: 200.000");
         Assert.Equal(100 - Shop.ChipForGem[0][0], a.Gem);
         Assert.Equal(100000 + Shop.ChipForGem[0][1], a.Gold);
     }
@@ -51,13 +53,13 @@ public class ShopProfileTests
         p.Send("type TheNewShop.inputId " + b.id);
         p.Send("type TheNewShop.inputAmount 30");
         p.Send("click TheNewShop.Transfer");
-        System.Console.WriteLine(p.WaitFor("toNameLabel: " + b.name));
+        p.WaitFor("toNameLabel: " + b.name);
         Assert.Equal(70, a.Gem);
         Assert.Equal(130, b.Gem);
         q.WaitFor("txtMega: 130");
         q.Send("click ListGameScreen.Payment");
         q.Send("select TheNewShop.listTab 6");
-        System.Console.WriteLine(q.WaitFor("fromNameLabel: " + a.name));
+        q.WaitFor("fromNameLabel: " + a.name);
     }
 
     [Fact]
@@ -71,10 +73,11 @@ public class ShopProfileTests
         p.Send("type CreateSupport.inputPhone 0912345678");
         p.Send("type CreateSupport.inputContent Không nạp được");
         p.Send("click CreateSupport.TouchSendSupport");
-        System.Console.WriteLine(p.WaitFor(Tickets.Answer));
+        string answer = "txtContent: " + Tickets.Answer.Substring(Tickets.Answer.IndexOf(": ") + 2);
+        Assert.Contains("txtTitle: No.1  Lỗi nạp thẻ", p.WaitFor(answer));
         p.Send("type SupportDetail.txtMessage Cảm ơn");
         p.Send("click SupportDetail.TouchSendSupportDetail");
-        System.Console.WriteLine(p.WaitFor("Cảm ơn"));
+        p.WaitFor("txtContent: Cảm ơn");
     }
 
     [Fact]
@@ -99,10 +102,25 @@ public class ShopProfileTests
         p.Send("click ListGameScreen.showPopupMission");
         p.WaitFor("Chào ngày mới");
         p.Send("click MissionItem.sendGetReward");
-        System.Console.WriteLine(p.WaitFor("Nhận thưởng thành công"));
+        p.WaitFor("Nhận thưởng thành công");
         Assert.Equal(100000 + Missions.Reward, a.Gold);
         p.Send("click MissionItem.sendGetReward");
-        System.Console.WriteLine(p.WaitFor("Nhận thưởng không thành công"));
+        p.WaitFor("Nhận thưởng không thành công");
         Assert.Equal(100000 + Missions.Reward, a.Gold);
+    }
+
+    [Fact]
+    public void DailyGoldIsShownAndCredited()
+    {
+        GameServer.Server server = new GameServer.Server { DailyGift = true };
+        server.Start(0);
+        try {
+            using PlayerSession p = new PlayerSession(server);
+            Account a = (Account)Me(p, p.LoginAsGuest()).User;
+            p.WaitFor("+5.000");
+            Assert.Equal(105000, a.Gold);
+        } finally {
+            server.Stop();
+        }
     }
 }

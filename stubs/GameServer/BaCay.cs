@@ -48,7 +48,7 @@ namespace GameServer
 			{
 				lock (Tables.Sync)
 				{
-					if (t.Data == data && t.Sessions.Any(x => x != null))
+					if (t.Data == data && t.Sessions.Any(XocDia.Connected))
 						step(t);
 					else if (t.Data == data)
 						t.Data = null;

@@ -146,7 +146,7 @@ namespace GameServer
 			int n = t.Players.Length;
 			long pot = r.Put.Sum();
 			List<int> live = Enumerable.Range(0, n).Where(i => Live(t, r, i)).ToList();
-			int winner = live.OrderByDescending(i => Score(r.Hands[i])).First();
+			int winner = live.OrderByDescending(i => Score(r.Hands[i])).DefaultIfEmpty(-1).First();
 			List<MatchPlayerResult> results = new List<MatchPlayerResult>();
 			for (int i = 0; i < n; i++)
 			{

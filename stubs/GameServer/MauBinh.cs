@@ -157,10 +157,7 @@ namespace GameServer
 				}))));
 			}
 			foreach (int i in seats)
-			{
-				t.Players[i].cash += money[i].Sum();
-				t.Players[i].currentCash = t.Players[i].cash;
-			}
+				Phom.Pay(t, i, money[i].Sum());
 			t.Data = null;
 			Tables.MatchEnded(t);
 		}

@@ -170,8 +170,8 @@ namespace GameServer
 			m.Hands[seat].Add(card);
 			ToAll(t, (int)TofuCMD.CMD_MATCH_AN, w => w.Write(SerializationUtil.Serialize(card)), t.Tid(seat), t.Tid(from));
 			long amount = t.Info.minBet * (t.Info.special1 == 1 ? 2 : 1);
-			t.Players[seat].cash += amount;
-			t.Players[from].cash -= amount;
+			Pay(t, seat, amount);
+			Pay(t, from, -amount);
 			t.Broadcast((int)TofuCMD.CMD_PLAYER_MATCH_HAU, w =>
 			{
 				SerializationUtil.WriteInt(w, t.Players[seat].user.id);
@@ -291,12 +291,24 @@ namespace GameServer
 				w.Write(SerializationUtil.SerializeArray(order.Select(i => new Hand { userID = t.Players[i].user.id, cards = m.Hands[i] }).ToArray()));
 			});
 			foreach (int i in seats)
-			{
-				t.Players[i].cash += gold[i];
-				t.Players[i].currentCash = t.Players[i].cash;
-			}
+				Pay(t, i, gold[i]);
 			t.Data = null;
 			Tables.MatchEnded(t);
+		}
+
+		// The match's gain or loss: the seat's cash, and a real player's account in the table's money.
+		public static void Pay(Table t, int seat, long amount)
+		{
+			t.Players[seat].cash += amount;
+			t.Players[seat].currentCash = t.Players[seat].cash;
+			if (t.Sessions[seat] == null)
+				return;
+			Account a = (Account)t.Sessions[seat].User;
+			if (t.Info.currentMoney == TableInfo.TYPE_MEGA)
+				a.Gem += (int)amount;
+			else
+				a.Gold += amount;
+			Login.SendBalance(t.Sessions[seat]);
 		}
 
 		static void ToAll(Table t, int code, Action<BinaryWriter> write, TID from, TID to)

@@ -20,6 +20,7 @@ namespace GameServer
 		public int Version = 212;
 		public bool ForceUpdate;
 		public bool Maintenance;
+		public bool DailyGift;
 		public int Port;
 
 		// Accounts by user name, kept in memory; filled by the login feature.

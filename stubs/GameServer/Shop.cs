@@ -18,7 +18,7 @@ namespace GameServer
 		public static readonly int[][] PriceTable = { new[] { 1, 20, 200000 }, new[] { 2, 200, 2500000 } };
 		private static readonly int[][] GemForVnd = { new[] { 10000, 10 }, new[] { 50000, 55 }, new[] { 100000, 120 } };
 
-		public readonly List<TransferHistory> Transfers = new List<TransferHistory>();
+		private readonly List<TransferHistory> transfers = new List<TransferHistory>();
 
 		public override void Register(Server server)
 		{
@@ -72,14 +72,14 @@ namespace GameServer
 				int id = SerializationUtil.ReadInt(Read(p));
 				int[] row = PriceTable.FirstOrDefault(g => g[0] == id);
 				if (row != null && Exchange(s, row[1], row[2], false))
-					s.Send(51, w => w.Write(SerializationUtil.Serialize(Gift(s.User.id, 12, row[2]))));
+					s.Send(51, w => w.Write(SerializationUtil.Serialize(Gift(s.User.id, tofu.god.model.Gift.MONEY_EXCHANGE, row[2]))));
 			});
 			server.On(52, Transfer);
 			server.On(102, (s, p) =>
 			{
 				List<TransferHistory> mine;
-				lock (Transfers)
-					mine = Transfers.Where(t => t.fromId == s.User.id || t.toId == s.User.id).Reverse().ToList();
+				lock (transfers)
+					mine = transfers.Where(t => t.fromId == s.User.id || t.toId == s.User.id).Reverse().ToList();
 				s.Send(102, w => Wire.Array(w, mine, (o, t) =>
 				{
 					SerializationUtil.WriteInt(o, t.fromId);
@@ -129,8 +129,8 @@ namespace GameServer
 				from.Gem -= (int)amount;
 			lock (to)
 				to.Gem += (int)amount;
-			lock (Transfers)
-				Transfers.Add(new TransferHistory { fromId = from.id, toId = to.id, fromName = from.name, toName = to.name,
+			lock (transfers)
+				transfers.Add(new TransferHistory { fromId = from.id, toId = to.id, fromName = from.name, toName = to.name,
 					timestamp = DateTime.Now.ToString("dd/MM/yyyy HH:mm"), amount = (int)amount });
 			Login.SendBalance(s);
 			Session other;

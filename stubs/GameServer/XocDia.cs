@@ -65,12 +65,21 @@ namespace GameServer
 			{
 				lock (Tables.Sync)
 				{
-					if (t.Data == data && t.Sessions.Any(x => x != null))
+					if (t.Data == data && t.Sessions.Any(Connected))
 						step(t);
 					else if (t.Data == data)
 						t.Data = null;
 				}
 			});
+		}
+
+		// A seated player still connected (a dropped one keeps his seat for a reconnect).
+		public static bool Connected(Session s)
+		{
+			if (s == null)
+				return false;
+			lock (s.Server.Sessions)
+				return s.Server.Sessions.Contains(s);
 		}
 
 		private static long[] Totals(Game g)
