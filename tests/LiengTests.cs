@@ -103,7 +103,7 @@ public class LiengTests
     }
 
     [Fact]
-    public void PlayerSittingDownAppearsAtTheOthersTable()
+    public void JoiningPlayerIsSeatedAtTheOthersTableAndHostsItWhenTheHostLeaves()
     {
         using PlayerSession host = new PlayerSession();
         using PlayerSession other = new PlayerSession(host.Server);
@@ -115,5 +115,9 @@ public class LiengTests
         other.Send("click BetGame.Click");
         string name = Regex.Match(other.WaitFor("LiengScreen/player0/nameLabel/nameLabel: "), @"player0/nameLabel/nameLabel: (.+)").Groups[1].Value;
         host.WaitFor("nameLabel/nameLabel: " + name + "\n");
+        host.Send("click LiengScreen.Quit");
+        host.WaitFor("scene: ManageTableScreen");
+        // only the host's countdown starts a round
+        Until(other, s => Count(s, "rankLabel: ") == 3, "started a round as the new host");
     }
 }

@@ -31,6 +31,8 @@ namespace GameServer
 			lock (s.Server.Sessions)
 				online = s.Server.Sessions.Count(x => x.User != null);
 			s.Send((int)TofuCMD.CMD_USER_COUNT_CHAT, w => SerializationUtil.WriteInt(w, online));
+			if (s.Server.DailyGift)
+				Gifts.Daily(s);
 		}
 
 		private static void Stat(Session s, Packet p)

@@ -115,8 +115,6 @@ namespace GameServer
 			s.SessionId = 1000 + a.id;
 			s.Send((int)TofuCMD.CMD_LOG_IN, SerializationUtil.Serialize(a));
 			SendBalance(s);
-			if (s.Server.DailyGift)
-				Gifts.Daily(s);
 		}
 
 		private static void SignUp(Session s, Packet p)
