@@ -264,7 +264,7 @@ public class BaCayScreen : MonoBehaviour
 		txtThongBao.text = isNeedRegisBoss ? LanguageManager.GetText ("bacay01") : string.Empty;
 	}
 
-	public void ShowReconnect (List<Card> listCard, long myBetToBot, long myBetGa)
+	public void ShowReconnect (List<Card> listCard, long myBetToBot)
 	{
 		int i = SeatOf (Config.user.id);
 		if (i < 0)

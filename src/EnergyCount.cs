@@ -383,7 +383,7 @@ public class EnergyCount : MonoBehaviour {
 		long[] listAmountOfDanhBien, int[] listIdKeCua, long[] listAmountofKeCua) {
 		ThreadControl.QueueOnMainThread (() => {
 			if (BaCayScreen.Instance != null) {
-				BaCayScreen.Instance.ShowReconnect (listCard, myBetToBot, myBetGa);
+				BaCayScreen.Instance.ShowReconnect (listCard, myBetToBot);
 			}
 		});
 	}

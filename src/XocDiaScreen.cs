@@ -62,6 +62,7 @@ public class XocDiaScreen : MonoBehaviour
 				dia.listResults.Add (New<XocDiaItemChanLe> ("quan" + i, dia.transform));
 			}
 			datBienManager.popup.manager = datBienManager;
+			datBienManager.popup.txtContent = New<tk2dTextMesh> ("txtContent", datBienManager.popup.transform);
 		}
 	}
 

@@ -73,8 +73,11 @@ public class StartupTests
                 Assert.True(i < 60, "the lost-connection notice never showed");
                 p.Send("wait 0.5");
             }
+            for (int i = 0; again.Sessions.Count == 0; i++) {
+                Assert.True(i < 60, "the player never connected again");
+                p.Send("wait 0.3");
+            }
             p.WaitFor("scene: MMainLoginScreen");
-            Assert.NotEmpty(again.Sessions);
         } finally {
             again.Stop();
         }

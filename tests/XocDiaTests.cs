@@ -8,13 +8,13 @@ public class XocDiaTests
 {
     static Account Me(PlayerSession p) => (Account)p.Server.Sessions.First(s => s.User != null).User;
 
-    // Seated at a table of the game, the betting window open (the countdown shows).
+    // Seated at a table of the game, at least nine seconds left in the betting window.
     static PlayerSession Sit(string domain)
     {
         PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
         p.SitAt(domain);
-        p.WaitFor("txtTime/txtTime: ");
+        p.WaitFor("txtTime/txtTime: 9", 40);
         return p;
     }
 
@@ -103,5 +103,53 @@ public class XocDiaTests
         p.WaitFor("txtThongBao/txtThongBao: Bạn có muốn làm chương?");
         p.Send("click BaCayScreen.AcceptBoss");
         p.WaitFor("BaCayScreen/txtBoss/txtBoss: " + Me(p).name, 20);
+    }
+
+    [Fact]
+    public void SideBetBetweenTwoPlayersIsAskedAcceptedAndPaidByTheResult()
+    {
+        using PlayerSession host = Sit("xocdia");
+        using PlayerSession other = Join(host, "xocdia");
+        string name = System.Text.RegularExpressions.Regex.Match(other.Send("show"), @"player1/txtName/txtName: (.+)").Groups[1].Value;
+        // on the host's seat (the second seat panel, after the banker's): a quarter of the slider, chẵn
+        XocDia.NextRoll = 2;
+        other.Send("slide MatchPlayerGameXocDia.slideBit 0.3 2");
+        other.Send("click MatchPlayerGameXocDia.DanhChan 2");
+        other.WaitFor("player0/txtStateDanhBien/txtStateDanhBien: ^Cff9100ffĐang chờ trả lời...");
+        // names past ten letters are cut to seven and "..."
+        host.WaitFor("txtContent: " + name.Substring(0, 7) + "... mời bạn bắt biên cửa Lẻ: 5");
+        host.Send("click XocDiaDatBienPopup.accept");
+        other.WaitFor("player0/txtStateDanhBien/txtStateDanhBien: ^Cff9100ffĐã bắt biên Lẻ  ^Cffffffff5");
+        string end = other.WaitFor("txtResult/txtResult: Chẵn 2/4", 40);
+        Assert.Contains("player1/goldLabel/goldLabel: +5", end);
+        Assert.Contains("player0/goldLabel/goldLabel: -5", end);
+        other.WaitFor("txtBalance/txtBalance: 105");
+        host.WaitFor("txtBalance/txtBalance: 95");
+    }
+
+    static PlayerSession Join(PlayerSession host, string domain)
+    {
+        PlayerSession other = new PlayerSession(host.Server);
+        other.LoginAsGuest();
+        other.Send("click ItemGame.TouchPlayGame " + (System.Array.IndexOf(ListGameScreen.listGame, domain) + 1));
+        other.WaitFor("scene: ManageTableScreen");
+        other.Send("click BetGame.Click");
+        other.WaitFor("txtTime/txtTime: 9", 40);
+        return other;
+    }
+
+    [Fact]
+    public void BankerBalancingTheOddsCancelsTheEvenSideAndGivesItsBetsBack()
+    {
+        using PlayerSession host = Sit("xocdia");
+        host.Send("click XocDiaScreen.RegisterBoss");
+        using PlayerSession other = Join(host, "xocdia");
+        other.Send("click XocDiaScreen.BetChan");
+        other.WaitFor("txtBalance/txtBalance: 99");
+        host.WaitFor("txtThongBao/txtThongBao: Cân kèo", 30);
+        host.Send("click XocDiaScreen.HuyKeoChan");
+        string screen = other.WaitFor("txtThongBao/txtThongBao: Nhà cái hủy cửa Chẵn");
+        Assert.DoesNotContain("cuaMy0", screen);
+        other.WaitFor("txtBalance/txtBalance: 100");
     }
 }

@@ -56,8 +56,6 @@ namespace GameServer
 			})));
 			server.On(89, (s, p) => s.Send(89, w => Items(w, new[] { Item(20, 1, 30, 0, 20000, "card"), Item(21, 1, 80, 0, 50000, "card") })));
 			server.On(90, (s, p) => s.Send(90, w => w.Write(SerializationUtil.Serialize(null))));
-			server.On(91, (s, p) => s.Send(91, w => Items(w, new ShopItem[0])));
-			server.On(95, (s, p) => s.Send(95, new byte[0]));
 			server.On(94, (s, p) => s.Send(94, new byte[0]));
 			server.On(97, (s, p) => { });
 			server.On(81, (s, p) =>

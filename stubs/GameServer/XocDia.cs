@@ -1,5 +1,5 @@
 // Stand-in for the game server: Xóc Đĩa (protocol.md §5.13, 3000-3010). While a real player sits, rounds
-// run on their own: 3000 opens the betting window; bets 3001 (double 3006, undo 3002, cancel 3003) are kept
+// run on their own: 3000 opens the betting window (others can join during it); bets 3001 (double 3006, undo 3002, cancel 3003) are kept
 // per door and seat and taken from the balance (50000); at the close a real banker may balance the odds
 // (3007), four discs fall at random and 1021 pays the doors, the banker and the side bets (3009/3010).
 // Banker: register / leave 3004, 3005, accept 3008. Stand-in players bet nothing. Bầu Cua derives from it.
@@ -120,7 +120,6 @@ namespace GameServer
 			g.Keo = -1;
 			g.Open = true;
 			g.Close = DateTime.Now.AddSeconds(BetSeconds);
-			t.State = 1;
 			t.Broadcast(Code, w => { });
 			Later(t, BetSeconds, CloseBets);
 		}
@@ -259,6 +258,7 @@ namespace GameServer
 		{
 			Game g = (Game)t.Data;
 			g.Open = false;
+			t.State = 1;
 			long[] totals = Totals(g);
 			int boss = t.SeatOf(g.Boss);
 			if (Code == 3000 && boss >= 0 && t.Sessions[boss] != null && totals[0] != totals[1])
@@ -277,7 +277,7 @@ namespace GameServer
 			if (g.Keo == 1 || g.Keo == 2)
 			{
 				int door = g.Keo - 1;
-				foreach (KeyValuePair<int, long[]> b in g.Bets)
+				foreach (KeyValuePair<int, long[]> b in g.Bets.Where(x => t.Players[x.Key] != null))
 				{
 					AddMoney(t, b.Key, b.Value[door]);
 					b.Value[door] = 0;
@@ -312,7 +312,7 @@ namespace GameServer
 				g.History.RemoveAt(0);
 			long[] net = new long[t.Players.Length];
 			int boss = t.SeatOf(g.Boss);
-			foreach (KeyValuePair<int, long[]> b in g.Bets)
+			foreach (KeyValuePair<int, long[]> b in g.Bets.Where(x => t.Players[x.Key] != null))
 			{
 				long back = Enumerable.Range(0, 6).Sum(d => pays[d] < 0 ? 0 : b.Value[d] * (pays[d] + 1));
 				net[b.Key] += back - b.Value.Sum();

@@ -57,6 +57,7 @@ public static class Player
                 case "select": return Select(parts[1], int.Parse(parts[2]));
                 case "tap": return Tap(parts[1], parts[2]);
                 case "drag": return Drag(parts[1], parts[2].Split(' '));
+                case "slide": return Slide(parts[1], parts[2].Split(' '));
                 case "quit": Host.Quit(); Host.QuitRequested = true; return "";
                 default: return "unknown command: " + parts[0] + "\n";
             }
@@ -155,6 +156,15 @@ public static class Player
     static string Drag(string spec, string[] ij)
     {
         EasyTouch.Drag(Item(spec, ij[0]).gameObject, Item(spec, ij[1]).transform.position);
+        Host.Frame();
+        return "";
+    }
+
+    // "slide Class.field V [n]": moves the scrollbar of the n-th such script to V (0 to 1).
+    static string Slide(string spec, string[] args)
+    {
+        object target = Target(spec, out MemberInfo member, args.Length > 1 ? int.Parse(args[1]) : 1);
+        ((tk2dUIScrollbar)ValueOf(target, member)).Value = float.Parse(args[0], System.Globalization.CultureInfo.InvariantCulture);
         Host.Frame();
         return "";
     }
