@@ -201,6 +201,11 @@ public class BauCuaScreen : MonoBehaviour
 		ClientRequest.SendBauCuaUnRegisBoss ();
 	}
 
+	void RemoveBoss ()
+	{
+		ClientRequest.SendBauCuaRemoveBoss ();
+	}
+
 	void AcceptBoss ()
 	{
 		changeBossObj.SetActive (false);

@@ -377,6 +377,12 @@ public class EnergyCount : MonoBehaviour {
 			if (TienLenBaseScreen.Instance != null) {
 				TienLenBaseScreen.Instance.ShowReconnect (table, listCard, currentTurnPlayerID);
 			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.ShowReconnect (table, listCard, currentTurnPlayerID);
+			}
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.ShowReconnect (table, listCard);
+			}
 		});
 	}
 	public void ShowReconnectBaCay (Table table, List<Card> listCard, long myBetToBot, long myBetGa, int[] listIdOppDanhBien,

@@ -171,6 +171,15 @@ public class MauBinhScreen : MonoBehaviour
 		xepXongButton.SetActive (true);
 	}
 
+	public void ShowReconnect (Table _table, List<Card> listCard)
+	{
+		table = _table;
+		SetPlayerPos ();
+		if (table.state == 1) {
+			TableStart (0, listCard.ToArray (), null);
+		}
+	}
+
 	CardGame Nearest (CardGame cardGame)
 	{
 		CardGame nearest = null;

@@ -206,6 +206,16 @@ public class TaLaScreen : MonoBehaviour
 		Layout ();
 	}
 
+	public void ShowReconnect (Table _table, List<Card> listCard, int currentTurnPlayerID)
+	{
+		table = _table;
+		SetPlayerPos ();
+		if (table.state == 1) {
+			TableStart (currentTurnPlayerID, listCard.ToArray ());
+			ShowTurn (currentTurnPlayerID);
+		}
+	}
+
 	public void ShowTurn (int fromId)
 	{
 		turnId = fromId;

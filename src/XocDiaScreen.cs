@@ -238,6 +238,11 @@ public class XocDiaScreen : MonoBehaviour
 		ClientRequest.SendXocDiaUnRegisBoss ();
 	}
 
+	void RemoveBoss ()
+	{
+		ClientRequest.SendXocDiaRemoveBoss ();
+	}
+
 	void AcceptBoss ()
 	{
 		changeBossObj.SetActive (false);

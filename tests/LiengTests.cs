@@ -103,6 +103,19 @@ public class LiengTests
     }
 
     [Fact]
+    public void ReconnectDuringARoundShowsMyThreeCardsAgain()
+    {
+        Lieng.NextDeck = Deck();
+        using PlayerSession p = new PlayerSession();
+        SitAndWaitForTheDeal(p);
+        p.Send("click EnergyCount.Reconnect");
+        p.Send("click ThongBaoDisConnect.tryAgainConnect");
+        string back = p.WaitFor("Đã vào lại bàn chơi");
+        Assert.Equal(3, Count(back, "rankLabel: "));
+        Assert.True(back.Contains("rankLabel: 4") && back.Contains("rankLabel: 5") && back.Contains("rankLabel: K"), back);
+    }
+
+    [Fact]
     public void JoiningPlayerIsSeatedAtTheOthersTableAndHostsItWhenTheHostLeaves()
     {
         using PlayerSession host = new PlayerSession();

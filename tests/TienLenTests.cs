@@ -80,6 +80,18 @@ public class TienLenTests
     }
 
     [Fact]
+    public void ReconnectDuringARoundShowsMyHandAndTurnAgain()
+    {
+        using PlayerSession p = Seat("tlmn", Combos);
+        p.Send("wait 3");
+        Assert.DoesNotContain("secondLabel: 20\n", p.Send("show"));
+        p.Send("click EnergyCount.Reconnect");
+        p.Send("click ThongBaoDisConnect.tryAgainConnect");
+        string back = p.WaitFor("secondLabel: 20\n");
+        Assert.Equal("3 4 5 7 7 9 9 9 J Q K A 2", Labels(back, "myHandTransform"));
+    }
+
+    [Fact]
     public void SortPutsTheCombosInTheCodesOrder()
     {
         using PlayerSession p = Seat("tlmn", Combos);

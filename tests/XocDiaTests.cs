@@ -83,9 +83,10 @@ public class XocDiaTests
     [Fact]
     public void BaCayRoundDealsThreeCardsSettlesAndOffersTheBankToTheWinner()
     {
-        // me 4 5 K (9 points), the banker (first stand-in) 2 3 10 (5 points), the others 6 7 8, ...
-        BaCay.NextDeck = new[] { 2, 3, 11, 0, 1, 8 }.Select((rank, i) => new Card(rank, i % 4))
-            .Concat(Enumerable.Range(0, 12).Select(i => new Card(4 + i % 4, i / 4))).ToList();
+        // me 4 5 K (9 points), the others 6 7 8 9..., the banker (the last stand-in) 2 3 10 (5 points)
+        BaCay.NextDeck = new[] { new Card(2, 0), new Card(3, 1), new Card(11, 2) }
+            .Concat(Enumerable.Range(0, 12).Select(i => new Card(4 + i % 4, i / 4)))
+            .Concat(new[] { new Card(0, 3), new Card(1, 0), new Card(8, 1) }).ToList();
         using PlayerSession p = Sit("bacay");
         p.WaitFor("BaCayScreen/txtBoss/txtBoss: ");
         p.Send("click BaCayScreen.Bet");
@@ -94,8 +95,8 @@ public class XocDiaTests
         p.WaitFor("BaCayScreen/txtGa/txtGa: 1");
         p.WaitFor("txtBalance/txtBalance: 98");
         string dealt = p.WaitFor("BaCayScreen/player0/card: 4Bich 5Tep KRo", 20);
-        Assert.Contains("BaCayScreen/player1/card: ? ? ?", dealt);
-        string end = p.WaitFor("BaCayScreen/player1/card: 2Co 3Bich =Tep (5)");
+        Assert.Contains("BaCayScreen/player5/card: ? ? ?", dealt);
+        string end = p.WaitFor("BaCayScreen/player5/card: 2Co 3Bich =Tep (5)");
         Assert.Contains("BaCayScreen/player0/card: 4Bich 5Tep KRo (9)", end);
         Assert.Contains("BaCayScreen/player0/goldWin: +1", end);
         p.WaitFor("txtBalance/txtBalance: 101");
@@ -151,5 +152,24 @@ public class XocDiaTests
         string screen = other.WaitFor("txtThongBao/txtThongBao: Nhà cái hủy cửa Chẵn");
         Assert.DoesNotContain("cuaMy0", screen);
         other.WaitFor("txtBalance/txtBalance: 100");
+    }
+
+    [Fact]
+    public void BaCaySideBetBetweenTwoPlayersIsAskedAcceptedAndWonByTheBetterHand()
+    {
+        using PlayerSession host = Sit("bacay");
+        using PlayerSession other = Join(host, "bacay");
+        // host 4 5 K (9 points), the other 2 2 3 (7 points), the banker (the last stand-in) 2 3 10
+        BaCay.NextDeck = new[] { new Card(2, 0), new Card(3, 1), new Card(11, 2), new Card(0, 1), new Card(0, 2), new Card(1, 2) }
+            .Concat(Enumerable.Range(0, 9).Select(i => new Card(4 + i % 4, i / 4)))
+            .Concat(new[] { new Card(0, 3), new Card(1, 0), new Card(8, 1) }).ToList();
+        for (int i = 0; i < 6 && !other.Send("show").Contains("txtChon/txtChon: guest"); i++) other.Send("click BaCayScreen.ChonNguoi");
+        other.Send("click BaCayScreen.DanhBien");
+        host.WaitFor(" mời bạn đánh biên 1");
+        host.Send("click BaCayScreen.AcceptDanhBien");
+        other.WaitFor("BaCayScreen/player0/bien: Biên 1");
+        string end = other.WaitFor("BaCayScreen/player1/goldWin: -1", 30);
+        Assert.Contains("BaCayScreen/player0/goldWin: +1", end);
+        host.WaitFor("txtBalance/txtBalance: 101");
     }
 }

@@ -71,7 +71,8 @@ namespace GameServer
 			}
 		}
 
-		// The banker: the one named for this round if still seated, else the first stand-in, else the host.
+		// The banker: the one named for this round if still seated, else the last stand-in (a joining player takes
+		// the first one's seat), else the host. Others can join during the betting window.
 		private static void Start(Table t)
 		{
 			Game g = (Game)t.Data;
@@ -81,13 +82,12 @@ namespace GameServer
 			g.KeCua.Clear();
 			if (t.SeatOf(g.NextBoss) < 0)
 			{
-				int bot = Enumerable.Range(0, t.Players.Length).Where(i => t.Players[i] != null && t.Sessions[i] == null).DefaultIfEmpty(t.Host).First();
+				int bot = Enumerable.Range(0, t.Players.Length).Where(i => t.Players[i] != null && t.Sessions[i] == null).DefaultIfEmpty(t.Host).Last();
 				g.NextBoss = t.Players[bot].user.id;
 			}
 			g.Boss = g.NextBoss;
 			g.Open = true;
 			g.Close = DateTime.Now.AddSeconds(BetSeconds);
-			t.State = 1;
 			t.Broadcast((int)TofuCMD.CMD_BA_CAY_WAIT_CHANGE_BOSS, w =>
 			{
 				SerializationUtil.WriteInt(w, 0);
@@ -138,7 +138,7 @@ namespace GameServer
 				if (t.Sessions[to] == null)
 					s.Send(3202, w => SerializationUtil.WriteInt(w, 0), t.Tid(to), s.User.tid);
 				else
-					t.Send(to, 3201, w => SerializationUtil.WriteLong(w, amount), s.User.tid);
+					t.Sessions[to].Send(3201, w => SerializationUtil.WriteLong(w, amount), s.User.tid, t.Tid(to));
 			}
 			else if (code == 3202)
 			{
@@ -177,6 +177,7 @@ namespace GameServer
 		{
 			Game g = (Game)t.Data;
 			g.Open = false;
+			t.State = 1;
 			List<Card> deck = NextDeck ?? Enumerable.Range(0, 52).Select(i => new Card(i / 4, i % 4)).OrderBy(c => Random.Shared.Next()).ToList();
 			NextDeck = null;
 			List<Card>[] dealt = new List<Card>[t.Players.Length];
@@ -209,8 +210,8 @@ namespace GameServer
 			int n = t.Players.Length, boss = t.SeatOf(g.Boss);
 			Func<int, int> score = i => i >= 0 && dealt[i] != null ? Score(dealt[i]) : -1;
 			long[] net = new long[n], vsBoss = new long[n];
-			Action<int, long> pay = (i, v) => { if (i >= 0) { net[i] += v; XocDia.AddMoney(t, i, v); } };
-			foreach (KeyValuePair<int, long> b in g.Bets)
+			Action<int, long> pay = (i, v) => { if (i >= 0 && t.Players[i] != null) { net[i] += v; XocDia.AddMoney(t, i, v); } };
+			foreach (KeyValuePair<int, long> b in g.Bets.Where(x => t.Players[x.Key] != null))
 			{
 				long win = score(b.Key) > score(boss) ? b.Value : -b.Value;
 				vsBoss[b.Key] = win;

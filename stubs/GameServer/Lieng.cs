@@ -49,6 +49,23 @@ namespace GameServer
 				Act(t, r, seat, SerializationUtil.ReadInt(new BinaryReader(new MemoryStream(p.getBody()))));
 		}
 
+		// My three cards, the turn, 3 raises left and who folded (-1) or called (1) as "uid#state|...".
+		public void WriteReconnect(Table t, int seat, BinaryWriter w)
+		{
+			Round r = t.Data as Round;
+			if (r == null)
+			{
+				Tables.ReconnectTail(t, w);
+				return;
+			}
+			w.Write(SerializationUtil.SerializeArray((r.Hands[seat] ?? new List<Card>()).ToArray()));
+			SerializationUtil.WriteInt(w, t.Players[r.Turn].user.id);
+			SerializationUtil.WriteInt(w, 3);
+			SerializationUtil.WriteString(w, string.Join("|", Enumerable.Range(0, r.In.Length)
+				.Where(i => r.In[i] && t.Players[i] != null && (r.Folded[i] || r.Acted[i]))
+				.Select(i => t.Players[i].user.id + "#" + (r.Folded[i] ? -1 : 1))));
+		}
+
 		private static void Start(Table t)
 		{
 			int n = t.Players.Length;

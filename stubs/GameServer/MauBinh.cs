@@ -45,6 +45,18 @@ namespace GameServer
 			}
 		}
 
+		// My cards (in my three chi once I submitted them), no turn, no timer or states.
+		public void WriteReconnect(Table t, int seat, BinaryWriter w)
+		{
+			Match m = t.Data as Match;
+			List<Card> hand = m == null ? new List<Card>() : m.Chi[seat] != null ? m.Chi[seat].SelectMany(c => c).ToList() : m.Hands[seat] ?? new List<Card>();
+			w.Write(SerializationUtil.SerializeArray(hand.ToArray()));
+			SerializationUtil.WriteInt(w, 0);
+			SerializationUtil.WriteInt(w, 0);
+			w.Write(SerializationUtil.SerializeIntArray(new int[0]));
+			w.Write(SerializationUtil.SerializeIntArray(new int[0]));
+		}
+
 		static void Deal(Table t)
 		{
 			List<Card> deck = NextDeck ?? Enumerable.Range(0, 52).Select(i => new Card { rank = i % 13, suit = i / 13 })

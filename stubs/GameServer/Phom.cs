@@ -62,6 +62,13 @@ namespace GameServer
 			w.Write(SerializationUtil.SerializeArray(new HandPhom[0]));
 		}
 
+		public void WriteReconnect(Table t, int seat, BinaryWriter w)
+		{
+			Match m = t.Data as Match;
+			w.Write(SerializationUtil.SerializeArray((m?.Hands[seat] ?? new List<Card>()).ToArray()));
+			SerializationUtil.WriteInt(w, m == null ? 0 : t.Players[m.Turn].user.id);
+		}
+
 		public void Handle(int code, Session s, Table t, Packet p)
 		{
 			int seat = Array.IndexOf(t.Sessions, s);

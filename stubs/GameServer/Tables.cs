@@ -5,6 +5,8 @@
 //   ITableGame.OnJoined(t, s)       a real player sat down (after his 1010 and the others' 1010).
 //   ITableGame.Handle(code, s, t, p) an in-match request (codes in Routed) from a player seated at t.
 //   ITableGame.WriteTail(t, w)      the domain part of the Table model (default: Tables.DefaultTail).
+//   ITableGame.WriteReconnect(t, seat, w) CMD_RECONNECT after the Table: hand, turn uid, domain part
+//                                   (default: Tables.ReconnectTail, an empty hand and no turn).
 //   Every call, and every change of a table, runs under lock (Tables.Sync): game timers take it too.
 //   Tables.Of(session) the table a session sits at; Tables.Seats[domain] seat count.
 //   Table: Info (TableInfo: id, tid, minBet, currentMoney 2 chip/1 gem, special1 = chiAt/cuocLon),
@@ -28,6 +30,7 @@ namespace GameServer
 		void OnJoined(Table t, Session s);
 		void Handle(int code, Session s, Table t, Packet p);
 		void WriteTail(Table t, BinaryWriter w) => Tables.DefaultTail(t, w);
+		void WriteReconnect(Table t, int seat, BinaryWriter w) => Tables.ReconnectTail(t, w);
 	}
 
 	public class Table
@@ -315,9 +318,11 @@ namespace GameServer
 					{
 						w.Write(SerializationUtil.Serialize(s.User));
 						t.Write(w);
-						w.Write(SerializationUtil.SerializeArray(new Card[0]));
-						SerializationUtil.WriteInt(w, 0);
-						ReconnectTail(t, w);
+						ITableGame g;
+						if (Games.TryGetValue(t.Domain, out g))
+							g.WriteReconnect(t, seat, w);
+						else
+							ReconnectTail(t, w);
 					});
 					return true;
 				}
@@ -325,8 +330,10 @@ namespace GameServer
 			}
 		}
 
-		private static void ReconnectTail(Table t, BinaryWriter w)
+		public static void ReconnectTail(Table t, BinaryWriter w)
 		{
+			w.Write(SerializationUtil.SerializeArray(new Card[0]));
+			SerializationUtil.WriteInt(w, 0);
 			switch (t.Domain)
 			{
 				case "binh":

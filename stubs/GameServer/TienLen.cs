@@ -60,6 +60,13 @@ namespace GameServer
 				t.Broadcast((int)TofuCMD.CMD_CARD_OPEN, w => SerializationUtil.WriteInt(w, s.User.id), s.User.tid);
 		}
 
+		public void WriteReconnect(Table t, int seat, BinaryWriter w)
+		{
+			Match m = t.Data as Match;
+			w.Write(SerializationUtil.SerializeArray((m?.Hands[seat] ?? new List<Card>()).ToArray()));
+			SerializationUtil.WriteInt(w, m == null ? 0 : t.Players[m.Turn].user.id);
+		}
+
 		static void Deal(Table t, int first)
 		{
 			List<Card> deck = NextDeck ?? Enumerable.Range(0, 52).Select(i => new Card { rank = i % 13, suit = i / 13 })

@@ -199,11 +199,11 @@ namespace GameServer
 					if (t.Sessions[to] == null)
 						s.Send(Code + 10, w => SerializationUtil.WriteInt(w, 0), p.to, s.User.tid);
 					else
-						t.Send(to, Code + 9, w =>
+						t.Sessions[to].Send(Code + 9, w =>
 						{
 							SerializationUtil.WriteInt(w, side);
 							SerializationUtil.WriteLong(w, amount);
-						}, s.User.tid);
+						}, s.User.tid, t.Tid(to));
 					break;
 				case 10:
 					int mySide = SerializationUtil.ReadInt(r); // the requester's side
