@@ -33,7 +33,6 @@ public class BauCuaScreen : MonoBehaviour
 	private bool canBet;
 	private float timeLeft;
 	private long[] lastMyBets = new long[6];
-	private int lastResult;
 	private long[] lastAmount;
 
 	void Awake ()
@@ -298,9 +297,8 @@ public class BauCuaScreen : MonoBehaviour
 			canBet = false;
 			timeLeft = 0;
 			txtTime.text = string.Empty;
-			lastResult = listBoKetQua [listBoKetQua.Length - 1];
 			lastAmount = listAmount;
-			dia.SetStartResult (lastResult);
+			dia.SetStartResult (listBoKetQua [listBoKetQua.Length - 1]);
 		});
 	}
 
