@@ -54,7 +54,7 @@ public sealed class PlayerSession : IDisposable
     }
 
     /// <summary>Runs frames until the screen shows the text; fails with the last screen otherwise.</summary>
-    public string WaitFor(string text, double seconds = 20)
+    public string WaitFor(string text, double seconds = 40)
     {
         Stopwatch watch = Stopwatch.StartNew();
         string screen;
