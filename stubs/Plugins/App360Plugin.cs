@@ -1,4 +1,4 @@
-// Stands in for the App360 sign-in bridge: a saved MegaWin account is handed to the game's own login; Facebook and
+// Stands in for the App360 sign-in bridge: a saved name-and-password account is handed to the game's own login; Facebook and
 // Google sign in nobody.
 using UnityEngine;
 
@@ -7,7 +7,7 @@ namespace App360 { }
 public class App360Plugin : MonoBehaviour
 {
 	public static App360Plugin Instance;
-	// The account type of a sign-in: MegaWin (3), the only one that signs in here.
+	// The account type of a sign-in: name and password (3), the only one that signs in here.
 	public static int currentAuthenType = 3;
 	public bool lockApplicationPause;
 
@@ -16,7 +16,7 @@ public class App360Plugin : MonoBehaviour
 		Instance = this;
 	}
 
-	// Signs in the saved account: MegaWin through the game's login request, Facebook and Google not at all.
+	// Signs in the saved account: a name and password through the game's login request, Facebook and Google not at all.
 	public void authenticate()
 	{
 		int type = PlayerPrefs.GetInt("OLD_ACCOUNT_TYPE");
