@@ -29,6 +29,8 @@ public class BaCayScreen : MonoBehaviour
 	public tk2dTextMesh[] listBet;
 	public tk2dTextMesh[] listBien;
 	public tk2dTextMesh[] listGoldWin;
+	public tk2dTextMesh[] listChat;
+	public tk2dSpriteAnimator[] listEmotion;
 	public int[] listChip = {1, 5, 10, 50};
 	private int chip = -1;
 	private int chon;
@@ -50,12 +52,16 @@ public class BaCayScreen : MonoBehaviour
 			listBet = new tk2dTextMesh[n];
 			listBien = new tk2dTextMesh[n];
 			listGoldWin = new tk2dTextMesh[n];
+			listChat = new tk2dTextMesh[n];
+			listEmotion = new tk2dSpriteAnimator[n];
 			for (int i = 0; i < n; i++) {
 				listName [i] = XocDiaScreen.New<tk2dTextMesh> ("player" + i, transform);
 				listCard [i] = XocDiaScreen.New<tk2dTextMesh> ("card", listName [i].transform);
 				listBet [i] = XocDiaScreen.New<tk2dTextMesh> ("bet", listName [i].transform);
 				listBien [i] = XocDiaScreen.New<tk2dTextMesh> ("bien", listName [i].transform);
 				listGoldWin [i] = XocDiaScreen.New<tk2dTextMesh> ("goldWin", listName [i].transform);
+				listChat [i] = XocDiaScreen.New<tk2dTextMesh> ("chat", listName [i].transform);
+				listEmotion [i] = XocDiaScreen.New<tk2dSpriteAnimator> ("emotion", listName [i].transform);
 			}
 		}
 	}
@@ -165,6 +171,46 @@ public class BaCayScreen : MonoBehaviour
 	void Quit ()
 	{
 		ClientRequest.TableQuit ();
+	}
+
+	public void ShowDKQuit (int quit)
+	{
+		Toat2.Instance.ShowToat (LanguageManager.GetText (quit == 1 ? "table03" : "table04"));
+	}
+
+	private GameObject chatBox, emotionList;
+	void OnChatButtonClick ()
+	{
+		if (chatBox == null) {
+			chatBox = Instantiate (Resources.Load ("chatBox")) as GameObject;
+			chatBox.transform.parent = transform;
+		} else {
+			Destroy (chatBox);
+		}
+	}
+
+	void OnEmetionButtonClick ()
+	{
+		if (emotionList == null) {
+			emotionList = Instantiate (Resources.Load ("listEmotion")) as GameObject;
+			emotionList.transform.parent = transform;
+		} else {
+			Destroy (emotionList);
+		}
+	}
+
+	public void setChat (string text, int uid)
+	{
+		int i = SeatOf (uid);
+		if (i >= 0)
+			listChat [i].text = text;
+	}
+
+	public void setEmotionIcon (int typeEmo, int uid)
+	{
+		int i = SeatOf (uid);
+		if (i >= 0)
+			listEmotion [i].Play ("emotion" + typeEmo);
 	}
 
 	void ChonChip ()

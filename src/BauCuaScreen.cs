@@ -24,6 +24,8 @@ public class BauCuaScreen : MonoBehaviour
 	// seats: name and the round's win
 	public tk2dTextMesh[] listName;
 	public tk2dTextMesh[] listGoldWin;
+	public tk2dTextMesh[] listChat;
+	public tk2dSpriteAnimator[] listEmotion;
 	// doors: bầu, cua, tôm, cá, gà, nai
 	public tk2dTextMesh[] listMyCuoc;
 	public tk2dTextMesh[] listTongCuoc;
@@ -44,9 +46,13 @@ public class BauCuaScreen : MonoBehaviour
 		if (listName.Length == 0) {
 			listName = new tk2dTextMesh[table.players.Length];
 			listGoldWin = new tk2dTextMesh[table.players.Length];
+			listChat = new tk2dTextMesh[table.players.Length];
+			listEmotion = new tk2dSpriteAnimator[table.players.Length];
 			for (int i = 0; i < listName.Length; i++) {
 				listName [i] = XocDiaScreen.New<tk2dTextMesh> ("player" + i, transform);
 				listGoldWin [i] = XocDiaScreen.New<tk2dTextMesh> ("goldWin", listName [i].transform);
+				listChat [i] = XocDiaScreen.New<tk2dTextMesh> ("chat", listName [i].transform);
+				listEmotion [i] = XocDiaScreen.New<tk2dSpriteAnimator> ("emotion", listName [i].transform);
 			}
 			listMyCuoc = new tk2dTextMesh[6];
 			listTongCuoc = new tk2dTextMesh[6];
@@ -121,6 +127,15 @@ public class BauCuaScreen : MonoBehaviour
 	{
 	}
 
+	int SeatOf (int id)
+	{
+		for (int i = 0; i < table.players.Length; i++) {
+			if (table.players [i] != null && table.players [i].user.id == id)
+				return i;
+		}
+		return -1;
+	}
+
 	public void Joining (MatchPlayer player)
 	{
 		int i = System.Array.IndexOf (table.players, null);
@@ -147,6 +162,46 @@ public class BauCuaScreen : MonoBehaviour
 	void Quit ()
 	{
 		ClientRequest.TableQuit ();
+	}
+
+	public void ShowDKQuit (int quit)
+	{
+		Toat2.Instance.ShowToat (LanguageManager.GetText (quit == 1 ? "table03" : "table04"));
+	}
+
+	private GameObject chatBox, emotionList;
+	void OnChatButtonClick ()
+	{
+		if (chatBox == null) {
+			chatBox = Instantiate (Resources.Load ("chatBox")) as GameObject;
+			chatBox.transform.parent = transform;
+		} else {
+			Destroy (chatBox);
+		}
+	}
+
+	void OnEmetionButtonClick ()
+	{
+		if (emotionList == null) {
+			emotionList = Instantiate (Resources.Load ("listEmotion")) as GameObject;
+			emotionList.transform.parent = transform;
+		} else {
+			Destroy (emotionList);
+		}
+	}
+
+	public void setChat (string text, int uid)
+	{
+		int i = SeatOf (uid);
+		if (i >= 0)
+			listChat [i].text = text;
+	}
+
+	public void setEmotionIcon (int typeEmo, int uid)
+	{
+		int i = SeatOf (uid);
+		if (i >= 0)
+			listEmotion [i].Play ("emotion" + typeEmo);
 	}
 
 	void ChonChip ()

@@ -317,6 +317,21 @@ public class EnergyCount : MonoBehaviour {
 			if (TienLenBaseScreen.Instance != null) {
 				TienLenBaseScreen.Instance.ShowDKQuit (uid);
 			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.ShowDKQuit (uid);
+			}
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.ShowDKQuit (uid);
+			}
+			if (XocDiaScreen.Instance != null) {
+				XocDiaScreen.Instance.ShowDKQuit (uid);
+			}
+			if (BauCuaScreen.Instance != null) {
+				BauCuaScreen.Instance.ShowDKQuit (uid);
+			}
+			if (BaCayScreen.Instance != null) {
+				BaCayScreen.Instance.ShowDKQuit (uid);
+			}
 		});
 	}
 	public void ShowQuit (int uid) {
@@ -359,12 +374,48 @@ public class EnergyCount : MonoBehaviour {
 			if (LiengScreen.Instance != null) {
 				LiengScreen.Instance.setChat (text, uid);
 			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.setChat (text, uid);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.setChat (text, uid);
+			}
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.setChat (text, uid);
+			}
+			if (XocDiaScreen.Instance != null) {
+				XocDiaScreen.Instance.setChat (text, uid);
+			}
+			if (BauCuaScreen.Instance != null) {
+				BauCuaScreen.Instance.setChat (text, uid);
+			}
+			if (BaCayScreen.Instance != null) {
+				BaCayScreen.Instance.setChat (text, uid);
+			}
 		});
 	}
 	public void EmotionIcon (int typeEmo, int uid) {
 		ThreadControl.QueueOnMainThread (() => {
 			if (LiengScreen.Instance != null) {
 				LiengScreen.Instance.setEmotionIcon (typeEmo, uid);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.setEmotionIcon (typeEmo, uid);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.setEmotionIcon (typeEmo, uid);
+			}
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.setEmotionIcon (typeEmo, uid);
+			}
+			if (XocDiaScreen.Instance != null) {
+				XocDiaScreen.Instance.setEmotionIcon (typeEmo, uid);
+			}
+			if (BauCuaScreen.Instance != null) {
+				BauCuaScreen.Instance.setEmotionIcon (typeEmo, uid);
+			}
+			if (BaCayScreen.Instance != null) {
+				BaCayScreen.Instance.setEmotionIcon (typeEmo, uid);
 			}
 		});
 	}

@@ -144,6 +144,46 @@ public class MauBinhScreen : MonoBehaviour
 		ClientRequest.TableQuit ();
 	}
 
+	public void ShowDKQuit (int quit)
+	{
+		Toat2.Instance.ShowToat (LanguageManager.GetText (quit == 1 ? "table03" : "table04"));
+	}
+
+	private GameObject chatBox, emotionList;
+	void OnChatButtonClick ()
+	{
+		if (chatBox == null) {
+			chatBox = Instantiate (Resources.Load ("chatBox")) as GameObject;
+			chatBox.transform.parent = transform;
+		} else {
+			Destroy (chatBox);
+		}
+	}
+
+	void OnEmetionButtonClick ()
+	{
+		if (emotionList == null) {
+			emotionList = Instantiate (Resources.Load ("listEmotion")) as GameObject;
+			emotionList.transform.parent = transform;
+		} else {
+			Destroy (emotionList);
+		}
+	}
+
+	public void setChat (string text, int uid)
+	{
+		MatchPlayerGame seat = SeatOf (uid);
+		if (seat != null)
+			seat.startChat (text);
+	}
+
+	public void setEmotionIcon (int typeEmo, int uid)
+	{
+		MatchPlayerGame seat = SeatOf (uid);
+		if (seat != null)
+			seat.startEmotion (typeEmo);
+	}
+
 	public void TableStart (int firstUid, Card[] listCard, int[] listHono)
 	{
 		StopAllCoroutines ();

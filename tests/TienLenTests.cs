@@ -78,6 +78,17 @@ public class TienLenTests
         Assert.Equal(13, Labels(screen, "myHandTransform").Split(' ').Length);
         Assert.Matches("player1/\\S*remainingCardsLabel: 13", screen);
     }
+    [Fact]
+    public void ChatLineTypedReachesMySeatBubble()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.SitAt("tlmn");
+        p.Send("click TienLenBaseScreen.OnChatButtonClick");
+        p.Send("type Chat.inputText chào cả bàn");
+        p.Send("click Chat.sendMessage");
+        p.WaitFor("TienLenMienNamScreen/player0/chatText/chatText: chào cả bàn");
+    }
 
     [Fact]
     public void ReconnectDuringARoundShowsMyHandAndTurnAgain()
