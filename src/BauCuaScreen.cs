@@ -172,22 +172,12 @@ public class BauCuaScreen : MonoBehaviour
 	private GameObject chatBox, emotionList;
 	void OnChatButtonClick ()
 	{
-		if (chatBox == null) {
-			chatBox = Instantiate (Resources.Load ("chatBox")) as GameObject;
-			chatBox.transform.parent = transform;
-		} else {
-			Destroy (chatBox);
-		}
+		chatBox = LockScene.TogglePopup (chatBox, "chatBox", transform);
 	}
 
 	void OnEmetionButtonClick ()
 	{
-		if (emotionList == null) {
-			emotionList = Instantiate (Resources.Load ("listEmotion")) as GameObject;
-			emotionList.transform.parent = transform;
-		} else {
-			Destroy (emotionList);
-		}
+		emotionList = LockScene.TogglePopup (emotionList, "listEmotion", transform);
 	}
 
 	public void setChat (string text, int uid)

@@ -87,4 +87,18 @@ public class LockScene : MonoBehaviour {
 		timeShow = 0;
 		gameObject.SetActive (true);
 	}
+
+	/// <summary>
+	/// Opens the popup loaded from Resources under the screen, or closes it when it is open (the in-table chat
+	/// box and emotion list); returns what is open now.
+	/// </summary>
+	public static GameObject TogglePopup (GameObject shown, string path, Transform screen) {
+		if (shown != null) {
+			Destroy (shown);
+			return null;
+		}
+		GameObject popup = Instantiate (Resources.Load (path)) as GameObject;
+		popup.transform.parent = screen;
+		return popup;
+	}
 }
