@@ -252,7 +252,7 @@ public class TaLaScreen : MonoBehaviour
 		daBoc = myCards.Count == 10;
 		turnLabel.text = SeatOf (fromId) != null ? SeatOf (fromId).user.name : string.Empty;
 		if (lastCast != null) {
-			lastCast.activeCanScore (fromId == Config.user.tid.id && !daBoc
+			lastCast.activeCanScore (fromId == Config.user.tid.id && !daBoc && !daHa
 				&& ConfigCardGameManager.CheckCardCanScore (myCards, listPlayer [0].listCardTakeScore, lastCast));
 		}
 		SetButtons (fromId == Config.user.tid.id && !daBoc, fromId == Config.user.tid.id && daBoc);
@@ -307,7 +307,7 @@ public class TaLaScreen : MonoBehaviour
 				List<CardGame> send = ConfigCardGameManager.checkCanSendCardToOp (myCards, phom, false);
 				if (send != null) {
 					foreach (CardGame c in send) {
-						if (!result.Contains (c) && myCards.Contains (c)) {
+						if (!result.Contains (c) && myCards.Contains (c) && ConfigCardGameManager.checkCardCanCast (myCards, listPlayer [0].listCardTakeScore, c)) {
 							result.Add (c);
 						}
 					}

@@ -343,7 +343,7 @@ public class TienLenBaseScreen : MonoBehaviour
 		if (sameSuit && mine.card.suit != other.card.suit && mine.card.rank != 0)
 			return false;
 		int r1 = (mine.card.rank + 12) % 13, r2 = (other.card.rank + 12) % 13;
-		return r1 > r2 || (r1 == r2 && mine.card.suit > other.card.suit);
+		return r1 > r2 || (r1 == r2 && sameSuit && mine.card.suit > other.card.suit);
 	}
 
 	public void CheckEffect ()

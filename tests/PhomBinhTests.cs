@@ -275,4 +275,21 @@ public class PhomBinhTests
         List<CardGame> cards = Hand(hand);
         Assert.Equal(special, ConfigCardGameManager.checkMB(cards.Take(5).ToList(), cards.Skip(5).Take(5).ToList(), cards.Skip(10).ToList()));
     }
+
+    // Laid down 2-2-2 on the first turn: the next discard 9♥ would make 9-9-9, but it is no longer offered.
+    [Fact]
+    public void PhomNoEatingAfterLayDown()
+    {
+        using PlayerSession p = SitWithOption("phom", "TaLaScreen");
+        GameServer.Phom.NextDeck = Deck("2s 2c 2d 9s 9c 4h 6c 8d Jh Ks 10c 10d 10s 3h 8h Kh Kd 5d 7c Jc Jd Js 3d 8s 4c 7h Qc As "
+            + "3s 4s 5s 6d 6h 6s 2h 3c 9h 7s 5c Ac 4d 5h 7d 8c 9d 10h Qs Qd Qh Kc Ad Ah");
+        p.Send("click TaLaScreen.StartTable");
+        p.WaitFor("/haButton:");
+        p.Send("click TaLaScreen.TouchHa");
+        p.WaitFor("player0/" + Shown("2d") + "/");
+        Discard(p, 6);
+        string screen = p.Send("show");
+        Assert.Contains("player3/" + Shown("9h") + "/", screen);
+        Assert.DoesNotContain("/anButton:", screen);
+    }
 }

@@ -35,7 +35,7 @@ public class TienLenTests
         return r;
     }
 
-    // Sits at a table of the game with the next deal fixed: the first 13 cards go to the player.
+    // Sits at a table of the game with the next deal fixed: the first 13 cards (Xâm 10) go to the player.
     static PlayerSession Seat(string domain, string hand = null)
     {
         PlayerSession p = new PlayerSession();
@@ -144,8 +144,8 @@ public class TienLenTests
     [InlineData("xam")]
     public void PlayingOutTheHandEndsTheRoundWithTheResult(string domain)
     {
-        using PlayerSession p = Seat(domain, "3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As 2h");
-        for (int i = 1; i <= (domain == "tlmn" || domain == "tldl" ? 2 : 12); i++) p.Send("click CardGame.Click " + i);
+        using PlayerSession p = Seat(domain, "2h 3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As");
+        for (int i = 1; i <= (domain == "tlmn" || domain == "tldl" ? 2 : domain == "xam" ? 9 : 12); i++) p.Send("click CardGame.Click " + i);
         p.Send("click TienLenBaseScreen.Action");
         Assert.Equal("2", Labels(p.WaitFor("tableTransform/"), "myHandTransform"));
         MyLead(p);
@@ -230,5 +230,27 @@ public class TienLenTests
         List<CardGame> table = Hand("5s 5c");
         Assert.NotNull(ConfigCardGameManager.findDupLonHonXam(Hand("6d 6h"), 2, null, table[1], false));
         Assert.Null(ConfigCardGameManager.findDupLonHonXam(Hand("5d 5h"), 2, null, table[1], false));
+    }
+
+    [Fact]
+    public void XamDealsTenCards()
+    {
+        using PlayerSession p = Seat("xam");
+        string screen = p.WaitFor("player0/secondLabel");
+        Assert.Equal(10, Labels(screen, "myHandTransform").Split(' ').Length);
+        Assert.Matches("player1/\\S*remainingCardsLabel: 10", screen);
+    }
+
+    // Xâm: I pass the lead; the stand-in player leads 3♠, then 4♠; my 4♥ does not beat it (suits don't rank).
+    [Fact]
+    public void XamEqualRankOfAnotherSuitDoesNotBeat()
+    {
+        using PlayerSession p = Seat("xam", "4h 6c 7c 8c 9c 10c Jc Qc Kc Ac");
+        p.Send("click TienLenBaseScreen.Pass");
+        string screen = "";
+        for (int i = 0; i < 60 && !(Labels(screen = p.Send("show"), "tableTransform") == "4" && screen.Contains("player0/secondLabel")); i++) p.Send("wait 0.3");
+        p.Send("tap TienLenBaseScreen.listCardGameInMyHand 0");
+        p.Send("click TienLenBaseScreen.Action");
+        p.WaitFor("Bài đánh không hợp lệ");
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the game server: Tiến Lên miền Nam, đếm lá, miền Bắc and Xâm (protocol.md §5.10-5.11).
-// Start 1020 deals 13 cards a seat, turns go round (1023), casts 1025 and passes 1024 are relayed,
+// Start 1020 deals 13 cards a seat (Xâm 10), turns go round (1023), casts 1025 and passes 1024 are relayed,
 // stand-in players pass after a second (or lead their lowest card); an empty hand ends the round (1021). Báo Sâm:
 // 1029 is relayed, 1031 answered with 1030.
 using System;
@@ -23,7 +23,7 @@ namespace GameServer
 			public int BaoXam = -1;
 		}
 
-		// The deck of the next deal (dealt 13 a seat from seat 0), for tests; null = shuffled.
+		// The deck of the next deal (dealt 13 a seat, Xâm 10, from seat 0), for tests; null = shuffled.
 		public static List<Card> NextDeck;
 
 		public override void Register(Server server)
@@ -73,12 +73,12 @@ namespace GameServer
 				.OrderBy(c => Random.Shared.Next()).ToList();
 			NextDeck = null;
 			Match m = new Match { Hands = new List<Card>[t.Players.Length], Passed = new bool[t.Players.Length] };
-			int dealt = 0;
+			int dealt = 0, count = t.Domain == "xam" ? 10 : 13;
 			for (int i = 0; i < t.Players.Length; i++)
 			{
 				if (t.Players[i] == null)
 					continue;
-				m.Hands[i] = deck.Skip(13 * dealt++).Take(13).OrderBy(c => (c.rank + 12) % 13).ThenBy(c => c.suit).ToList();
+				m.Hands[i] = deck.Skip(count * dealt++).Take(count).OrderBy(c => (c.rank + 12) % 13).ThenBy(c => c.suit).ToList();
 				t.Players[i].state = 0;
 				t.Players[i].rank = 0;
 			}
