@@ -249,6 +249,7 @@ public class TienLenTests
         p.Send("click TienLenBaseScreen.Pass");
         string screen = "";
         for (int i = 0; i < 60 && !(Labels(screen = p.Send("show"), "tableTransform") == "4" && screen.Contains("player0/secondLabel")); i++) p.Send("wait 0.3");
+        Assert.Equal("4", Labels(screen, "tableTransform"));
         p.Send("tap TienLenBaseScreen.listCardGameInMyHand 0");
         p.Send("click TienLenBaseScreen.Action");
         p.WaitFor("Bài đánh không hợp lệ");
