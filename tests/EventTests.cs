@@ -1,3 +1,4 @@
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -87,5 +88,32 @@ public class EventTests
         }
         p.Send("click LuckyPopup.Spin");
         p.WaitFor("Bạn đã hết lượt quay");
+    }
+
+    [Fact]
+    public void WordEventShowsTheWordTheLetterReceivedAndThePrize()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowPopupGhepChu");
+        p.WaitFor("Toat2/txtToat/txtToat: Bạn nhận được chữ ");
+        string screen = p.WaitFor("txtRank/txtRank: N/A");
+        Assert.Contains("txtGift/txtGift: 1.000.000 ©", screen);
+        Assert.Contains("txtCount/txtCount: 0", screen);
+        Assert.Equal("GHEPCHU", string.Concat(System.Text.RegularExpressions.Regex.Matches(screen, "txtChu: (.)").Select(m => m.Groups[1].Value)));
+    }
+
+    [Fact]
+    public void WordEventLeaderboardListsHoldersAndOpensTheirInfo()
+    {
+        using PlayerSession p = new PlayerSession();
+        string name = System.Text.RegularExpressions.Regex.Match(p.LoginAsGuest(), "txtName/txtName: (.+)").Groups[1].Value;
+        p.Send("click ListGameScreen.ShowPopupGhepChu");
+        p.WaitFor("txtRank/txtRank: N/A");
+        p.Send("click GhepChuPopup.TouchRank_XepChu");
+        string screen = p.WaitFor("itemRank_1_Prefab(Clone)/txtName/txtName: " + name + "\n");
+        Assert.Contains("itemRank_1_Prefab(Clone)/txtRank/txtRank: 1\n", screen);
+        p.Send("click ItemRankGhepChu.TouchInfo");
+        p.WaitFor("InfoUserPopup(Clone)/txtName/txtName: " + name + "\n");
     }
 }

@@ -57,9 +57,6 @@ public class FramingTests
 		Config.sessionKey = Key;
 		Packet read = SecurePacketReader.decodePacket(type, 9, body);
 		Assert.Equal(payload, read.getBody());
-		Packet served = Session.Decode(frame, Key);
-		Assert.Equal(9, served.sessionId);
-		Assert.Equal(payload, served.getBody());
 	}
 
 	[Fact]

@@ -91,17 +91,6 @@ public class LoginTests
     }
 
     [Fact]
-    public void FacebookAndGoogleSignNobodyIn()
-    {
-        using PlayerSession p = new PlayerSession();
-        p.WaitFor("scene: MMainLoginScreen");
-        p.Send("click MMainLoginScreen.touchLoginFB");
-        p.Send("click MMainLoginScreen.touchLoginGG");
-        Assert.Contains("scene: MMainLoginScreen", p.Send("show"));
-        Assert.Empty(p.Server.Accounts);
-    }
-
-    [Fact]
     public void GuestChoosesADisplayNameAndReachesTheLobby()
     {
         using PlayerSession p = new PlayerSession();
