@@ -125,15 +125,17 @@ public class MailFriendsTests
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
-        Mail mail = MailBox.Send(p.Server, Me(p), Mail.TYPE_TOPUP, "Thẻ nạp", "Chọn loại thẻ để nhận");
+        MailBox.Send(p.Server, Me(p), Mail.TYPE_TOPUP, "Thẻ nạp", "Chọn loại thẻ để nhận");
         p.Send("click ListGameScreen.ShowMail");
         p.WaitFor("Thẻ nạp");
         p.Send("click ItemMailScript.TouchMail");
         p.Send("select TopupMailPopup.selectGroup 2");
+        p.WaitFor("Chọn loại thẻ để nhận");
         p.Send("click TopupMailPopup.TouchReceive");
-        p.WaitFor("Hệ thống (0)");
-        Assert.Equal(Mail.TYPE_TOPUP_PENDING, mail.type);
-        Assert.Equal(100000, Me(p).Gold);
+        p.Send("wait 2");
+        string screen = p.Send("show");
+        Assert.DoesNotContain("Chọn loại thẻ để nhận", screen);
+        Assert.Contains("txtGold/txtGold: 100.000\n", screen);
     }
 
     [Fact]

@@ -299,4 +299,17 @@ public class ShopProfileTests
         p.Send("click UserInfo.regisMegaId");
         Assert.Contains("mgPass/mgPass/inputLabel/inputLabel: secret1", p.WaitFor("mgId/mgId/inputLabel/inputLabel: reg_001"));
     }
+
+    [Fact]
+    public void PickedAvatarReplacesTheProfilePicture()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowUserInfo");
+        p.WaitFor("UserInfo(Clone)/avatar/avatar texture: 1\n");
+        p.Send("click UserInfo.OnEditAvatarButtonClick");
+        p.Send("select UserInfo.scrollableArea 2");
+        p.Send("click UserInfo.OnClick");
+        p.WaitFor("UserInfo(Clone)/avatar/avatar texture: 3\n");
+    }
 }

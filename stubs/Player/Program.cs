@@ -86,6 +86,9 @@ public static class Player
             foreach (tk2dTextMesh mesh in go.GetComponents<tk2dTextMesh>()) {
                 if (!string.IsNullOrEmpty(mesh.text)) sb.Append(PathOf(go.transform)).Append(": ").Append(mesh.text.Replace("\n", " ")).Append('\n');
             }
+            foreach (Renderer r in go.GetComponents<Renderer>()) {
+                if (r.material.mainTexture != null && r.material.mainTexture.name != "") sb.Append(PathOf(go.transform)).Append(" texture: ").Append(r.material.mainTexture.name).Append('\n');
+            }
         }
         return sb.ToString();
     }
@@ -174,7 +177,8 @@ public static class Player
     {
         object target = Target(spec, out MemberInfo member);
         if (ValueOf(target, member) is tk2dUIDropDownMenu menu) { menu.Index = index; Host.Frame(); return ""; }
-        tk2dUIToggleButtonGroup group = ValueOf(target, member) as tk2dUIToggleButtonGroup;
+        tk2dUIToggleButtonGroup group = ValueOf(target, member) as tk2dUIToggleButtonGroup
+            ?? (ValueOf(target, member) as tk2dUIScrollableArea)?.contentContainer.GetComponent<tk2dUIToggleButtonGroup>();
         if (group == null) throw new Exception(spec + " is not a toggle group");
         group.SelectedIndex = index;
         Host.Frame();
