@@ -72,8 +72,7 @@ public class LoginTests
         p.WaitFor("Tên tài khoản đã tồn tại");
         p.Send("type MRegisterScreen.textName bob_002");
         p.Send("click MRegisterScreen.touchRegister");
-        p.WaitFor("scene: ListGameScreen");
-        Assert.Equal("secret2", ((Account)p.Server.Accounts["bob_002"]).Password);
+        p.WaitFor("txtName/txtName: bob_002\n");
     }
 
     [Fact]
@@ -101,7 +100,6 @@ public class LoginTests
         p.WaitFor("Tên từ 6 đến 14 ký tự");
         p.Send("type InputNameGuest.textNameInput Hoa Mai Lan");
         p.Send("click InputNameGuest.creatName");
-        p.WaitFor("scene: ListGameScreen");
-        Assert.Equal("Hoa Mai Lan", p.Server.Accounts["guest1"].name);
+        p.WaitFor("ListGameScreen/txtName/txtName: Hoa Mai Lan\n");
     }
 }

@@ -116,8 +116,9 @@ public class MailFriendsTests
         p.Send("click DetailMailPopup.Receive");
         p.Send("click DetailMailPopup.Delete");
         p.Send("click ListGameScreen.ShowMail");
-        Assert.DoesNotContain("Quà tặng", p.WaitFor("Hệ thống (0)"));
-        Assert.Equal(150000, Me(p).Gold);
+        string screen = p.WaitFor("Hệ thống (0)");
+        Assert.DoesNotContain("Quà tặng", screen);
+        Assert.Contains("txtGold/txtGold: 150.000\n", screen);
     }
 
     [Fact]

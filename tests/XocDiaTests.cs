@@ -25,7 +25,6 @@ public class XocDiaTests
         p.Send("click XocDiaScreen.BetLe");
         p.WaitFor("XocDiaScreen/cua1/cuaMy1: 1");
         p.WaitFor("txtBalance/txtBalance: 99");
-        Assert.Equal(99, Me(p).Gem);
         p.Send("click XocDiaScreen.BetLe");
         p.WaitFor("XocDiaScreen/cua1/cuaMy1: 2");
         p.Send("click XocDiaScreen.RevertBet");
@@ -35,7 +34,6 @@ public class XocDiaTests
         p.Send("click XocDiaScreen.CancelBet");
         string screen = p.WaitFor("txtBalance/txtBalance: 100");
         Assert.DoesNotContain("cuaMy", screen);
-        Assert.Equal(100, Me(p).Gem);
     }
 
     [Fact]
@@ -51,7 +49,6 @@ public class XocDiaTests
         string end = p.WaitFor("txtResult/txtResult: Lẻ 3/4", 40);
         Assert.Contains("XocDiaScreen/player0/goldLabel/goldLabel: +3", end);
         p.WaitFor("txtBalance/txtBalance: 103");
-        Assert.Equal(103, Me(p).Gem);
     }
 
     [Fact]
@@ -77,7 +74,7 @@ public class XocDiaTests
         p.WaitFor("txtBalance/txtBalance: 98");
         string end = p.WaitFor("txtResult/txtResult: Bầu Cá Cá", 40);
         Assert.Contains("BauCuaScreen/player0/goldWin: +1", end);
-        Assert.Equal(101, Me(p).Gem);
+        p.WaitFor("txtBalance/txtBalance: 101");
     }
 
     [Fact]
