@@ -115,4 +115,25 @@ public class LoginTests
         p.WaitFor("scene: ListGameScreen");
         Assert.Equal("Hoa Mai Lan", p.Server.Accounts["guest1"].name);
     }
+
+    [Fact]
+    public void AutoLoginShowsTheSavedNameWhileItSignsIn()
+    {
+        Server server = new Server();
+        server.Start(0);
+        AddAccount(server, "alice01", "secret1");
+        string data;
+        using (PlayerSession first = new PlayerSession(server)) {
+            data = first.DataDir;
+            OpenLogin(first);
+            first.Send("type MLoginScreen.inputName alice01");
+            first.Send("type MLoginScreen.inputPass secret1");
+            first.Send("click MLoginScreen.touchLogin");
+            first.WaitFor("scene: ListGameScreen");
+        }
+        server.On(10004, (s, p) => { });
+        using (PlayerSession second = new PlayerSession(server, data))
+            Assert.Contains("scene: MSplash", second.WaitFor("Đang đăng nhập alice01"));
+        server.Stop();
+    }
 }

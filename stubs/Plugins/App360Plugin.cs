@@ -22,6 +22,7 @@ public class App360Plugin : MonoBehaviour
 		int type = PlayerPrefs.GetInt("OLD_ACCOUNT_TYPE");
 		if (type == 3 && PlayerPrefs.HasKey("MEGAWIN_USER_NAME"))
 		{
+			PlayerPrefs.SetString("SOLMENEX_USER_NAME", PlayerPrefs.GetString("MEGAWIN_USER_NAME"));
 			MSplash.instance.setAutoLoginMega();
 			ClientRequest.AuthenticateMega(3, string.Empty, string.Empty, 0, PlayerPrefs.GetString("MEGAWIN_USER_NAME"),
 				PlayerPrefs.GetString("MEGAWIN_PASSWORD"), Config.defaultAvatar, string.Empty, string.Empty, string.Empty);
