@@ -96,4 +96,26 @@ public class StartupTests
         p.WaitFor("scene: MMainLoginScreen");
         Assert.Equal("0", File(p, "lastHeroSessionId.bytes"));
     }
+
+    [Fact]
+    public void ASecondLoginOfTheAccountOffersTheFirstClientLogOutOrExit()
+    {
+        GameServer.Server server = new GameServer.Server();
+        server.Start(0);
+        server.Accounts["alice01"] = new GameServer.Account { id = 77, name = "alice01", Password = "secret1", tid = new TID(77, TID.TYPE_PLAYER, "") };
+        using PlayerSession first = new PlayerSession(server), second = new PlayerSession(server);
+        foreach (PlayerSession p in new[] { first, second }) {
+            p.WaitFor("scene: MMainLoginScreen");
+            p.Send("click MMainLoginScreen.touchLogin");
+            p.WaitFor("scene: MLoginScreen");
+            p.Send("type MLoginScreen.inputName alice01");
+            p.Send("type MLoginScreen.inputPass secret1");
+            p.Send("click MLoginScreen.touchLogin");
+            p.WaitFor("scene: ListGameScreen");
+        }
+        Assert.Contains("Đăng xuất", first.WaitFor("vừa đăng nhập trên máy khác"));
+        first.Send("click ThongBao.Exit");
+        Assert.True(first.Exited);
+        server.Stop();
+    }
 }

@@ -113,6 +113,9 @@ namespace GameServer
 			}
 			s.User = a;
 			s.SessionId = 1000 + a.id;
+			lock (s.Server.Sessions)
+				foreach (Session older in s.Server.Sessions.Where(x => x != s && x.User == a).ToArray())
+					older.SendError(19, "Tài khoản của bạn vừa đăng nhập trên máy khác");
 			s.Send((int)TofuCMD.CMD_LOG_IN, SerializationUtil.Serialize(a));
 			SendBalance(s);
 		}
