@@ -118,4 +118,17 @@ public class StartupTests
         Assert.True(first.Exited);
         server.Stop();
     }
+
+    [Fact]
+    public void AForcedUpdateReachesALoggedInClient()
+    {
+        GameServer.Server server = new GameServer.Server { ForceUpdate = true };
+        server.Start(0);
+        using PlayerSession p = new PlayerSession(server);
+        p.LoginAsGuest();
+        Assert.Contains("scene: ListGameScreen", p.WaitFor("Đã có phiên bản mới"));
+        p.Send("click ForceUpdateVersion.gotoUpdate");
+        Assert.True(p.Logged("https://example.com/update"), p.Log.ToString());
+        server.Stop();
+    }
 }

@@ -68,7 +68,13 @@ namespace GameServer
 				s.SendError(30, "Máy chủ đang bảo trì, mời bạn quay lại sau@30 phút");
 				return;
 			}
-			s.Send((int)TofuCMD.CMD_CHECK_VERSION, w =>
+			SendVersion(s, (int)TofuCMD.CMD_CHECK_VERSION);
+		}
+
+		// The version check's answer (70), and the forced update pushed to a logged-in client (72).
+		public static void SendVersion(Session s, int code)
+		{
+			s.Send(code, w =>
 			{
 				SerializationUtil.WriteInt(w, s.Server.ForceUpdate ? 1 : 0);
 				SerializationUtil.WriteInt(w, s.Server.Version);

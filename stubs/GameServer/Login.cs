@@ -118,6 +118,8 @@ namespace GameServer
 					older.SendError(19, "Tài khoản của bạn vừa đăng nhập trên máy khác");
 			s.Send((int)TofuCMD.CMD_LOG_IN, SerializationUtil.Serialize(a));
 			SendBalance(s);
+			if (s.Server.ForceUpdate)
+				Connection.SendVersion(s, (int)TofuCMD.CMD_CHECK_VERSION_FROM_UPDATE);
 		}
 
 		private static void SignUp(Session s, Packet p)

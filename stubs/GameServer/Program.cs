@@ -1,6 +1,7 @@
 // Stand-in for the game server, on this machine (127.0.0.1). Not a game server: plain answers
 // from in-memory state. Options: --port N (0 = any free port), --version N (announce version N;
-// the client is 212), --force-update (the announced update is forced), --maintenance (error 30).
+// the client is 212), --force-update (the announced update is forced;
+// with the client's own version it reaches a client after login, 72), --maintenance (error 30).
 // The daily gold gift goes out in the lobby once a day (in-process tests switch it on with DailyGift).
 using System;
 using System.Threading;
@@ -23,8 +24,6 @@ namespace GameServer
 					case "--maintenance": server.Maintenance = true; break;
 				}
 			}
-			if (server.ForceUpdate && server.Version <= 212)
-				server.Version = 213;
 			Console.WriteLine("listening on " + server.Start(port));
 			Thread.Sleep(Timeout.Infinite);
 		}
