@@ -48,6 +48,20 @@ public class EnergyCount : MonoBehaviour {
 		ClientRequest.Ping2 (Config.pingCount);
 	}
 
+	/// <summary>
+	/// Tells the server the app goes to the background and comes back, unless the trip out is a
+	/// purchase, Facebook or the gallery (lockApplicationPause), which ends when the app comes back.
+	/// </summary>
+	void OnApplicationPause (bool paused) {
+		if (App360Plugin.Instance.lockApplicationPause) {
+			App360Plugin.Instance.lockApplicationPause = paused;
+		} else if (paused) {
+			ClientRequest.RequestPause ();
+		} else {
+			ClientRequest.RequestUnPause ();
+		}
+	}
+
 	#region connection
 
 	public void Connect () {

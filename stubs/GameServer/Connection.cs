@@ -34,7 +34,9 @@ namespace GameServer
 			server.On((int)TofuCMD.CMD_GET_SETUP_CONFIGS, Setup);
 			server.On(100, Bundle);
 			server.On(-100, Bundle);
-			foreach (int code in new int[] { 14, 15, 10702, 69, 20001, -400, -300, -500, 10804 })
+			server.On(14, (s, p) => s.Paused = true);
+			server.On(15, (s, p) => s.Paused = false);
+			foreach (int code in new int[] { 10702, 69, 20001, -400, -300, -500, 10804 })
 				server.On(code, (s, p) => { });
 		}
 

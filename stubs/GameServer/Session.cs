@@ -17,6 +17,8 @@ namespace GameServer
 		public byte[] Key;
 		public int SessionId;
 		public User User;
+		// Between the client's pause (14) and unpause (15): the app is in the background.
+		public bool Paused;
 
 		private readonly TcpClient client;
 		private readonly NetworkStream stream;

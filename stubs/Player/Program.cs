@@ -58,6 +58,7 @@ public static class Player
                 case "tap": return Tap(parts[1], parts[2]);
                 case "drag": return Drag(parts[1], parts[2].Split(' '));
                 case "slide": return Slide(parts[1], parts[2].Split(' '));
+                case "pause": Pause(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
                 case "quit": Host.Quit(); Host.QuitRequested = true; return "";
                 default: return "unknown command: " + parts[0] + "\n";
             }
@@ -76,6 +77,15 @@ public static class Player
             int rest = 33 - (int)(watch.ElapsedMilliseconds - start);
             if (rest > 0) Thread.Sleep(rest);
         } while (watch.Elapsed.TotalSeconds < seconds && !Host.QuitRequested);
+    }
+
+    // The app in the background for the given seconds (no frames run), then back.
+    static void Pause(float seconds)
+    {
+        Host.Pause(true);
+        Thread.Sleep((int)(seconds * 1000));
+        Host.Pause(false);
+        Host.Frame();
     }
 
     public static string Show()

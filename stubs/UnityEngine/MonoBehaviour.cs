@@ -138,6 +138,12 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Behaviours()) if (!mb.dead) mb.Call("OnApplicationQuit");
 		}
 
+		// The app goes to the background (true) or comes back (false).
+		public static void Pause(bool paused)
+		{
+			foreach (MonoBehaviour mb in Behaviours()) if (!mb.dead && mb.Live) mb.Message("OnApplicationPause", paused);
+		}
+
 		public static void Reset()
 		{
 			foreach (GameObject g in objs.ToArray()) if ((object)g.tr.p == null) DestroyNow(g);
