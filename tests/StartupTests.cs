@@ -149,4 +149,17 @@ public class StartupTests
             Thread.Sleep(100);
         }
     }
+
+    [Fact]
+    public void ANewAccountIsAskedForItsDevice()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        GameServer.Account account = (GameServer.Account)p.Server.Sessions[0].User;
+        for (int i = 0; account.Device == null; i++) {
+            Assert.True(i < 50, "the device never came");
+            Thread.Sleep(100);
+        }
+        Assert.Equal(System.Environment.MachineName, account.Device[1]);
+    }
 }

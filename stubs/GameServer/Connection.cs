@@ -36,7 +36,7 @@ namespace GameServer
 			server.On(-100, Bundle);
 			server.On(14, (s, p) => s.Paused = true);
 			server.On(15, (s, p) => s.Paused = false);
-			foreach (int code in new int[] { 10702, 69, 20001, -400, -300, -500, 10804 })
+			foreach (int code in new int[] { 10702, 20001, -400, -300, -500, 10804 })
 				server.On(code, (s, p) => { });
 		}
 

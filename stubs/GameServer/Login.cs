@@ -15,6 +15,8 @@ namespace GameServer
 		public long Gold = 100000;
 		public int Gem = 100;
 		public int VipPoint;
+		// The device the account was first used on (platform, device id, ads id, IMEI), from the client's answer to 69.
+		public string[] Device;
 	}
 
 	public class Login : Feature
@@ -23,6 +25,12 @@ namespace GameServer
 		{
 			server.On(10004, Authenticate);
 			server.On((int)TofuCMD.CMD_REGISTER_RESULT, SignUp);
+			server.On((int)TofuCMD.CMD_USER_UPDATE_NRU, (s, p) =>
+			{
+				BinaryReader r = Body(p);
+				if (s.User is Account a)
+					a.Device = new[] { SerializationUtil.ReadString(r), SerializationUtil.ReadString(r), SerializationUtil.ReadString(r), SerializationUtil.ReadString(r) };
+			});
 			server.On(44, (s, p) =>
 			{
 				Account a = Find(s.Server, SerializationUtil.ReadString(Body(p)));
@@ -120,6 +128,8 @@ namespace GameServer
 			SendBalance(s);
 			if (s.Server.ForceUpdate)
 				Connection.SendVersion(s, (int)TofuCMD.CMD_CHECK_VERSION_FROM_UPDATE);
+			if (a.Device == null)
+				s.Send((int)TofuCMD.CMD_USER_UPDATE_NRU, new byte[0]);
 		}
 
 		private static void SignUp(Session s, Packet p)
