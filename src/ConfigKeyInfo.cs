@@ -6,7 +6,8 @@ using System.Collections.Generic;
 /// "100#500#1000", maxChip_/maxMega_ "10", rangeChip_/rangeMega_ "2", onOffChip_/onOffMega_ "true",
 /// bauCuaReq/xocDiaReq/baCayReq "5", agentPopup "1000", taiXiuActive "false", liengMaxCountTo "3",
 /// registerPolicyUrl, hotLine, rankPacket "79", rankTitle, questFriendInfo, questFriendValue,
-/// fbLoginBonus/megaLoginBonus/ggLoginBonus "1000", mamoi "true". A missing number reads as 0.
+/// fbLoginBonus/megaLoginBonus/ggLoginBonus "1000", mamoi "true", fanPageUrl/voteUrl/shareUrl (the mission pages,
+/// read by PluginAPI). A missing number reads as 0.
 /// </summary>
 public class ConfigKeyInfo {
 

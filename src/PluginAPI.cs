@@ -4,7 +4,8 @@ using tofu.god.model;
 
 /// <summary>
 /// The game's side of the native bridge, on this machine: device info, brightness, links and SMS
-/// (logged), gallery and missions (nothing to open here).
+/// (logged), gallery (nothing to open here); the like, vote and share missions open the page the setup config
+/// gives (fanPageUrl, voteUrl, shareUrl) and tell the server.
 /// </summary>
 public class PluginAPI : MonoBehaviour {
 
@@ -53,15 +54,18 @@ public class PluginAPI : MonoBehaviour {
 	}
 
 	public void MissionLikeFanPage () {
-		Debug.Log ("MissionLikeFanPage");
+		Application.OpenURL (ConfigKeyInfo.GetConfigByKey ("fanPageUrl"));
+		ClientRequest.SendMissionLikeFanpage ();
 	}
 
 	public void MissionVote () {
-		Debug.Log ("MissionVote");
+		Application.OpenURL (ConfigKeyInfo.GetConfigByKey ("voteUrl"));
+		ClientRequest.SendMissionVote ();
 	}
 
 	public void MissionShare () {
-		Debug.Log ("MissionShare");
+		Application.OpenURL (ConfigKeyInfo.GetConfigByKey ("shareUrl"));
+		ClientRequest.SendMissionShare ();
 	}
 
 	public void TrackPayment (Payment payment) {

@@ -123,4 +123,20 @@ public class ShopProfileTests
             server.Stop();
         }
     }
+
+    [Fact]
+    public void LikingTheFanPageOpensItAndFinishesItsMission()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.showPopupMission");
+        p.WaitFor("Thích trang của game");
+        p.Send("click MissionItem.sendGetReward 4");
+        p.WaitFor("Nhận thưởng không thành công");
+        p.Send("click MissionItem.TouchItemMission 4");
+        p.Send("click ThongBao.GoToLikeFanPage");
+        Assert.True(p.Logged("OpenURL http://game.example/fanpage"), p.Log.ToString());
+        p.Send("click MissionItem.sendGetReward 4");
+        p.WaitFor("Nhận thưởng thành công");
+    }
 }

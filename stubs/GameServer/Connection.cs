@@ -17,7 +17,8 @@ namespace GameServer
 			"taiXiuActive", "true", "liengMaxCountTo", "3", "registerPolicyUrl", "http://game.example/policy",
 			"hotLine", "19001234", "rankPacket", "79", "rankTitle", "Top tuần",
 			"questFriendInfo", "Mời bạn bè cùng chơi để nhận thưởng", "questFriendValue", "1.000",
-			"fbLoginBonus", "1000", "megaLoginBonus", "1000", "ggLoginBonus", "1000", "mamoi", "true"
+			"fbLoginBonus", "1000", "megaLoginBonus", "1000", "ggLoginBonus", "1000", "mamoi", "true",
+			"fanPageUrl", "http://game.example/fanpage", "voteUrl", "http://game.example/vote", "shareUrl", "http://game.example/share"
 		};
 		private static readonly string[] PerGame =
 		{
