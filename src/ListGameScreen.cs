@@ -56,6 +56,7 @@ public class ListGameScreen : MonoBehaviour
 		ShowListGame ();
 		ClientRequest.sendMainRequestInfo ();
 		ClientRequest.requestUserStat (Config.user.id);
+		ClientRequest.sendChipBonus ();
 	}
 
 	void ShowListGame ()

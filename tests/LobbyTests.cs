@@ -176,4 +176,21 @@ public class LobbyTests
         }
         Assert.Same(t, Tables.Of(back));
     }
+
+    [Fact]
+    public void ANearlyBrokePlayerIsGivenTheChipBonusInTheLobby()
+    {
+        Server server = new Server();
+        server.Start(0);
+        server.Accounts["bobby01"] = new Account { id = 78, name = "bobby01", Password = "secret1", Gold = 500, tid = new TID(78, TID.TYPE_PLAYER, "") };
+        using PlayerSession p = new PlayerSession(server);
+        p.WaitFor("scene: MMainLoginScreen");
+        p.Send("click MMainLoginScreen.touchLogin");
+        p.WaitFor("scene: MLoginScreen");
+        p.Send("type MLoginScreen.inputName bobby01");
+        p.Send("type MLoginScreen.inputPass secret1");
+        p.Send("click MLoginScreen.touchLogin");
+        Assert.Contains("scene: ListGameScreen", p.WaitFor("Bạn được tặng 20.000 Chip"));
+        server.Stop();
+    }
 }
