@@ -1,3 +1,5 @@
+using System;
+using Facebook.Unity;
 using UnityEngine;
 
 public class PopupShareFB : MonoBehaviour
@@ -29,10 +31,14 @@ public class PopupShareFB : MonoBehaviour
 		photo.material.mainTexture = snap;
 	}
 
-	// Nobody is signed in to Facebook here.
+	// Shares the game's page on the player's Facebook; a refusal (nobody signed in) is shown.
 	void Share ()
 	{
-		Toat.Instance.ShowToat (LanguageManager.GetText ("NotAvailable"));
+		FB.ShareLink (new Uri (ConfigKeyInfo.GetConfigByKey ("shareUrl")), string.Empty, string.Empty, null, result => {
+			if (!string.IsNullOrEmpty (result.Error)) {
+				Toat.Instance.ShowToat (LanguageManager.GetText ("shareFB01"));
+			}
+		});
 	}
 
 	void Close ()

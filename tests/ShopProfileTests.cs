@@ -139,4 +139,16 @@ public class ShopProfileTests
         p.Send("click MissionItem.sendGetReward 4");
         p.WaitFor("Nhận thưởng thành công");
     }
+
+    [Fact]
+    public void SharingIsRefusedByFacebookAndSaysSo()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowUserInfo");
+        p.Send("click UserInfo.TouchShare");
+        p.Send("wait 2");
+        Assert.Equal("", p.Send("click PopupShareFB.Share"));
+        p.WaitFor("chưa đăng nhập Facebook");
+    }
 }

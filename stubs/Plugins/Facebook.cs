@@ -1,5 +1,5 @@
 // Stands in for the Facebook SDK for Unity (Facebook.Unity): nobody is signed in to Facebook here, so a login ends
-// cancelled, there is no access token, and no Graph request or app request is made.
+// cancelled, there is no access token, a share is refused, and no Graph request or app request is made.
 using System;
 using System.Collections.Generic;
 
@@ -17,10 +17,18 @@ namespace Facebook.Unity
 
 	public interface IAppRequestResult : IResult { }
 
+	public interface IShareResult : IResult { }
+
 	class CancelledResult : ILoginResult
 	{
 		public string RawResult { get { return "{\"cancelled\":true}"; } }
 		public string Error { get { return null; } }
+	}
+
+	class RefusedResult : IShareResult
+	{
+		public string RawResult { get { return "{}"; } }
+		public string Error { get { return "Not logged in"; } }
 	}
 
 	public class AccessToken
@@ -49,6 +57,11 @@ namespace Facebook.Unity
 		}
 
 		public static void LogOut() { }
+
+		public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, Action<IShareResult> callback)
+		{
+			if (!IsLoggedIn) callback(new RefusedResult());
+		}
 
 		public static void API(string query, HttpMethod method, Action<IResult> callback) { }
 
