@@ -158,7 +158,20 @@ public class EnergyCount : MonoBehaviour {
 		}
 		ThongBao.Instance.ShowInfoWithCoinEffect (info, type);
 	}
-	public void ChangeAvatar (string avatarUrl) { }
+	/// <summary>
+	/// The uploaded avatar's URL: the profile and the lobby or table list load it in place of the cached one.
+	/// </summary>
+	public void ChangeAvatar (string avatarUrl) {
+		Config.user.avatarUrl = avatarUrl;
+		Config.avatar = null;
+		UserInfo.Instance.StartCoroutine (Config.LoadAvatarURL (UserInfo.Instance.avatar, avatarUrl, true));
+		if (ListGameScreen.Instance != null) {
+			ListGameScreen.Instance.StartCoroutine (Config.LoadAvatarURL (ListGameScreen.Instance.avatar, avatarUrl, true));
+		}
+		if (ManageTableScreen.Instance != null) {
+			ManageTableScreen.Instance.StartCoroutine (Config.LoadAvatarURL (ManageTableScreen.Instance.avatar, avatarUrl, true));
+		}
+	}
 	public void OffHoaDao () { }
 	public void resetList () {
 		ThreadControl.QueueOnMainThread (() => {

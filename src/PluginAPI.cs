@@ -4,7 +4,7 @@ using tofu.god.model;
 
 /// <summary>
 /// The game's side of the native bridge, on this machine: device info, brightness, links and SMS
-/// (logged), gallery (nothing to open here); the like, vote and share missions open the page the setup config
+/// (logged); the gallery's picture goes to the profile's avatar upload; the like, vote and share missions open the page the setup config
 /// gives (fanPageUrl, voteUrl, shareUrl) and tell the server.
 /// </summary>
 public class PluginAPI : MonoBehaviour {
@@ -50,7 +50,15 @@ public class PluginAPI : MonoBehaviour {
 	}
 
 	public void GetImageFromGallery () {
-		Debug.Log ("GetImageFromGallery: no gallery on this machine");
+		AndroidCamera.Instance.OnImagePicked += OnImagePicked;
+		AndroidCamera.Instance.GetImageFromGallery ();
+	}
+
+	void OnImagePicked (AndroidImagePickResult result) {
+		AndroidCamera.Instance.OnImagePicked -= OnImagePicked;
+		if (result.IsSucceeded && UserInfo.Instance != null) {
+			UserInfo.Instance.AndroidImageAvatar (result.Image);
+		}
 	}
 
 	public void MissionLikeFanPage () {

@@ -151,4 +151,14 @@ public class ShopProfileTests
         Assert.Equal("", p.Send("click PopupShareFB.Share"));
         p.WaitFor("chưa đăng nhập Facebook");
     }
+
+    [Fact]
+    public void AGalleryPictureBecomesTheAvatarTheScreensLoad()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowUserInfo");
+        p.Send("click UserInfo.ChangeAvatar");
+        Assert.True(p.Logged("WWW http://game.example/avatar/"), p.Log.ToString());
+    }
 }

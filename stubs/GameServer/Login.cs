@@ -17,6 +17,8 @@ namespace GameServer
 		public int VipPoint;
 		// The device the account was first used on (platform, device id, ads id, IMEI), from the client's answer to 69.
 		public string[] Device;
+		// The avatar picture the client uploaded (38), served at avatarUrl.
+		public byte[] Avatar;
 	}
 
 	public class Login : Feature

@@ -1,6 +1,6 @@
 // Stand-in for the game server: the profile (protocol.md §5.3, §5.4). Status, gender and phone (42), password
 // (10012), link of a guest to a user name (10007, conflict 10008, wrong password 10013; Facebook and Google are
-// never signed in), avatar upload kept as a blank image (38), achievements per game (46) and match history (1050),
+// never signed in), avatar upload kept with the account and answered with its URL (38), achievements per game (46) and match history (1050),
 // both empty since no feature records finished matches. Register from the profile is Login's 10006.
 using System.IO;
 using System.Linq;
@@ -40,7 +40,16 @@ namespace GameServer
 			});
 			server.On(10007, (s, p) => Link(s, p, false));
 			server.On(10008, (s, p) => Link(s, p, true));
-			server.On(38, (s, p) => s.Send(38, w => SerializationUtil.WriteString(w, string.Empty)));
+			server.On(38, (s, p) =>
+			{
+				Account a = (Account)s.User;
+				lock (a)
+				{
+					a.Avatar = p.getBody();
+					a.avatarUrl = "http://game.example/avatar/" + a.id + ".png";
+				}
+				s.Send(38, w => SerializationUtil.WriteString(w, a.avatarUrl));
+			});
 			server.On(46, (s, p) => s.Send(46, w => Wire.Array(w, Games, (o, g) =>
 			{
 				SerializationUtil.WriteInt(o, s.User.id);

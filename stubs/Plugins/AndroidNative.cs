@@ -1,6 +1,6 @@
-// Stands in for the Android Native plug-in (Google Play billing) and its common singleton base SA_Singleton: there is
-// no store here, so setup, product details, purchases and consumes all end with a failed billing result, nothing is
-// owned, and nothing is paid or granted.
+// Stands in for the Android Native plug-in (Google Play billing, the device's photo gallery) and its common singleton
+// base SA_Singleton: there is no store here, so setup, product details, purchases and consumes all end with a failed
+// billing result, nothing is owned, and nothing is paid or granted; the gallery hands back a blank picture.
 using System;
 using UnityEngine;
 
@@ -75,5 +75,22 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	public void Consume(string SKU)
 	{
 		consume(SKU);
+	}
+}
+
+public class AndroidImagePickResult
+{
+	public Texture2D Image;
+	public bool IsSucceeded { get { return Image != null; } }
+}
+
+// The device's photo gallery: the picture the user picks, here a blank 320 x 240 one.
+public class AndroidCamera : SA_Singleton<AndroidCamera>
+{
+	public event Action<AndroidImagePickResult> OnImagePicked;
+
+	public void GetImageFromGallery()
+	{
+		if (OnImagePicked != null) OnImagePicked(new AndroidImagePickResult { Image = new Texture2D(320, 240, TextureFormat.RGB24, false) });
 	}
 }
