@@ -3,7 +3,8 @@
  * every SKU in listSku, subscribes to purchase, consume and setup events, and loads the store, so
  * listSku must be filled first. A successful purchase is consumed at once. Each successful consume
  * of a listed SKU sends its JSON and signature with shopID through ClientRequest. After setup, any
- * listed product already owned is consumed and goes through the same reporting path.
+ * listed product already owned is consumed and goes through the same reporting path. A purchase that
+ * ends unpaid is told to the player.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -106,6 +107,7 @@ public class Native : MonoBehaviour {
 		if(result.isSuccess) {
 			SA_Singleton<AndroidInAppPurchaseManager>.Instance.Consume(result.purchase.SKU);
 		} else {
+			Toat.Instance.ShowToat(LanguageManager.GetText("payment16"));
 		}
 
 	}

@@ -126,7 +126,12 @@ public class TheNewShop : MonoBehaviour
 				AddRow (vipItemPrefab).SetVipItem (item);
 			else
 				AddRow (itemPrefab).Init (item, shownTab == 0 ? ShopItemPrefab.SHOP_NORMAL_GEM : ShopItemPrefab.SHOP_NORMAL_CHIP);
+			// An in-app row's action is its store SKU: billing is set up once they are listed.
+			if (item.method.Equals ("iap") && !Native.listSku.Contains (item.action))
+				Native.listSku.Add (item.action);
 		}
+		if (!Native.isInit && Native.listSku.Count > 0)
+			Native.Instance.Init ();
 	}
 
 	public void ShowListAgent (List<Agent> listAgent)

@@ -161,4 +161,18 @@ public class ShopProfileTests
         p.Send("click UserInfo.ChangeAvatar");
         Assert.True(p.Logged("WWW http://game.example/avatar/"), p.Log.ToString());
     }
+
+    [Fact]
+    public void InAppPurchaseEndsUnpaid()
+    {
+        using PlayerSession p = new PlayerSession();
+        Account a = (Account)Me(p, p.LoginAsGuest()).User;
+        p.Send("click ListGameScreen.Payment");
+        p.WaitFor("10.000 VND");
+        p.Send("select TheNewShop.listMethod 1");
+        p.WaitFor("10.000 VND");
+        p.Send("click ShopItemPrefab.button");
+        p.WaitFor("Giao dịch trong ứng dụng chưa được thanh toán");
+        Assert.Equal(100, a.Gem);
+    }
 }

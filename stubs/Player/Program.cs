@@ -15,7 +15,7 @@ public static class Player
     static readonly Type[] keptManagers = {
         typeof(LockScene), typeof(ThreadControl), typeof(EnergyCount), typeof(SoundManager), typeof(Toat), typeof(Toat2),
         typeof(ThongBao), typeof(ThongBaoDisConnect), typeof(DestroyThread), typeof(LoadAssetFromAssetBundle),
-        typeof(PluginAPI), typeof(App360Plugin)
+        typeof(PluginAPI), typeof(App360Plugin), typeof(Native)
     };
 
     public static void Start(string ip, string port, string dataPath)

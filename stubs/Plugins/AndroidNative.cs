@@ -1,6 +1,6 @@
 // Stands in for the Android Native plug-in (Google Play billing, the device's photo gallery) and its common singleton
-// base SA_Singleton: there is no store here, so setup, product details, purchases and consumes all end with a failed
-// billing result, nothing is owned, and nothing is paid or granted; the gallery hands back a blank picture.
+// base SA_Singleton: billing sets up and lists the products added, but nothing is owned and every purchase and
+// consume ends with a failed billing result, so nothing is paid or granted; the gallery hands back a blank picture.
 using System;
 using UnityEngine;
 
@@ -29,7 +29,8 @@ public class GooglePurchaseTemplate
 
 public class BillingResult
 {
-	public bool isSuccess { get { return false; } }
+	public BillingResult(bool success) { isSuccess = success; }
+	public bool isSuccess { get; }
 	public GooglePurchaseTemplate purchase { get; }
 }
 
@@ -49,27 +50,32 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	public static event Action<BillingResult> ActionProductConsumed;
 
 	public AndroidInventory inventory = new AndroidInventory();
+	private readonly System.Collections.Generic.List<string> products = new System.Collections.Generic.List<string>();
 
-	public void addProduct(string SKU) { }
+	public void addProduct(string SKU)
+	{
+		if (!products.Contains(SKU)) products.Add(SKU);
+	}
 
 	public void LoadStore(string base64EncodedPublicKey)
 	{
-		if (ActionBillingSetupFinished != null) ActionBillingSetupFinished(new BillingResult());
+		if (ActionBillingSetupFinished != null) ActionBillingSetupFinished(new BillingResult(true));
 	}
 
 	public void retrieveProducDetails()
 	{
-		if (ActionRetrieveProducsFinished != null) ActionRetrieveProducsFinished(new BillingResult());
+		if (ActionRetrieveProducsFinished != null) ActionRetrieveProducsFinished(new BillingResult(products.Count > 0));
 	}
 
+	// Nobody pays here: the purchase ends unpaid.
 	public void purchase(string SKU)
 	{
-		if (ActionProductPurchased != null) ActionProductPurchased(new BillingResult());
+		if (ActionProductPurchased != null) ActionProductPurchased(new BillingResult(false));
 	}
 
 	public void consume(string SKU)
 	{
-		if (ActionProductConsumed != null) ActionProductConsumed(new BillingResult());
+		if (ActionProductConsumed != null) ActionProductConsumed(new BillingResult(false));
 	}
 
 	public void Consume(string SKU)
