@@ -77,7 +77,7 @@ public class SupportDetail : MonoBehaviour
 	{
 		LockScene.Instance.gameObject.SetActive (false);
 		if (listSupports.Count > 0) {
-			 idSupportView = listSupports [listSupports.Count - 1].id;
+			 if (idSupportView < 0) idSupportView = listSupports [listSupports.Count - 1].id;
 			RequestSupportView ();
 		}
     

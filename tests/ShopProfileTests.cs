@@ -175,4 +175,25 @@ public class ShopProfileTests
         p.WaitFor("Giao dịch trong ứng dụng chưa được thanh toán");
         Assert.Equal(100, a.Gem);
     }
+
+    [Fact]
+    public void TappingATicketOpensThatTicket()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowSupport");
+        foreach (string title in new[] { "Một", "Hai" }) {
+            p.Send("click SupportPopup.TouchCreateSupport");
+            p.Send("type CreateSupport.inputTitle Lỗi " + title);
+            p.Send("type CreateSupport.inputPhone 0912345678");
+            p.Send("type CreateSupport.inputContent Nội dung " + title);
+            p.Send("click CreateSupport.TouchSendSupport");
+            p.WaitFor("txtContent: Nội dung " + title);
+            p.Send("click SupportDetail.TouchBack");
+            p.Send("wait 1");
+        }
+        p.WaitFor("No.1  Lỗi Một");
+        p.Send("click ItemSupport.TouchItemSupport 2");
+        p.WaitFor("txtContent: Nội dung Một");
+    }
 }
