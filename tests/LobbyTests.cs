@@ -193,4 +193,13 @@ public class LobbyTests
         Assert.Contains("scene: ListGameScreen", p.WaitFor("Bạn được tặng 20.000 Chip"));
         server.Stop();
     }
+
+    [Fact]
+    public void APlayerWhoBoughtNothingIsOfferedOneMission()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowSpecialOffer");
+        Assert.Contains("10.000 ^CffffffffCHIP", p.WaitFor("Ưu đãi đặc biệt dành riêng cho bạn!"));
+    }
 }

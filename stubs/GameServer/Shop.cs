@@ -1,5 +1,5 @@
 // Stand-in for the game server: the shop (protocol.md §5.7). Item lists (85 gem, 86 chip, 88 VIP, 84 tài phú,
-// 99 agents, 89 special offers for money, 90-91 none), gem to chip by the chip list (81)
+// 99 agents, 89 special offers: two for money, or to who has bought nothing one mission offer, 90-91 none), gem to chip by the chip list (81)
 // or by price table (51), transfers of gem between accounts (52) and their history (102). Money is never taken:
 // items priced in VND are only ever answered by Payment.cs as not paid.
 using System;
@@ -19,6 +19,8 @@ namespace GameServer
 		private static readonly int[][] GemForVnd = { new[] { 10000, 10 }, new[] { 50000, 55 }, new[] { 100000, 120 } };
 
 		private readonly List<TransferHistory> transfers = new List<TransferHistory>();
+		// The accounts that have bought something in the shop (an exchange of gem for chip).
+		private static readonly HashSet<Account> buyers = new HashSet<Account>();
 
 		public override void Register(Server server)
 		{
@@ -54,7 +56,16 @@ namespace GameServer
 				SerializationUtil.WriteString(o, string.Empty);
 				SerializationUtil.WriteString(o, string.Empty);
 			})));
-			server.On(89, (s, p) => s.Send(89, w => Items(w, new[] { Item(20, 1, 30, 0, 20000, "card"), Item(21, 1, 80, 0, 50000, "card") })));
+			server.On(89, (s, p) =>
+			{
+				bool bought;
+				lock (buyers)
+					bought = buyers.Contains((Account)s.User);
+				// A first exchange's reward, not yet collectable (status 0) since nothing was bought.
+				ShopItem first = Item(22, 2, 10000, 0, 0, "quest", "Lần đổi đầu tiên", "Đổi Mega lấy Chip lần đầu để nhận 10.000 Chip");
+				first.status = 0;
+				s.Send(89, w => Items(w, bought ? new[] { Item(20, 1, 30, 0, 20000, "card"), Item(21, 1, 80, 0, 50000, "card") } : new[] { first }));
+			});
 			server.On(90, (s, p) => s.Send(90, w => w.Write(SerializationUtil.Serialize(null))));
 			server.On(94, (s, p) => s.Send(94, new byte[0]));
 			server.On(97, (s, p) => { });
@@ -104,6 +115,8 @@ namespace GameServer
 				a.Gem -= gem;
 				a.Gold += chip;
 			}
+			lock (buyers)
+				buyers.Add(a);
 			Login.SendBalance(s);
 			if (effect)
 				s.Send(57, new byte[0]);
