@@ -4,8 +4,8 @@ using tofu.god.model;
 
 /// <summary>
 /// The game's side of the native bridge, on this machine: device info, brightness, links and SMS
-/// (logged); the gallery's picture goes to the profile's avatar upload; the like, vote and share missions open the page the setup config
-/// gives (fanPageUrl, voteUrl, shareUrl) and tell the server.
+/// (logged); the gallery's picture goes to the profile's avatar upload; the like, vote and share
+/// missions open the page the setup config gives (fanPageUrl, voteUrl, shareUrl) and tell the server.
 /// </summary>
 public class PluginAPI : MonoBehaviour {
 

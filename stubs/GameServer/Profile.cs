@@ -1,6 +1,7 @@
 // Stand-in for the game server: the profile (protocol.md §5.3, §5.4). Status, gender and phone (42), password
 // (10012), link of a guest to a user name (10007, conflict 10008, wrong password 10013; Facebook and Google are
-// never signed in), avatar upload kept with the account and answered with its URL (38), achievements per game (46) and match history (1050),
+// never signed in), avatar upload kept with the account and answered with its URL (38), achievements per game (46)
+// and match history (1050),
 // both empty since no feature records finished matches. Register from the profile is Login's 10006.
 using System.IO;
 using System.Linq;

@@ -1,5 +1,6 @@
 // Stand-in for the game server: the shop (protocol.md §5.7). Item lists (85 gem, 86 chip, 88 VIP, 84 tài phú,
-// 99 agents, 89 special offers: two for money, or to who has bought nothing one mission offer, 90-91 none), gem to chip by the chip list (81)
+// 99 agents, 89 special offers: two for money, or one mission offer to who has bought nothing, 90-91 none),
+// gem to chip by the chip list (81)
 // or by price table (51), transfers of gem between accounts (52) and their history (102). Money is never taken:
 // items priced in VND are only ever answered by Payment.cs as not paid.
 using System;
