@@ -48,6 +48,20 @@ public class EnergyCount : MonoBehaviour {
 		ClientRequest.Ping2 (Config.pingCount);
 	}
 
+	/// <summary>
+	/// Tells the server the app goes to the background and comes back, unless the trip out is a
+	/// purchase, Facebook or the gallery (lockApplicationPause), which ends when the app comes back.
+	/// </summary>
+	void OnApplicationPause (bool paused) {
+		if (App360Plugin.Instance.lockApplicationPause) {
+			App360Plugin.Instance.lockApplicationPause = paused;
+		} else if (paused) {
+			ClientRequest.RequestPause ();
+		} else {
+			ClientRequest.RequestUnPause ();
+		}
+	}
+
 	#region connection
 
 	public void Connect () {
@@ -144,7 +158,20 @@ public class EnergyCount : MonoBehaviour {
 		}
 		ThongBao.Instance.ShowInfoWithCoinEffect (info, type);
 	}
-	public void ChangeAvatar (string avatarUrl) { }
+	/// <summary>
+	/// The uploaded avatar's URL: the profile and the lobby or table list load it in place of the cached one.
+	/// </summary>
+	public void ChangeAvatar (string avatarUrl) {
+		Config.user.avatarUrl = avatarUrl;
+		Config.avatar = null;
+		UserInfo.Instance.StartCoroutine (Config.LoadAvatarURL (UserInfo.Instance.avatar, avatarUrl, true));
+		if (ListGameScreen.Instance != null) {
+			ListGameScreen.Instance.StartCoroutine (Config.LoadAvatarURL (ListGameScreen.Instance.avatar, avatarUrl, true));
+		}
+		if (ManageTableScreen.Instance != null) {
+			ManageTableScreen.Instance.StartCoroutine (Config.LoadAvatarURL (ManageTableScreen.Instance.avatar, avatarUrl, true));
+		}
+	}
 	public void OffHoaDao () { }
 	public void resetList () {
 		ThreadControl.QueueOnMainThread (() => {

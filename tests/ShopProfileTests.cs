@@ -312,4 +312,77 @@ public class ShopProfileTests
         p.Send("click UserInfo.OnClick");
         p.WaitFor("UserInfo(Clone)/avatar/avatar texture: 3\n");
     }
+
+    [Fact]
+    public void LikingTheFanPageOpensItAndFinishesItsMission()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.showPopupMission");
+        p.WaitFor("Thích trang của game");
+        p.Send("click MissionItem.sendGetReward 4");
+        p.WaitFor("Nhận thưởng không thành công");
+        p.Send("click MissionItem.TouchItemMission 4");
+        p.Send("click ThongBao.GoToLikeFanPage");
+        Assert.True(p.Logged("OpenURL http://game.example/fanpage"), p.Log.ToString());
+        p.Send("click MissionItem.sendGetReward 4");
+        p.WaitFor("Nhận thưởng thành công");
+    }
+
+    [Fact]
+    public void SharingIsRefusedByFacebookAndSaysSo()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowUserInfo");
+        p.Send("click UserInfo.TouchShare");
+        p.Send("wait 2");
+        Assert.Equal("", p.Send("click PopupShareFB.Share"));
+        p.WaitFor("chưa đăng nhập Facebook");
+    }
+
+    [Fact]
+    public void AGalleryPictureBecomesTheAvatarTheScreensLoad()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowUserInfo");
+        p.Send("click UserInfo.ChangeAvatar");
+        Assert.True(p.Logged("WWW http://game.example/avatar/"), p.Log.ToString());
+    }
+
+    [Fact]
+    public void InAppPurchaseEndsUnpaid()
+    {
+        using PlayerSession p = new PlayerSession();
+        Account a = (Account)Me(p, p.LoginAsGuest()).User;
+        p.Send("click ListGameScreen.Payment");
+        p.WaitFor("10.000 VND");
+        p.Send("select TheNewShop.listMethod 1");
+        p.WaitFor("10.000 VND");
+        p.Send("click ShopItemPrefab.button");
+        p.WaitFor("Giao dịch trong ứng dụng chưa được thanh toán");
+        Assert.Equal(100, a.Gem);
+    }
+
+    [Fact]
+    public void TappingATicketOpensThatTicket()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowSupport");
+        foreach (string title in new[] { "Một", "Hai" }) {
+            p.Send("click SupportPopup.TouchCreateSupport");
+            p.Send("type CreateSupport.inputTitle Lỗi " + title);
+            p.Send("type CreateSupport.inputPhone 0912345678");
+            p.Send("type CreateSupport.inputContent Nội dung " + title);
+            p.Send("click CreateSupport.TouchSendSupport");
+            p.WaitFor("txtContent: Nội dung " + title);
+            p.Send("click SupportDetail.TouchBack");
+            p.Send("wait 1");
+        }
+        p.WaitFor("No.1  Lỗi Một");
+        p.Send("click ItemSupport.TouchItemSupport 2");
+        p.WaitFor("txtContent: Nội dung Một");
+    }
 }

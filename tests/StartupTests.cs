@@ -96,4 +96,70 @@ public class StartupTests
         p.WaitFor("scene: MMainLoginScreen");
         Assert.Equal("0", File(p, "lastHeroSessionId.bytes"));
     }
+
+    [Fact]
+    public void ASecondLoginOfTheAccountOffersTheFirstClientLogOutOrExit()
+    {
+        GameServer.Server server = new GameServer.Server();
+        server.Start(0);
+        server.Accounts["alice01"] = new GameServer.Account { id = 77, name = "alice01", Password = "secret1", tid = new TID(77, TID.TYPE_PLAYER, "") };
+        using PlayerSession first = new PlayerSession(server), second = new PlayerSession(server);
+        foreach (PlayerSession p in new[] { first, second }) {
+            p.WaitFor("scene: MMainLoginScreen");
+            p.Send("click MMainLoginScreen.touchLogin");
+            p.WaitFor("scene: MLoginScreen");
+            p.Send("type MLoginScreen.inputName alice01");
+            p.Send("type MLoginScreen.inputPass secret1");
+            p.Send("click MLoginScreen.touchLogin");
+            p.WaitFor("scene: ListGameScreen");
+        }
+        Assert.Contains("Đăng xuất", first.WaitFor("vừa đăng nhập trên máy khác"));
+        first.Send("click ThongBao.Exit");
+        Assert.True(first.Exited);
+        server.Stop();
+    }
+
+    [Fact]
+    public void AForcedUpdateReachesALoggedInClient()
+    {
+        GameServer.Server server = new GameServer.Server { ForceUpdate = true };
+        server.Start(0);
+        using PlayerSession p = new PlayerSession(server);
+        p.LoginAsGuest();
+        Assert.Contains("scene: ListGameScreen", p.WaitFor("Đã có phiên bản mới"));
+        p.Send("click ForceUpdateVersion.gotoUpdate");
+        Assert.True(p.Logged("https://example.com/update"), p.Log.ToString());
+        server.Stop();
+    }
+
+    [Fact]
+    public void PauseAndResumeReachTheServer()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        GameServer.Session session = p.Server.Sessions[0];
+        System.Threading.Tasks.Task<string> away = System.Threading.Tasks.Task.Run(() => p.Send("pause 3"));
+        for (int i = 0; !session.Paused; i++) {
+            Assert.True(i < 25, "the server never heard of the pause");
+            Thread.Sleep(100);
+        }
+        away.Wait();
+        for (int i = 0; session.Paused; i++) {
+            Assert.True(i < 25, "the server never heard of the resume");
+            Thread.Sleep(100);
+        }
+    }
+
+    [Fact]
+    public void ANewAccountIsAskedForItsDevice()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        GameServer.Account account = (GameServer.Account)p.Server.Sessions[0].User;
+        for (int i = 0; account.Device == null; i++) {
+            Assert.True(i < 50, "the device never came");
+            Thread.Sleep(100);
+        }
+        Assert.Equal(System.Environment.MachineName, account.Device[1]);
+    }
 }

@@ -17,7 +17,8 @@ namespace GameServer
 			"taiXiuActive", "true", "liengMaxCountTo", "3", "registerPolicyUrl", "http://game.example/policy",
 			"hotLine", "19001234", "rankPacket", "79", "rankTitle", "Top tuần",
 			"questFriendInfo", "Mời bạn bè cùng chơi để nhận thưởng", "questFriendValue", "1.000",
-			"fbLoginBonus", "1000", "megaLoginBonus", "1000", "ggLoginBonus", "1000", "mamoi", "true"
+			"fbLoginBonus", "1000", "megaLoginBonus", "1000", "ggLoginBonus", "1000", "mamoi", "true",
+			"fanPageUrl", "http://game.example/fanpage", "voteUrl", "http://game.example/vote", "shareUrl", "http://game.example/share"
 		};
 		private static readonly string[] PerGame =
 		{
@@ -34,7 +35,9 @@ namespace GameServer
 			server.On((int)TofuCMD.CMD_GET_SETUP_CONFIGS, Setup);
 			server.On(100, Bundle);
 			server.On(-100, Bundle);
-			foreach (int code in new int[] { 14, 15, 10702, 69, 20001, -400, -300, -500, 10804 })
+			server.On(14, (s, p) => s.Paused = true);
+			server.On(15, (s, p) => s.Paused = false);
+			foreach (int code in new int[] { 10702, 20001, -400, -300, -500, 10804 })
 				server.On(code, (s, p) => { });
 		}
 
@@ -68,7 +71,13 @@ namespace GameServer
 				s.SendError(30, "Máy chủ đang bảo trì, mời bạn quay lại sau@30 phút");
 				return;
 			}
-			s.Send((int)TofuCMD.CMD_CHECK_VERSION, w =>
+			SendVersion(s, (int)TofuCMD.CMD_CHECK_VERSION);
+		}
+
+		// The version check's answer (70), and the forced update pushed to a logged-in client (72).
+		public static void SendVersion(Session s, int code)
+		{
+			s.Send(code, w =>
 			{
 				SerializationUtil.WriteInt(w, s.Server.ForceUpdate ? 1 : 0);
 				SerializationUtil.WriteInt(w, s.Server.Version);
