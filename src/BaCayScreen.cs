@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using tofu.god.model;
 
@@ -23,6 +24,7 @@ public class BaCayScreen : MonoBehaviour
 	public tk2dTextMesh txtThongBao;
 	public GameObject changeBossObj;
 	public GameObject danhBienObj;
+	public GameObject quickPaymentButton;
 	// seats: name, cards, bet, side bets and the round's win
 	public tk2dTextMesh[] listName;
 	public tk2dTextMesh[] listCard;
@@ -38,6 +40,8 @@ public class BaCayScreen : MonoBehaviour
 	private bool canBet;
 	private float timeLeft;
 	private BaCayDanhBienModel bienModel;
+	// players short of money, offered a quick top-up after the round
+	private List<int> notEnoughIds = new List<int> ();
 
 	void Awake ()
 	{
@@ -93,6 +97,7 @@ public class BaCayScreen : MonoBehaviour
 			timeLeft = table.timePlay;
 			canBet = true;
 		}
+		ClientRequest.requestQuickShop ();
 	}
 
 	void Update ()
@@ -140,10 +145,18 @@ public class BaCayScreen : MonoBehaviour
 
 	public void SetQuickPayment (List<ShopItem> listItem)
 	{
+		quickPaymentButton.SetActive (!ConfigKeyInfo.getIOSLockVersion ().Contains (212) && listItem.Count > 0);
+	}
+
+	void RequestQuickShop ()
+	{
+		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
+		popup.transform.parent = transform;
 	}
 
 	public void showQuickShop (int id)
 	{
+		notEnoughIds.Add (id);
 	}
 
 	public void Joining (MatchPlayer player)
@@ -192,8 +205,18 @@ public class BaCayScreen : MonoBehaviour
 	public void setChat (string text, int uid)
 	{
 		int i = SeatOf (uid);
-		if (i >= 0)
+		if (i >= 0) {
 			listChat [i].text = text;
+			StartCoroutine (ClearChat (listChat [i], text));
+		}
+	}
+
+	// the line goes after the time a seat's chat bubble shows
+	IEnumerator ClearChat (tk2dTextMesh line, string text)
+	{
+		yield return new WaitForSeconds (2f);
+		if (line.text == text)
+			line.text = string.Empty;
 	}
 
 	public void setEmotionIcon (int typeEmo, int uid)
@@ -366,6 +389,7 @@ public class BaCayScreen : MonoBehaviour
 			ChonNguoi ();
 		canBet = true;
 		timeLeft = TIME_BET;
+		QuickPaymentPopUp.OfferAfterMatch (notEnoughIds, quickPaymentButton, transform);
 	}
 
 	public void ReceiveBet (int idUserbet, long amountBet)
@@ -410,5 +434,9 @@ public class BaCayScreen : MonoBehaviour
 
 	public void receiveOtherDatBienResponse (BaCayDanhBienModel model, bool isAccept)
 	{
+		foreach (int i in new int[] { SeatOf (model.idFrom), SeatOf (model.idTo) }) {
+			if (isAccept && i >= 0)
+				listBien [i].text = string.Format (LanguageManager.GetText ("bacay04"), Config.ConvertAmountToShortText (model.amount));
+		}
 	}
 }

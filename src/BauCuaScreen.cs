@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using tofu.god.model;
 
@@ -20,6 +21,7 @@ public class BauCuaScreen : MonoBehaviour
 	public tk2dTextMesh txtResult;
 	public tk2dTextMesh txtThongBao;
 	public GameObject changeBossObj;
+	public GameObject quickPaymentButton;
 	public BauCuaDiaScript dia;
 	// seats: name and the round's win
 	public tk2dTextMesh[] listName;
@@ -36,6 +38,8 @@ public class BauCuaScreen : MonoBehaviour
 	private float timeLeft;
 	private long[] lastMyBets = new long[6];
 	private long[] lastAmount;
+	// players short of money, offered a quick top-up after the round
+	private List<int> notEnoughIds = new List<int> ();
 
 	void Awake ()
 	{
@@ -90,6 +94,7 @@ public class BauCuaScreen : MonoBehaviour
 			timeLeft = table.timePlay;
 			canBet = true;
 		}
+		ClientRequest.requestQuickShop ();
 	}
 
 	void Update ()
@@ -121,10 +126,18 @@ public class BauCuaScreen : MonoBehaviour
 
 	public void SetQuickPayment (List<ShopItem> listItem)
 	{
+		quickPaymentButton.SetActive (!ConfigKeyInfo.getIOSLockVersion ().Contains (212) && listItem.Count > 0);
+	}
+
+	void RequestQuickShop ()
+	{
+		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
+		popup.transform.parent = transform;
 	}
 
 	public void showQuickShop (int id)
 	{
+		notEnoughIds.Add (id);
 	}
 
 	int SeatOf (int id)
@@ -183,8 +196,18 @@ public class BauCuaScreen : MonoBehaviour
 	public void setChat (string text, int uid)
 	{
 		int i = SeatOf (uid);
-		if (i >= 0)
+		if (i >= 0) {
 			listChat [i].text = text;
+			StartCoroutine (ClearChat (listChat [i], text));
+		}
+	}
+
+	// the line goes after the time a seat's chat bubble shows
+	IEnumerator ClearChat (tk2dTextMesh line, string text)
+	{
+		yield return new WaitForSeconds (2f);
+		if (line.text == text)
+			line.text = string.Empty;
 	}
 
 	public void setEmotionIcon (int typeEmo, int uid)
@@ -285,6 +308,7 @@ public class BauCuaScreen : MonoBehaviour
 			if (table.players [i] != null && lastAmount [i] != 0)
 				listGoldWin [i].text = (lastAmount [i] > 0 ? "+" : string.Empty) + Config.ConvertAmountToShortText (lastAmount [i]);
 		}
+		QuickPaymentPopUp.OfferAfterMatch (notEnoughIds, quickPaymentButton, transform);
 	}
 
 	public void ReceiveStartBet ()

@@ -127,9 +127,12 @@ public class EnergyCount : MonoBehaviour {
 
 	#endregion
 
-	#region table and games (later issues)
+	#region table and game screens
 
-	public void waitForTableKick (string log) { }
+	public void waitForTableKick (string log) {
+		LockScene.Instance.gameObject.SetActive (false);
+		Toat2.Instance.ShowToat (log);
+	}
 	public void showNotice (string noticeCode) {
 		ThreadControl.QueueOnMainThread (() => ThongBao.Instance.ShowInfo (noticeCode));
 	}
@@ -184,6 +187,12 @@ public class EnergyCount : MonoBehaviour {
 			}
 			if (TienLenBaseScreen.Instance != null) {
 				TienLenBaseScreen.Instance.SetMaster (uid);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.SetMaster (uid);
+			}
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.SetMaster (uid);
 			}
 		});
 	}
@@ -270,6 +279,12 @@ public class EnergyCount : MonoBehaviour {
 	}
 	public void ShowMatchSteal (int to, int typeQuit, int amountChange) {
 		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.ShowMatchSteal (amountChange, to, typeQuit);
+			}
+			if (TienLenBaseScreen.Instance != null) {
+				TienLenBaseScreen.Instance.ShowMatchSteal (amountChange, to, typeQuit);
+			}
 			if (TaLaScreen.Instance != null) {
 				TaLaScreen.Instance.ShowMatchSteal (amountChange, to, typeQuit);
 			}
@@ -277,6 +292,9 @@ public class EnergyCount : MonoBehaviour {
 	}
 	public void ShowMatchWin (int typeMatch, int typeWin) {
 		ThreadControl.QueueOnMainThread (() => {
+			if (LiengScreen.Instance != null) {
+				LiengScreen.Instance.ShowMatchWin (typeMatch, typeWin);
+			}
 			if (TienLenBaseScreen.Instance != null) {
 				TienLenBaseScreen.Instance.ShowMatchWin (typeMatch, typeWin);
 			}
@@ -366,6 +384,21 @@ public class EnergyCount : MonoBehaviour {
 			}
 			if (TienLenBaseScreen.Instance != null) {
 				TienLenBaseScreen.Instance.ShowQuit (uid);
+			}
+			if (TaLaScreen.Instance != null) {
+				TaLaScreen.Instance.ShowQuit (uid);
+			}
+			if (MauBinhScreen.Instance != null) {
+				MauBinhScreen.Instance.ShowQuit (uid);
+			}
+			if (XocDiaScreen.Instance != null) {
+				XocDiaScreen.Instance.ShowQuit (uid);
+			}
+			if (BauCuaScreen.Instance != null) {
+				BauCuaScreen.Instance.ShowQuit (uid);
+			}
+			if (BaCayScreen.Instance != null) {
+				BaCayScreen.Instance.ShowQuit (uid);
 			}
 		});
 	}

@@ -98,6 +98,7 @@ public class ManageTableScreen : MonoBehaviour {
 
 		ShowListBet();
 		moneyType.OnChange += delegate { ShowListBet(); };
+		typeCreate.OnSelectedItemChange += delegate { type = typeCreate.Index; };
 
 		ShowTaiXiu();
 

@@ -23,9 +23,12 @@ public class MauBinhScreen : MonoBehaviour
 	public tk2dTextMesh infoTableLabel;
 	public GameObject startButton;
 	public GameObject xepXongButton;
+	public GameObject quickPaymentButton;
 	// my 13 cards by place: 0-4 chi 1 (back), 5-9 chi 2 (middle), 10-12 chi 3 (front)
 	public List<CardGame> listCardGame = new List<CardGame> ();
 	public BinhHandGame binhHandGame = new BinhHandGame ();
+	// players short of money, offered a quick top-up after the match
+	private List<int> notEnoughIds = new List<int> ();
 
 	void Awake ()
 	{
@@ -60,6 +63,7 @@ public class MauBinhScreen : MonoBehaviour
 		}
 		xepXongButton.SetActive (false);
 		SetPlayerPos ();
+		ClientRequest.requestQuickShop ();
 	}
 
 	void SetPlayerPos ()
@@ -309,6 +313,7 @@ public class MauBinhScreen : MonoBehaviour
 	{
 		yield return new WaitForSeconds (time);
 		startButton.SetActive (table.master != null && table.master.user.tid.id == Config.user.tid.id);
+		QuickPaymentPopUp.OfferAfterMatch (notEnoughIds, quickPaymentButton, transform);
 	}
 
 	public void Joining (MatchPlayer player)
@@ -345,6 +350,16 @@ public class MauBinhScreen : MonoBehaviour
 		SetPlayerPos ();
 	}
 
+	public void SetMaster (int uid)
+	{
+		for (int i = 0; i < table.players.Length; i++) {
+			if (table.players [i] != null && table.players [i].user.tid.id == uid) {
+				table.master = table.players [i];
+			}
+		}
+		SetPlayerPos ();
+	}
+
 	public void ShowBalancePlayer (Balance userBalance)
 	{
 		if (listPlayer [0].player != null) {
@@ -354,13 +369,24 @@ public class MauBinhScreen : MonoBehaviour
 
 	public void ShowBalancePlayer (int balance)
 	{
+		if (listPlayer [0].player != null) {
+			listPlayer [0].setBalanceWithEffect (balance, 0.5f);
+		}
 	}
 
 	public void SetQuickPayment (List<ShopItem> listItem)
 	{
+		quickPaymentButton.SetActive (!ConfigKeyInfo.getIOSLockVersion ().Contains (212) && listItem.Count > 0);
+	}
+
+	void RequestQuickShop ()
+	{
+		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
+		popup.transform.parent = transform;
 	}
 
 	public void showQuickShop (int id)
 	{
+		notEnoughIds.Add (id);
 	}
 }

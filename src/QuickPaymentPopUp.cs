@@ -67,6 +67,31 @@ public class QuickPaymentPopUp : MonoBehaviour
 		Close ();
 	}
 
+	/// <summary>
+	/// After a match, at a game screen: the player short of money (the server's notices) gets the offer with
+	/// its countdown; with no offer shown he leaves the table at once.
+	/// </summary>
+	public static void OfferAfterMatch (List<int> notEnoughIds, GameObject quickPaymentButton, Transform parent)
+	{
+		bool me = notEnoughIds.Contains (Config.user.id);
+		notEnoughIds.Clear ();
+		if (!me) {
+			return;
+		}
+		if (!quickPaymentButton.activeSelf) {
+			LockScene.Instance.gameObject.SetActive (true);
+			Toat2.Instance.ShowToat (LanguageManager.GetText ("table10"));
+			ClientRequest.cancelQuickShop ();
+		} else if (instance == null) {
+			QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
+			popup.transform.parent = parent;
+			popup.isNotEnoughMoney = true;
+			popup.isCountDown = true;
+		} else {
+			instance.RunCountDown ();
+		}
+	}
+
 	public void Close ()
 	{
 		if (isNotEnoughMoney) {

@@ -29,6 +29,7 @@ public class TaLaScreen : MonoBehaviour
 	public GameObject haButton;
 	public GameObject guiButton;
 	public tk2dTextMesh cuocLonLabel;
+	public GameObject quickPaymentButton;
 	// my hand (listPlayer [0].listCardGameInMyHand)
 	public List<CardGame> myCards;
 	// the last card cast on the table, the one that can be eaten
@@ -36,6 +37,8 @@ public class TaLaScreen : MonoBehaviour
 	private int turnId;
 	private bool daBoc;
 	private bool daHa;
+	// players short of money, offered a quick top-up after the match
+	private List<int> notEnoughIds = new List<int> ();
 
 	void Awake ()
 	{
@@ -79,6 +82,7 @@ public class TaLaScreen : MonoBehaviour
 		cuocLonLabel.gameObject.SetActive (false);
 		SetButtons (false, false);
 		SetPlayerPos ();
+		ClientRequest.requestQuickShop ();
 	}
 
 	void SetButtons (bool boc, bool danh)
@@ -564,6 +568,7 @@ public class TaLaScreen : MonoBehaviour
 	{
 		yield return new WaitForSeconds (time);
 		startButton.SetActive (table.master != null && table.master.user.tid.id == Config.user.tid.id);
+		QuickPaymentPopUp.OfferAfterMatch (notEnoughIds, quickPaymentButton, transform);
 	}
 
 	public void Joining (MatchPlayer player)
@@ -600,6 +605,16 @@ public class TaLaScreen : MonoBehaviour
 		SetPlayerPos ();
 	}
 
+	public void SetMaster (int uid)
+	{
+		for (int i = 0; i < table.players.Length; i++) {
+			if (table.players [i] != null && table.players [i].user.tid.id == uid) {
+				table.master = table.players [i];
+			}
+		}
+		SetPlayerPos ();
+	}
+
 	public void ShowBalancePlayer (Balance userBalance)
 	{
 		if (listPlayer [0].player != null) {
@@ -609,9 +624,17 @@ public class TaLaScreen : MonoBehaviour
 
 	public void SetQuickPayment (List<ShopItem> listItem)
 	{
+		quickPaymentButton.SetActive (!ConfigKeyInfo.getIOSLockVersion ().Contains (212) && listItem.Count > 0);
+	}
+
+	void RequestQuickShop ()
+	{
+		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
+		popup.transform.parent = transform;
 	}
 
 	public void showQuickShop (int id)
 	{
+		notEnoughIds.Add (id);
 	}
 }

@@ -31,12 +31,15 @@ public class TienLenBaseScreen : MonoBehaviour
 	public tk2dTextMesh infoTableLabel;
 	// dem nguoc luot, dat canh player dang den luot
 	public tk2dTextMesh secondLabel;
+	public GameObject quickPaymentButton;
 
 	// luat cua TLMN / dem la; mien Bac va Xam lay luat tu ConfigCardGameManager
 	private ScreenBase rules;
 	// cac la tren tay theo thu tu vi tri
 	private List<CardGame> handCards = new List<CardGame> ();
 	private int lastCastId;
+	// nguoi choi khong du tien (moi nap nhanh sau van)
+	private List<int> notEnoughIds = new List<int> ();
 
 	void Awake ()
 	{
@@ -70,6 +73,7 @@ public class TienLenBaseScreen : MonoBehaviour
 		infoTableLabel.text = "Bàn " + table.info.id + " - Mức cược " + Config.ConvertAmountToShortText (table.info.minBet)
 			+ (table.info.currentMoney == 2 ? "©" : "¶");
 		SetPlayerPos ();
+		ClientRequest.requestQuickShop ();
 	}
 
 	void SetPlayerPos ()
@@ -471,11 +475,28 @@ public class TienLenBaseScreen : MonoBehaviour
 			xamPanel.SetActive (false);
 	}
 
-	public void ShowMatchWin (int uid, int order)
+	// toi trang (typeWin: loai bai, 1 tu quy heo): van ket thuc ngay, ket qua den sau
+	public void ShowMatchWin (int typeMatch, int typeWin)
 	{
-		MatchPlayerGame player = GetPlayer (uid);
-		if (player != null)
-			player.SetMatchWin (order);
+		StopCoroutine ("CountDown");
+		secondLabel.gameObject.SetActive (false);
+		main.SetActive (false);
+		xamPanel.SetActive (false);
+		Toat2.Instance.ShowToat (LanguageManager.GetText ("toitrang" + typeWin));
+	}
+
+	// chat: nguoi chat an tien cua nguoi bi chat
+	public void ShowMatchSteal (int amount, int toId, int payId)
+	{
+		MatchPlayerGame to = GetPlayer (toId), pay = GetPlayer (payId);
+		if (to != null) {
+			to.setGold (amount);
+			to.DisableGold (0f);
+		}
+		if (pay != null) {
+			pay.setGold (-amount);
+			pay.DisableGold (0f);
+		}
 	}
 
 	public void TableEnd (TienLenPlayerResult[] listResult, List<Hand> listHand)
@@ -503,6 +524,7 @@ public class TienLenBaseScreen : MonoBehaviour
 				listPlayer [i].DisableEnding ();
 		}
 		SetPlayerPos ();
+		QuickPaymentPopUp.OfferAfterMatch (notEnoughIds, quickPaymentButton, transform);
 	}
 
 	public void ShowReconnect (Table _table, List<Card> listCard, int currentTurnPlayerID)
@@ -517,13 +539,31 @@ public class TienLenBaseScreen : MonoBehaviour
 
 	public void ShowBalancePlayer (Balance userBalance)
 	{
+		StartCoroutine (ShowBalance (userBalance.userId, table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold));
+	}
+
+	// so du cua ghe, sau khi tien bay xong
+	IEnumerator ShowBalance (int uid, long balance)
+	{
+		yield return new WaitForSeconds (1.5f);
+		MatchPlayerGame player = GetPlayer (uid);
+		if (player != null)
+			player.setBalanceWithEffect (balance, 0.5f);
 	}
 
 	public void SetQuickPayment (List<ShopItem> listItem)
 	{
+		quickPaymentButton.SetActive (!ConfigKeyInfo.getIOSLockVersion ().Contains (212) && listItem.Count > 0);
+	}
+
+	void RequestQuickShop ()
+	{
+		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
+		popup.transform.parent = transform;
 	}
 
 	public void showQuickShop (int id)
 	{
+		notEnoughIds.Add (id);
 	}
 }

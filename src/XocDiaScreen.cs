@@ -31,12 +31,15 @@ public class XocDiaScreen : MonoBehaviour
 	public tk2dTextMesh txtThongBao;
 	public GameObject canKeoObj;
 	public GameObject changeBossObj;
+	public GameObject quickPaymentButton;
 	public int[] listChip = {1, 5, 10, 50};
 	private int chip = -1;
 	private bool canBet;
 	private float timeLeft;
 	private int lastResult;
 	private long[] lastAmount;
+	// players short of money, offered a quick top-up after the round
+	private List<int> notEnoughIds = new List<int> ();
 
 	void Awake ()
 	{
@@ -100,6 +103,7 @@ public class XocDiaScreen : MonoBehaviour
 			timeLeft = table.timePlay;
 			ShakeDiaFinished ();
 		}
+		ClientRequest.requestQuickShop ();
 	}
 
 	void Update ()
@@ -134,10 +138,18 @@ public class XocDiaScreen : MonoBehaviour
 
 	public void SetQuickPayment (List<ShopItem> listItem)
 	{
+		quickPaymentButton.SetActive (!ConfigKeyInfo.getIOSLockVersion ().Contains (212) && listItem.Count > 0);
+	}
+
+	void RequestQuickShop ()
+	{
+		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
+		popup.transform.parent = transform;
 	}
 
 	public void showQuickShop (int id)
 	{
+		notEnoughIds.Add (id);
 	}
 
 	public string GetNameMatchPlayerById (int id)
@@ -341,6 +353,7 @@ public class XocDiaScreen : MonoBehaviour
 				listPlayer [i].SetMatchEnd ();
 			}
 		}
+		QuickPaymentPopUp.OfferAfterMatch (notEnoughIds, quickPaymentButton, transform);
 	}
 
 	static bool IsWin (int door, int result)

@@ -266,6 +266,7 @@ namespace GameServer
 			if (best >= 0)
 				t.Send(best, (int)TofuCMD.CMD_BA_CAY_NEW_BOSS, w => SerializationUtil.WriteInt(w, 1));
 			Tables.MatchEnded(t);
+			Tables.ShortOfMoney(t);
 			Later(t, PauseSeconds, Start);
 		}
 	}

@@ -172,6 +172,7 @@ namespace GameServer
 				Phom.Pay(t, i, money[i].Sum());
 			t.Data = null;
 			Tables.MatchEnded(t);
+			Tables.ShortOfMoney(t);
 		}
 
 		static void WriteInfo(BinaryWriter o, int userId, long[] money, int sap, int type, List<Card>[] chi)

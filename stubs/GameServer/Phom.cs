@@ -301,6 +301,7 @@ namespace GameServer
 				Pay(t, i, gold[i]);
 			t.Data = null;
 			Tables.MatchEnded(t);
+			Tables.ShortOfMoney(t);
 		}
 
 		// The match's gain or loss: the seat's cash, and a real player's account in the table's money.

@@ -1,6 +1,6 @@
 // Stand-in for the game server: actions inside any table (protocol.md §5.7, §5.10): chat and emotions
 // broadcast to the table (67), the quick top-up offer (91) and its cancel (95: the player short of
-// money leaves the table). Friend requests (61) are Friends.cs's, user stats (35) and invites (10802) Lobby.cs's.
+// money is told why (error 102) and kicked from the table (51018)). Friend requests (61) are Friends.cs's, user stats (35) and invites (10802) Lobby.cs's.
 using System;
 using System.IO;
 using tofu.god.model;
@@ -20,7 +20,10 @@ namespace GameServer
 				{
 					Table t = Tables.Of(s);
 					if (t != null)
-						Tables.Remove(t, Array.IndexOf(t.Sessions, s));
+					{
+						s.SendError(102, "Bạn bị mời khỏi bàn vì không đủ tiền cược");
+						Tables.Remove(t, Array.IndexOf(t.Sessions, s), (int)TofuCMD.CMD_FORCE_QUIT);
+					}
 				}
 			});
 		}

@@ -13,6 +13,7 @@
 //   Domain, State (0 free, 1 playing), Host (seat), Players (MatchPlayer, null = empty seat),
 //   Sessions (null = stand-in player), Data (the game's own state), Broadcast/Send/Tid/Write.
 //   Tables.MatchEnded(t): State 0, players who asked to leave during the match leave now.
+//   Tables.ShortOfMoney(t): after it, stand-ins short of the stake leave, real players get the top-up notice.
 //   Tables.Reconnect(s): when a signed-in user comes back (new session, User set): true when it sent
 //   CMD_RECONNECT with his table, else the caller answers CMD_LOG_IN.
 using System;
@@ -267,13 +268,14 @@ namespace GameServer
 			}
 		}
 
-		// The seat empties: 1018 to everyone (the leaver too), a new host if needed; no real player left ends the table.
-		public static void Remove(Table t, int seat)
+		// The seat empties: 1018 (or the kick 51018) to everyone (the leaver too), a new host if needed; no real player
+		// left ends the table.
+		public static void Remove(Table t, int seat, int code = (int)TofuCMD.CMD_QUIT)
 		{
 			lock (Sync)
 			{
 				TID who = t.Tid(seat);
-				t.Broadcast((int)TofuCMD.CMD_QUIT, w => { }, who);
+				t.Broadcast(code, w => { }, who);
 				if (t.Sessions[seat] != null)
 					seated.Remove(t.Sessions[seat]);
 				t.Players[seat] = null;
@@ -299,6 +301,19 @@ namespace GameServer
 				t.State = 0;
 				foreach (int seat in t.Leaving.ToArray())
 					Remove(t, seat);
+			}
+		}
+
+		// After a match: a stand-in short of the stake leaves; a real player short of it gets the quick top-up notice
+		// (60010) and is dropped when he cancels the offer (95).
+		public static void ShortOfMoney(Table t)
+		{
+			for (int i = 0; i < t.Players.Length; i++)
+			{
+				if (t.Players[i] != null && t.Players[i].cash < t.Info.minBet && t.Sessions[i] == null)
+					Remove(t, i);
+				else if (t.Players[i] != null && t.Players[i].cash < t.Info.minBet)
+					t.Broadcast((int)TofuCMD.CMD_SEND_INVITE_KEY, w => { }, t.Tid(i));
 			}
 		}
 

@@ -1,7 +1,8 @@
 // Stand-in for the game server: Tiến Lên miền Nam, đếm lá, miền Bắc and Xâm (protocol.md §5.10-5.11).
 // Start 1020 deals 13 cards a seat, turns go round (1023), casts 1025 and passes 1024 are relayed,
 // stand-in players pass after a second (or lead their lowest card); an empty hand ends the round (1021). Báo Sâm:
-// 1029 is relayed, 1031 answered with 1030.
+// 1029 is relayed, 1031 answered with 1030. A bomb on a 2 or on a bomb (chặt) is paid at once (1028); a dealt
+// hand of four 2s wins at once (1026, tới trắng).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +22,7 @@ namespace GameServer
 			public int Turn;
 			public int LastCast = -1;
 			public int BaoXam = -1;
+			public int LastType, LastCount, Instant = -1;
 		}
 
 		// The deck of the next deal (dealt 13 a seat from seat 0), for tests; null = shuffled.
@@ -93,7 +95,24 @@ namespace GameServer
 					w.Write(SerializationUtil.SerializeArray(hand.ToArray()));
 				});
 			}
-			Turn(t, m, first);
+			m.Instant = Array.FindIndex(m.Hands, h => h != null && InstantWin(h) > 0);
+			if (m.Instant < 0)
+			{
+				Turn(t, m, first);
+				return;
+			}
+			t.Broadcast((int)TofuCMD.CMD_MATCH_WIN, w =>
+			{
+				SerializationUtil.WriteInt(w, 1);
+				SerializationUtil.WriteInt(w, InstantWin(m.Hands[m.Instant]));
+			}, t.Tid(m.Instant));
+			End(t, m, m.Instant);
+		}
+
+		// Tới trắng: four 2s (1); else 0.
+		static int InstantWin(List<Card> hand)
+		{
+			return hand.Count(c => c.rank == 0) == 4 ? 1 : 0;
 		}
 
 		static void Turn(Table t, Match m, int seat)
@@ -147,8 +166,24 @@ namespace GameServer
 		static void Cast(Table t, Match m, int seat, List<Card> cards)
 		{
 			m.Hands[seat].RemoveAll(h => cards.Any(c => c.rank == h.rank && c.suit == h.suit));
-			m.LastCast = seat;
 			int type = TypeOf(cards);
+			// Chặt: the chopped player pays the chopper a stake per chopped card.
+			if (m.LastCast >= 0 && m.LastCast != seat && m.LastType >= 5 && type >= 5 && type <= 7)
+			{
+				int chopped = m.LastCast;
+				long amount = t.Info.minBet * m.LastCount;
+				Phom.Pay(t, seat, amount);
+				Phom.Pay(t, chopped, -amount);
+				t.Broadcast((int)TofuCMD.CMD_PLAYER_MATCH_HAU, w =>
+				{
+					SerializationUtil.WriteInt(w, t.Players[seat].user.id);
+					SerializationUtil.WriteInt(w, t.Players[chopped].user.id);
+					SerializationUtil.WriteInt(w, (int)amount);
+				}, t.Tid(seat));
+			}
+			m.LastCast = seat;
+			m.LastType = type;
+			m.LastCount = cards.Count;
 			t.Broadcast((int)TofuCMD.CMD_MATCH_CAST, w =>
 			{
 				w.Write(SerializationUtil.SerializeArray(cards.ToArray()));
@@ -192,7 +227,7 @@ namespace GameServer
 				{
 					SerializationUtil.WriteInt(o, t.Players[i].user.id);
 					SerializationUtil.WriteInt(o, seats.IndexOf(i) + 1);
-					SerializationUtil.WriteInt(o, i == winner && i == m.BaoXam ? 102 : i == m.BaoXam ? 101 : 0);
+					SerializationUtil.WriteInt(o, i == winner && i == m.BaoXam ? 102 : i == m.BaoXam ? 101 : i == m.Instant ? 1 : 0);
 					SerializationUtil.WriteInt(o, m.Hands[i].Count);
 					SerializationUtil.WriteLong(o, gold[i]);
 					SerializationUtil.WriteLong(o, 0);
@@ -204,12 +239,10 @@ namespace GameServer
 				w.Write(SerializationUtil.SerializeArray(seats.Select(i => new Hand { userID = t.Players[i].user.id, cards = m.Hands[i] }).ToArray()));
 			});
 			foreach (int i in seats)
-			{
-				t.Players[i].cash += gold[i];
-				t.Players[i].currentCash += gold[i];
-			}
+				Phom.Pay(t, i, gold[i]);
 			t.Data = null;
 			Tables.MatchEnded(t);
+			Tables.ShortOfMoney(t);
 		}
 	}
 }

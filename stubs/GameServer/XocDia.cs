@@ -342,6 +342,7 @@ namespace GameServer
 			});
 			g.Bets.Clear();
 			Tables.MatchEnded(t);
+			Tables.ShortOfMoney(t);
 			Later(t, PauseSeconds, Start);
 		}
 	}

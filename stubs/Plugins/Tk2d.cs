@@ -267,7 +267,19 @@ public class tk2dUIScrollbar : MonoBehaviour
 public class tk2dUIDropDownMenu : MonoBehaviour
 {
 	public List<string> ItemList = new List<string>();
-	public int Index;
+	int index;
+	public event Action OnSelectedItemChange;
+
+	// Picking an entry reports the change.
+	public int Index
+	{
+		get { return index; }
+		set
+		{
+			index = value;
+			if (OnSelectedItemChange != null) OnSelectedItemChange();
+		}
+	}
 
 	// The list is never drawn, so showing, folding and refreshing it change nothing kept.
 	public void SetSelectedItem() { }
