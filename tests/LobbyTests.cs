@@ -106,12 +106,12 @@ public class LobbyTests
         Pick(b, "phom");
         b.Send("click BetGame.Click");
         b.Send("click ManageTableScreen.ChoiceNormal");
-        b.WaitFor("scene: TaLaScreen");
+        Assert.DoesNotContain("startButton", b.WaitFor("scene: TaLaScreen"));
         Table t = Tables.Of(sa);
-        Assert.Same(sa, t.Sessions[t.Host]);
         a.Send("click TaLaScreen.Quit");
         a.WaitFor("scene: ManageTableScreen");
-        Assert.Same(sb, t.Sessions[t.Host]);
+        // the new host's screen offers the start
+        b.WaitFor("TaLaScreen/startButton/");
         Assert.Same(t, Tables.Of(sb));
     }
 

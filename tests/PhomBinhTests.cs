@@ -275,4 +275,20 @@ public class PhomBinhTests
         List<CardGame> cards = Hand(hand);
         Assert.Equal(special, ConfigCardGameManager.checkMB(cards.Take(5).ToList(), cards.Skip(5).Take(5).ToList(), cards.Skip(10).ToList()));
     }
+
+    // The create popup's own option: "Cược lớn" picked there reaches the table.
+    [Fact]
+    public void PhomTableCreatedWithCuocLonFromThePopup()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ItemGame.TouchPlayGame " + (Array.IndexOf(ListGameScreen.listGame, "phom") + 1));
+        p.WaitFor("scene: ManageTableScreen");
+        p.Send("click ManageTableScreen.ShowCreatTablePopup");
+        p.Send("select ManageTableScreen.typeCreate 1");
+        p.Send("click ManageTableScreen.CreatTable");
+        p.WaitFor("scene: TaLaScreen");
+        p.Send("click TaLaScreen.StartTable");
+        p.WaitFor("cuocLonLabel: Cược lớn");
+    }
 }

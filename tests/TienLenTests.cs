@@ -231,4 +231,55 @@ public class TienLenTests
         Assert.NotNull(ConfigCardGameManager.findDupLonHonXam(Hand("6d 6h"), 2, null, table[1], false));
         Assert.Null(ConfigCardGameManager.findDupLonHonXam(Hand("5d 5h"), 2, null, table[1], false));
     }
+
+    // The round's payment reaches my seat's balance (100 gems, three stand-in players pay one each).
+    [Fact]
+    public void MySeatShowsMyBalanceAfterTheRound()
+    {
+        using PlayerSession p = Seat("tlmn", "3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As 2h");
+        p.Send("click CardGame.Click 1");
+        p.Send("click CardGame.Click 2");
+        p.Send("click TienLenBaseScreen.Action");
+        p.WaitFor("tableTransform/");
+        MyLead(p);
+        p.Send("click CardGame.Click 1");
+        p.Send("click TienLenBaseScreen.Action");
+        p.WaitFor("player0/cashLabel/cashLabel: ¶^Cfcc530ff103");
+    }
+
+    [Fact]
+    public void FourTwosWinAtOnce()
+    {
+        using PlayerSession p = Seat("tlmn", "3s 4d 5h 7s 7c 9s 9d Jc Qd 2s 2c 2d 2h");
+        p.WaitFor("Tới trắng: tứ quý heo");
+    }
+
+    // Chặt: the other player's four of a kind on my two; the two is paid at once.
+    [Fact]
+    public void ChoppingATwoIsPaidAtOnce()
+    {
+        using PlayerSession a = new PlayerSession();
+        a.LoginAsGuest();
+        a.SitAt("tlmn");
+        using PlayerSession b = new PlayerSession(a.Server);
+        b.LoginAsGuest();
+        b.Send("click ItemGame.TouchPlayGame " + (Array.IndexOf(ListGameScreen.listGame, "tlmn") + 1));
+        b.WaitFor("scene: ManageTableScreen");
+        b.Send("click BetGame.Click");
+        b.Send("click ManageTableScreen.ChoiceNormal");
+        b.WaitFor("scene: TienLenMienNamScreen");
+        List<Card> hands = Deck("3s 3c 5d 5h 7s 7c 9d 9h Jc Js Kd Kh 2h 4s 4c 4d 4h 6s 6c 8d 8h 10s 10c Qd Qh As");
+        GameServer.TienLen.NextDeck = hands.Concat(Enumerable.Range(0, 52).Select(i => new Card { rank = i % 13, suit = i / 13 })
+            .Where(c => !hands.Any(m => m.rank == c.rank && m.suit == c.suit))).ToList();
+        a.Send("click TienLenBaseScreen.StartTable");
+        a.WaitFor("player0/secondLabel");
+        a.Send("click CardGame.Click 13");
+        a.Send("click TienLenBaseScreen.Action");
+        b.WaitFor("player0/secondLabel");
+        // one 4 chosen lifts the four of a kind
+        b.Send("click CardGame.Click 1");
+        b.Send("click TienLenBaseScreen.Action");
+        string screen = a.WaitFor("player1/goldLabel/goldLabel: +1");
+        Assert.Contains("player0/goldLabel/goldLabel: -1", screen);
+    }
 }

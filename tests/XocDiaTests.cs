@@ -172,4 +172,39 @@ public class XocDiaTests
         Assert.Contains("BaCayScreen/player0/goldWin: +1", end);
         host.WaitFor("txtBalance/txtBalance: 101");
     }
+
+    // Out of money after a lost round: the quick top-up offer with its countdown; when it runs out the player is kicked.
+    [Fact]
+    public void PlayerOutOfMoneyIsOfferedAQuickTopUpAndKickedWhenItsTimeRunsOut()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        Me(p).Gem = 5;
+        Login.SendBalance(p.Server.Sessions.First(s => s.User != null));
+        p.Send("wait 1");
+        p.SitAt("xocdia");
+        p.WaitFor("txtTime/txtTime: 9", 40);
+        XocDia.NextRoll = 1;
+        p.Send("click XocDiaScreen.ChonChip");
+        p.Send("click XocDiaScreen.BetChan");
+        p.WaitFor("txtBalance/txtBalance: 0");
+        p.WaitFor("itemText/itemText: ^Cff9700ff200.000 ^CffffffffCHIP", 40);
+        p.WaitFor("scene: ManageTableScreen", 30);
+        p.WaitFor("Bạn bị mời khỏi bàn vì không đủ tiền cược");
+    }
+
+    // A side bet between two others is shown on both their seats.
+    [Fact]
+    public void BaCaySideBetOfTwoOthersShowsOnBothSeats()
+    {
+        using PlayerSession host = Sit("bacay");
+        using PlayerSession other = Join(host, "bacay");
+        using PlayerSession third = Join(host, "bacay");
+        for (int i = 0; i < 6 && !other.Send("show").Contains("txtChon/txtChon: " + Me(host).name + "\n"); i++) other.Send("click BaCayScreen.ChonNguoi");
+        other.Send("click BaCayScreen.DanhBien");
+        host.WaitFor(" mời bạn đánh biên 1");
+        host.Send("click BaCayScreen.AcceptDanhBien");
+        string screen = third.WaitFor("BaCayScreen/player0/bien: Biên 1");
+        Assert.Contains("BaCayScreen/player1/bien: Biên 1", screen);
+    }
 }
