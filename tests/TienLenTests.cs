@@ -68,12 +68,13 @@ public class TienLenTests
         return null;
     }
 
+    // A fixed deal: a random one may give a hand four 2s, which wins at once.
     const string Combos = "3s 4d 5h 7s 7c 9s 9d 9h Jc Qd Kh Ah 2s";
 
     [Fact]
     public void DealShowsThirteenCardsInTheHand()
     {
-        using PlayerSession p = Seat("tlmn");
+        using PlayerSession p = Seat("tlmn", Combos);
         string screen = p.WaitFor("player0/secondLabel");
         Assert.Equal(13, Labels(screen, "myHandTransform").Split(' ').Length);
         Assert.Matches("player1/\\S*remainingCardsLabel: 13", screen);
@@ -159,7 +160,7 @@ public class TienLenTests
     [Fact]
     public void XamDeclarationIsShownToTheTable()
     {
-        using PlayerSession p = Seat("xam");
+        using PlayerSession p = Seat("xam", Combos);
         p.Send("click TienLenBaseScreen.BaoXam");
         p.WaitFor("báo Sâm");
     }
