@@ -265,6 +265,7 @@ namespace GameServer
 			int best = seats.Where(i => t.Sessions[i] != null && i != boss && score(i) > score(boss)).OrderByDescending(score).DefaultIfEmpty(-1).First();
 			if (best >= 0)
 				t.Send(best, (int)TofuCMD.CMD_BA_CAY_NEW_BOSS, w => SerializationUtil.WriteInt(w, 1));
+			Stats.Round(t, net, seats);
 			Tables.MatchEnded(t);
 			Later(t, PauseSeconds, Start);
 		}

@@ -52,6 +52,7 @@ namespace GameServer
 					if (!requests.Contains(new KeyValuePair<User, User>(s.User, to)) && !Of(s.User).Contains(to))
 						requests.Add(new KeyValuePair<User, User>(s.User, to));
 				s.SendError(40, "Đã gửi lời mời kết bạn tới " + to.name);
+				MailBox.Notify(s.Server, to);
 			});
 			server.On((int)TofuCMD.CMD_FRIEND_ADDED, (s, p) =>
 			{

@@ -165,11 +165,12 @@ namespace GameServer
 			List<int> live = Enumerable.Range(0, n).Where(i => Live(t, r, i)).ToList();
 			int winner = live.OrderByDescending(i => Score(r.Hands[i])).DefaultIfEmpty(-1).First();
 			List<MatchPlayerResult> results = new List<MatchPlayerResult>();
+			long[] nets = new long[n];
 			for (int i = 0; i < n; i++)
 			{
 				if (!r.In[i] || t.Players[i] == null)
 					continue;
-				long net = (i == winner ? pot : 0) - r.Put[i];
+				long net = nets[i] = (i == winner ? pot : 0) - r.Put[i];
 				MatchPlayer m = t.Players[i];
 				m.cash += net;
 				m.currentCash = m.cash;
@@ -210,6 +211,7 @@ namespace GameServer
 					SerializationUtil.WriteInt(o, a == null ? 0 : a.VipPoint);
 				}))));
 			}
+			Stats.Round(t, nets, Enumerable.Range(0, n).Where(i => r.In[i] && t.Players[i] != null));
 			t.Data = null;
 			Tables.MatchEnded(t);
 			for (int i = 0; i < n; i++)

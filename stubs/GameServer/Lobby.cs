@@ -1,5 +1,5 @@
 // Stand-in for the game server: the lobby (protocol.md §5.4, §5.10, §5.19): casino main info 10200
-// with the players-online push 27, user stats 35, invitations 10802.
+// with the players-online push 27, user stats 35 (from Stats), invitations 10802.
 using System.IO;
 using System.Linq;
 using tofu.god.model;
@@ -22,10 +22,10 @@ namespace GameServer
 			{
 				w.Write(SerializationUtil.Serialize(s.User));
 				SerializationUtil.WriteLong(w, ((Account)s.User).Gold);
-				SerializationUtil.WriteInt(w, 0);
-				SerializationUtil.WriteString(w, "tlmn");
-				SerializationUtil.WriteInt(w, 0);
-				SerializationUtil.WriteInt(w, 0);
+				SerializationUtil.WriteInt(w, MailBox.Count(s.User));
+				SerializationUtil.WriteString(w, Stats.Of(s.User).Last ?? "tlmn");
+				SerializationUtil.WriteInt(w, Notices.Count);
+				SerializationUtil.WriteInt(w, Tickets.Unread(s));
 			});
 			int online;
 			lock (s.Server.Sessions)
@@ -39,19 +39,25 @@ namespace GameServer
 		{
 			int id = SerializationUtil.ReadInt(new BinaryReader(new MemoryStream(p.getBody())));
 			User u;
+			int rank;
 			lock (s.Server.Accounts)
-				u = s.Server.Accounts.Values.FirstOrDefault(x => x.id == id) ?? s.User;
-			s.Send((int)TofuCMD.CMD_USER_GET_STAT, w => w.Write(SerializationUtil.Serialize(new Wire(o =>
 			{
-				SerializationUtil.WriteInt(o, u.id);
-				SerializationUtil.WriteInt(o, 0);
-				SerializationUtil.WriteInt(o, 0);
-				SerializationUtil.WriteLong(o, 0);
-				SerializationUtil.WriteInt(o, 0);
-				SerializationUtil.WriteInt(o, u.level);
-				SerializationUtil.WriteInt(o, 0);
-				SerializationUtil.WriteLong(o, 0);
-			}))));
+				u = s.Server.Accounts.Values.FirstOrDefault(x => x.id == id) ?? Tables.Player(id) ?? s.User;
+				rank = s.Server.Accounts.Values.OfType<Account>().Count(x => u is Account && x.Gold > ((Account)u).Gold) + 1;
+			}
+			Record r = Stats.Of(u);
+			lock (r)
+				s.Send((int)TofuCMD.CMD_USER_GET_STAT, w => w.Write(SerializationUtil.Serialize(new Wire(o =>
+				{
+					SerializationUtil.WriteInt(o, u.id);
+					SerializationUtil.WriteInt(o, (int)r.Sum(0));
+					SerializationUtil.WriteInt(o, (int)r.Sum(1));
+					SerializationUtil.WriteLong(o, r.Games.Values.Select(g => g[2]).DefaultIfEmpty(0).Max());
+					SerializationUtil.WriteInt(o, u.percenExp);
+					SerializationUtil.WriteInt(o, u.level);
+					SerializationUtil.WriteInt(o, rank);
+					SerializationUtil.WriteLong(o, r.Millis);
+				}))));
 		}
 
 		// The invitation goes to every other logged-in player who sits at no table.

@@ -1,6 +1,7 @@
 // Stand-in for the game server: accounts and sign-in (protocol.md §5.3): log in by name and password or as
 // a guest (10004), register (10006), password recovery (44), display name (10014). Accounts live in
 // Server.Accounts by login name; the session's User is its Account (cast to reach password and balance).
+using System;
 using System.IO;
 using System.Linq;
 using tofu.god.model;
@@ -112,6 +113,7 @@ namespace GameServer
 				return;
 			}
 			s.User = a;
+			Stats.Of(a).LastLogin = DateTime.Now;
 			s.SessionId = 1000 + a.id;
 			s.Send((int)TofuCMD.CMD_LOG_IN, SerializationUtil.Serialize(a));
 			SendBalance(s);

@@ -32,7 +32,25 @@ namespace GameServer
 					SerializationUtil.WriteInt(w, 3);
 					SerializationUtil.WriteString(w, title);
 				});
+			Notify(server, to);
 			return m;
+		}
+
+		// The lobby's mail badge: unread mails and pending friend requests.
+		public static int Count(User u)
+		{
+			lock (boxes)
+				return Of(u).Count(m => m.status == 0) + Friends.RequestsTo(u).Length;
+		}
+
+		// Pushes the badge (10203) to the account's open sessions.
+		public static void Notify(Server server, User to)
+		{
+			Session[] online;
+			lock (server.Sessions)
+				online = server.Sessions.Where(x => x.User == to).ToArray();
+			foreach (Session x in online)
+				x.Send((int)TofuCMD.CMD_CASINO_NOTIFY, w => SerializationUtil.WriteInt(w, Count(to)));
 		}
 
 		public static List<Mail> Of(User u)

@@ -170,6 +170,7 @@ namespace GameServer
 			}
 			foreach (int i in seats)
 				Phom.Pay(t, i, money[i].Sum());
+			Stats.Round(t, money.Select(x => x == null ? 0 : x.Sum()).ToArray(), seats);
 			t.Data = null;
 			Tables.MatchEnded(t);
 		}

@@ -1,5 +1,7 @@
-// Stand-in for the game server: missions (protocol.md §5.9). Every account has the same three missions; the
-// login one is finished, and its reward (chips) is given once (10101, else the fail reply 60009).
+// Stand-in for the game server: missions (protocol.md §5.9). Every account has the same three missions, their
+// progress from Stats (logged in today, Tiến Lên Miền Nam rounds won; no top-up is ever paid); a finished one's
+// reward (chips) is given once (10101, else the fail reply 60009).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using tofu.god.model;
@@ -11,8 +13,8 @@ namespace GameServer
 	{
 		public const long Reward = 10000;
 
-		// {id, type, current, max}; the first is done.
-		private static readonly int[][] List = { new[] { 1, 1, 1, 1 }, new[] { 17, 1, 0, 10 }, new[] { 7, 0, 0, 1 } };
+		// {id, type, current (see Progress), max}.
+		private static readonly int[][] List = { new[] { 1, 1, 0, 1 }, new[] { 17, 1, 0, 10 }, new[] { 7, 0, 0, 1 } };
 		private static readonly string[] Names = { "Chào ngày mới", "Thần bài Tiến lên", "Nạp thẻ" };
 		private static readonly string[] Texts = { "Đăng nhập hôm nay", "Thắng 10 ván Tiến lên miền Nam", "Nạp thẻ lần đầu" };
 
@@ -27,7 +29,7 @@ namespace GameServer
 				SerializationUtil.WriteString(o, Texts[i]);
 				SerializationUtil.WriteString(o, "[{\"itemId\":\"2\",\"amount\":\"" + Reward + "\"}]");
 				SerializationUtil.WriteInt(o, List[i][1]);
-				SerializationUtil.WriteInt(o, List[i][2]);
+				SerializationUtil.WriteInt(o, Progress(s.User, List[i]));
 				SerializationUtil.WriteInt(o, List[i][3]);
 				lock (claimed)
 					SerializationUtil.WriteInt(o, claimed.Contains(s.User.id + ":" + List[i][0]) ? 1 : 0);
@@ -40,7 +42,7 @@ namespace GameServer
 				int[] m = List.FirstOrDefault(x => x[0] == id);
 				bool ok;
 				lock (claimed)
-					ok = m != null && m[2] == m[3] && claimed.Add(s.User.id + ":" + id);
+					ok = m != null && Progress(s.User, m) == m[3] && claimed.Add(s.User.id + ":" + id);
 				if (!ok)
 				{
 					s.Send(60009, new byte[0]);
@@ -56,6 +58,14 @@ namespace GameServer
 					SerializationUtil.WriteInt(w, id);
 				});
 			});
+		}
+
+		private static int Progress(User u, int[] m)
+		{
+			Record r = Stats.Of(u);
+			lock (r)
+				return m[0] == 1 ? (r.LastLogin.Date == DateTime.Today ? 1 : 0)
+					: m[0] == 17 ? (int)Math.Min(r.Of("tlmn")[1], m[3]) : m[2];
 		}
 	}
 }

@@ -12,6 +12,8 @@ namespace GameServer
 	public class Notices : Feature
 	{
 		private Timer timer;
+		private static readonly int[] Ids = { 1, 2 };
+		public static int Count { get { return Ids.Length; } }
 
 		public override void Register(Server server)
 		{
@@ -22,7 +24,7 @@ namespace GameServer
 		private void List(Session s, Packet p)
 		{
 			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-			s.Send((int)TofuCMD.CMD_LIST_NOTIFICATION, w => Wire.Array(w, new[] { 1, 2 }, (o, i) =>
+			s.Send((int)TofuCMD.CMD_LIST_NOTIFICATION, w => Wire.Array(w, Ids, (o, i) =>
 			{
 				SerializationUtil.WriteInt(o, i);
 				SerializationUtil.WriteString(o, i == 1 ? "Đua top đại gia" : "Chào mừng");

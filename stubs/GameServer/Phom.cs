@@ -299,6 +299,7 @@ namespace GameServer
 			});
 			foreach (int i in seats)
 				Pay(t, i, gold[i]);
+			Stats.Round(t, gold, seats);
 			t.Data = null;
 			Tables.MatchEnded(t);
 		}

@@ -1,7 +1,7 @@
 // Stand-in for the game server: the profile (protocol.md §5.3, §5.4). Status, gender and phone (42), password
 // (10012), link of a guest to a user name (10007, conflict 10008, wrong password 10013; Facebook and Google are
 // never signed in), avatar upload kept as a blank image (38), achievements per game (46) and match history (1050),
-// both empty since no feature records finished matches. Register from the profile is Login's 10006.
+// both from the rounds Stats keeps. Register from the profile is Login's 10006.
 using System.IO;
 using System.Linq;
 using tofu.god.model;
@@ -41,24 +41,42 @@ namespace GameServer
 			server.On(10007, (s, p) => Link(s, p, false));
 			server.On(10008, (s, p) => Link(s, p, true));
 			server.On(38, (s, p) => s.Send(38, w => SerializationUtil.WriteString(w, string.Empty)));
-			server.On(46, (s, p) => s.Send(46, w => Wire.Array(w, Games, (o, g) =>
+			server.On(46, (s, p) =>
 			{
-				SerializationUtil.WriteInt(o, s.User.id);
-				SerializationUtil.WriteString(o, g[0]);
-				SerializationUtil.WriteString(o, g[1]);
-				SerializationUtil.WriteInt(o, 0);
-				SerializationUtil.WriteInt(o, 0);
-				SerializationUtil.WriteLong(o, 0);
-				SerializationUtil.WriteInt(o, 0);
-				SerializationUtil.WriteInt(o, s.User.level);
-				SerializationUtil.WriteInt(o, 0);
-				SerializationUtil.WriteLong(o, 0);
-			})));
-			server.On(1050, (s, p) => s.Send(1050, w =>
+				Record r = Stats.Of(s.User);
+				lock (r)
+					s.Send(46, w => Wire.Array(w, Games, (o, g) =>
+					{
+						long[] x = r.Of(g[0]);
+						SerializationUtil.WriteInt(o, s.User.id);
+						SerializationUtil.WriteString(o, g[0]);
+						SerializationUtil.WriteString(o, g[1]);
+						SerializationUtil.WriteInt(o, (int)x[0]);
+						SerializationUtil.WriteInt(o, (int)x[1]);
+						SerializationUtil.WriteLong(o, x[2]);
+						SerializationUtil.WriteInt(o, s.User.percenExp);
+						SerializationUtil.WriteInt(o, s.User.level);
+						SerializationUtil.WriteInt(o, 0);
+						SerializationUtil.WriteLong(o, x[3]);
+					}));
+			});
+			server.On(1050, (s, p) =>
 			{
-				SerializationUtil.WriteString(w, SerializationUtil.ReadString(Shop.Read(p)));
-				Wire.Array(w, new MatchLog[0], (o, m) => { });
-			}));
+				string game = SerializationUtil.ReadString(Shop.Read(p));
+				Record r = Stats.Of(s.User);
+				MatchLog[] log;
+				lock (r)
+					log = r.Log.Where(x => x.Key == game).Select(x => x.Value).Reverse().ToArray();
+				s.Send(1050, w =>
+				{
+					SerializationUtil.WriteString(w, game);
+					Wire.Array(w, log, (o, m) =>
+					{
+						SerializationUtil.WriteString(o, m.timeLog);
+						SerializationUtil.WriteString(o, m.gameLog);
+					});
+				});
+			});
 		}
 
 		// 10007 links the user name to this account, or names the account that already holds it (10008);

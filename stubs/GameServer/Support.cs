@@ -17,13 +17,30 @@ namespace GameServer
 		{
 			public int Id, Owner;
 			public string Title, Date;
+			// A staff answer not yet seen (10403 shows it).
+			public bool Unread;
 			public readonly List<string> Messages = new List<string>();
 		}
 
 		private readonly List<Ticket> tickets = new List<Ticket>();
+		private static readonly Dictionary<Server, Tickets> of = new Dictionary<Server, Tickets>();
+
+		// The lobby's support badge: the account's tickets with an answer not yet seen.
+		public static int Unread(Session s)
+		{
+			Tickets x;
+			lock (of)
+				x = of.GetValueOrDefault(s.Server);
+			if (x == null)
+				return 0;
+			lock (x.tickets)
+				return x.tickets.Count(t => t.Owner == s.User.id && t.Unread);
+		}
 
 		public override void Register(Server server)
 		{
+			lock (of)
+				of[server] = this;
 			server.On(10400, (s, p) =>
 			{
 				List<Ticket> mine;
@@ -52,6 +69,7 @@ namespace GameServer
 					t = new Ticket { Id = tickets.Count + 1, Owner = s.User.id, Title = title, Date = DateTime.Now.ToString("dd/MM/yyyy HH:mm") };
 					t.Messages.Add("@@: " + SerializationUtil.ReadString(r));
 					t.Messages.Add(Answer);
+					t.Unread = true;
 					tickets.Add(t);
 				}
 				s.Send(10401, w =>
@@ -71,7 +89,10 @@ namespace GameServer
 				if (t != null)
 				{
 					lock (tickets)
+					{
 						t.Messages.Add(Answer);
+						t.Unread = true;
+					}
 					s.Send(10404, w =>
 					{
 						SerializationUtil.WriteInt(w, t.Id);
@@ -84,7 +105,11 @@ namespace GameServer
 				Ticket t = Find(s, SerializationUtil.ReadInt(Shop.Read(p)));
 				string[] lines;
 				lock (tickets)
+				{
 					lines = t == null ? null : t.Messages.ToArray();
+					if (t != null)
+						t.Unread = false;
+				}
 				s.Send(10403, w =>
 				{
 					SerializationUtil.WriteInt(w, t == null ? 0 : 1);

@@ -44,6 +44,8 @@ namespace GameServer
 		public List<Card> Board = new List<Card>();
 		public readonly HashSet<int> Leaving = new HashSet<int>();
 		public object Data;
+		// When the last round ended (or the table was made): a round's time at the table.
+		public DateTime Since = DateTime.Now;
 
 		public string Domain { get { return Info.tid.domain; } }
 
@@ -137,6 +139,13 @@ namespace GameServer
 				Table t;
 				return seated.TryGetValue(s, out t) ? t : null;
 			}
+		}
+
+		// A player seated at some table (a stand-in player too), by user id.
+		public static User Player(int id)
+		{
+			lock (Sync)
+				return all.SelectMany(t => t.Players).FirstOrDefault(m => m != null && m.user.id == id)?.user;
 		}
 
 		private static BinaryReader Body(Packet p)

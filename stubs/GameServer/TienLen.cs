@@ -208,6 +208,7 @@ namespace GameServer
 				t.Players[i].cash += gold[i];
 				t.Players[i].currentCash += gold[i];
 			}
+			Stats.Round(t, gold, seats);
 			t.Data = null;
 			Tables.MatchEnded(t);
 		}

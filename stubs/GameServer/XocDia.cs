@@ -340,6 +340,7 @@ namespace GameServer
 				w.Write(SerializationUtil.SerializeIntArray(g.History.ToArray()));
 				w.Write(SerializationUtil.SerializeLongArray(net));
 			});
+			Stats.Round(t, net, g.Bets.Keys.Concat(g.Solo.SelectMany(x => new[] { t.SeatOf((int)x[0]), t.SeatOf((int)x[1]) })).Append(boss).Where(i => i >= 0 && t.Players[i] != null));
 			g.Bets.Clear();
 			Tables.MatchEnded(t);
 			Later(t, PauseSeconds, Start);
