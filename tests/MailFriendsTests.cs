@@ -10,20 +10,19 @@ public class MailFriendsTests
     static Account Me(PlayerSession p) => p.Server.Accounts.Values.OfType<Account>().Last();
 
     [Fact]
-    public void MailSentByTheServerIsListedReadAndDeleted()
+    public void WelcomeMailOfANewAccountIsListedReadAndDeleted()
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
-        MailBox.Send(p.Server, Me(p), Mail.TYPE_TEXT, "Thư chào mừng", "Chào bạn mới");
-        p.WaitFor("Bạn có thư mới từ hệ thống");
+        p.WaitFor("txtCountMail: 3");
         p.Send("click ListGameScreen.ShowMail");
-        Assert.Contains("Hệ thống (1)", p.WaitFor("Thư chào mừng"));
+        Assert.Contains("Hệ thống (3)", p.WaitFor("Thư chào mừng"));
         p.Send("click ItemMailScript.TouchMail");
-        Assert.Contains("Hệ thống (0)", p.WaitFor("Chào bạn mới"));
+        Assert.Contains("Hệ thống (2)", p.WaitFor("Chào bạn mới!"));
         p.Send("click DetailMailPopup.Delete");
         Assert.DoesNotContain("Thư chào mừng", p.Send("show"));
         p.Send("click ListGameScreen.ShowMail");
-        p.WaitFor("Hệ thống (0)");
+        p.WaitFor("Hệ thống (2)");
         Assert.DoesNotContain("Thư chào mừng", p.Send("show"));
     }
 
@@ -69,6 +68,7 @@ public class MailFriendsTests
         a.Send("type FriendPopup.UID " + accB.id);
         a.Send("click FriendPopup.SendRequestAddFriend");
         a.WaitFor("Đã gửi lời mời kết bạn tới " + accB.name);
+        b.WaitFor("txtCountMail: 4");
         b.Send("click ListGameScreen.ShowMail");
         b.WaitFor("Bạn bè (1)");
         b.Send("click MailPopup.TouchMessageAddFriend");
@@ -105,10 +105,9 @@ public class MailFriendsTests
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
-        MailBox.Send(p.Server, Me(p), Mail.TYPE_ITEM, "Quà tặng", "Nhận 50.000 chip", "50000");
         p.Send("click ListGameScreen.ShowMail");
         p.WaitFor("Quà tặng");
-        p.Send("click ItemMailScript.TouchMail");
+        p.Send("click ItemMailScript.TouchMail 2");
         p.Send("click DetailMailPopup.Delete");
         p.WaitFor("Không thể xóa thư này");
         p.Send("click DetailMailPopup.Receive");
@@ -116,22 +115,29 @@ public class MailFriendsTests
         p.Send("click DetailMailPopup.Receive");
         p.Send("click DetailMailPopup.Delete");
         p.Send("click ListGameScreen.ShowMail");
-        Assert.DoesNotContain("Quà tặng", p.WaitFor("Hệ thống (0)"));
+        Assert.DoesNotContain("Quà tặng", p.WaitFor("Hệ thống (2)"));
         Assert.Equal(150000, Me(p).Gold);
     }
 
     [Fact]
-    public void TopupPrizeMailIsAnsweredUnpaid()
+    public void TopupMailAfterAnUnpaidCardIsAnsweredUnpaid()
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
-        Mail mail = MailBox.Send(p.Server, Me(p), Mail.TYPE_TOPUP, "Thẻ nạp", "Chọn loại thẻ để nhận");
+        p.Send("click ListGameScreen.Payment");
+        p.WaitFor("10.000 VND");
+        p.Send("click ShopItemPrefab.button");
+        p.Send("type PopUpCard.inputPin 123456789");
+        p.Send("type PopUpCard.inputSerial 987654321");
+        p.Send("click PopUpCard.Send");
+        p.WaitFor("txtCountMail: 4");
         p.Send("click ListGameScreen.ShowMail");
-        p.WaitFor("Thẻ nạp");
-        p.Send("click ItemMailScript.TouchMail");
+        p.WaitFor("Thông báo nạp tiền");
+        p.Send("click ItemMailScript.TouchMail 4");
         p.Send("select TopupMailPopup.selectGroup 2");
         p.Send("click TopupMailPopup.TouchReceive");
-        p.WaitFor("Hệ thống (0)");
+        p.WaitFor("Hệ thống (3)");
+        Mail mail = MailBox.Of(Me(p)).Last();
         Assert.Equal(Mail.TYPE_TOPUP_PENDING, mail.type);
         Assert.Equal(100000, Me(p).Gold);
     }
@@ -146,5 +152,16 @@ public class MailFriendsTests
         p.WaitFor("Đua top đại gia");
         p.Send("click Notifications.showContent");
         Assert.Contains("Xếp hạng", p.WaitFor("Người chơi giàu nhất tuần nhận 1.000.000 chip."));
+    }
+
+    [Fact]
+    public void AgentMailOpensItsOwnPopup()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowMail");
+        p.WaitFor("Đại lý chính thức");
+        p.Send("click ItemMailScript.TouchMail 3");
+        Assert.Contains("Hệ thống (2)", p.WaitFor("AgentMailPopup(Clone)/txtContent/txtContent: Mua bán chip qua đại lý"));
     }
 }

@@ -83,6 +83,7 @@ namespace GameServer
 				a.name = login ?? "Khach" + a.id;
 				a.tid = new TID(a.id, TID.TYPE_PLAYER, string.Empty);
 				server.Accounts[login ?? "guest" + a.id] = a;
+				MailBox.Welcome(server, a);
 				return a;
 			}
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the game server: mail kept per account (protocol.md §5.5): the mailbox with the pending
 // friend requests (45), read / delete / claim (48), the top-up prize mail (98: answered unpaid, the card
-// request stays pending and no card is given).
+// request stays pending and no card is given). A new account gets a welcome, a gift and an agent mail; each
+// unpaid top-up request gets a top-up mail (Payments).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,6 +52,15 @@ namespace GameServer
 				online = server.Sessions.Where(x => x.User == to).ToArray();
 			foreach (Session x in online)
 				x.Send((int)TofuCMD.CMD_CASINO_NOTIFY, w => SerializationUtil.WriteInt(w, Count(to)));
+		}
+
+		public const string GiftChip = "50000";
+
+		public static void Welcome(Server server, User to)
+		{
+			Send(server, to, Mail.TYPE_TEXT, "Thư chào mừng", "Chào bạn mới! Hộp thư còn một món quà tân thủ cho bạn.");
+			Send(server, to, Mail.TYPE_ITEM, "Quà tặng tân thủ", "Nhận " + GiftChip + " chip tặng người chơi mới", GiftChip);
+			Send(server, to, Mail.TYPE_AGENT, "Đại lý chính thức", "Mua bán chip qua đại lý: liên hệ mục Hỗ trợ, mã tài khoản " + to.id + ".");
 		}
 
 		public static List<Mail> Of(User u)

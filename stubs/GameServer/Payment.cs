@@ -1,6 +1,6 @@
 // Stand-in for the game server: payments for money (protocol.md §5.7). Card (58), in-app (59), SMS (55) and bank
-// (54) are all answered as not paid through the client's error path; nothing is credited. Card attempts are
-// kept, unpaid, in the payment history (101).
+// (54) are all answered as not paid through the client's error path, and each gets a top-up mail; nothing is
+// credited. Card attempts are kept, unpaid, in the payment history (101).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,11 +25,11 @@ namespace GameServer
 				lock (history)
 					history.Add(new KeyValuePair<int, PaymentHistory>(s.User.id, new PaymentHistory { amount = 0, method = "card", type = type,
 						pin = pin, serial = serial, sdt = ((Account)s.User).Phone ?? string.Empty, timestamp = DateTime.Now.ToString("dd/MM/yyyy HH:mm") }));
-				s.SendError(60, NotPaid);
+				Unpaid(s, 60, "thẻ " + type);
 			});
-			server.On(59, (s, p) => s.SendError(60, NotPaid));
-			server.On(54, (s, p) => s.SendError(60, NotPaid));
-			server.On(55, (s, p) => s.SendError(63, NotPaid));
+			server.On(59, (s, p) => Unpaid(s, 60, "trong ứng dụng"));
+			server.On(54, (s, p) => Unpaid(s, 60, "qua ngân hàng"));
+			server.On(55, (s, p) => Unpaid(s, 63, "qua SMS"));
 			server.On(101, (s, p) =>
 			{
 				List<PaymentHistory> mine;
@@ -46,6 +46,12 @@ namespace GameServer
 					SerializationUtil.WriteString(o, h.sdt);
 				}));
 			});
+		}
+
+		private static void Unpaid(Session s, int code, string how)
+		{
+			s.SendError(code, NotPaid);
+			MailBox.Send(s.Server, s.User, Mail.TYPE_TOPUP, "Thông báo nạp tiền", "Yêu cầu nạp " + how + " chưa được thanh toán. Chọn loại thẻ để nhận khi giao dịch hoàn tất.");
 		}
 	}
 }
