@@ -164,4 +164,18 @@ public class MailFriendsTests
         p.Send("click ItemMailScript.TouchMail 3");
         Assert.Contains("Hệ thống (2)", p.WaitFor("AgentMailPopup(Clone)/txtContent/txtContent: Mua bán chip qua đại lý"));
     }
+
+    [Fact]
+    public void RankingRewardsListThePrizeOfEachPlace()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.Server.Accounts["rich01"] = new Account { id = 501, name = "rich01", Gold = 5000000, tid = new TID(501, TID.TYPE_PLAYER, "") };
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.showPopupRank");
+        p.WaitFor("txtMyRank: 2");
+        p.Send("click RankPopup.showPhanThuong");
+        string screen = p.WaitFor("title: Phần thưởng Đại gia");
+        Assert.Contains("itemRankReward1Prefab(Clone)/txtReward/txtReward: 1.000.000", screen);
+        Assert.Contains("itemRankRewardPrefab(Clone)/txtReward/txtReward: 500.000", screen);
+    }
 }
