@@ -123,4 +123,26 @@ public class ShopProfileTests
             server.Stop();
         }
     }
+
+    [Fact]
+    public void PrizeRedemptionMovesFromApprovalToTheCardAndIsCollectedOnce()
+    {
+        using PlayerSession p = new PlayerSession();
+        DoiThuong.ApproveSeconds = 0;
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowDapTrung");
+        p.WaitFor("> Thẻ cào 10K  50.000 ©");
+        p.Send("click DapTrungScreen.Buy");
+        p.WaitFor("txtKetQua: Yêu cầu đổi Thẻ cào 10K đang chờ duyệt");
+        p.WaitFor("txtGold: 50.000");
+        p.Send("click DapTrungScreen.TouchLichSu");
+        p.WaitFor("Thẻ cào 10K  Chọn loại thẻ");
+        p.Send("type DapTrungScreen.inputThe viettel");
+        p.Send("click DapTrungScreen.GuiThe");
+        p.WaitFor("Thẻ cào 10K - viettel");
+        p.Send("click DapTrungScreen.TouchLichSu");
+        p.WaitFor("Thẻ cào 10K  Đã nhận  viettel");
+        p.Send("click DapTrungScreen.NhanThuong");
+        p.WaitFor("Đã nhận Thẻ cào 10K (viettel)");
+    }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game server: prize redemption, "đổi thưởng" (protocol.md §5.8). Phone-card prizes bought with
-// chip; a request stays waiting for approval (the stand-in hands out no card) and is listed in the history.
+// chip; a request waits ApproveSeconds for approval, then asks for a card network (10408 takes it: received), then
+// its prize is collected once (10409); each listed in the history.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +14,19 @@ namespace GameServer
 	{
 		private static readonly int[] Cards = { 10000, 20000, 50000, 100000 };
 
-		private readonly List<Tuple<Account, DoiThuongHistory>> history = new List<Tuple<Account, DoiThuongHistory>>();
+		public static int ApproveSeconds = 30;
+
+		private readonly List<Tuple<Account, DoiThuongHistory, DateTime>> history = new List<Tuple<Account, DoiThuongHistory, DateTime>>();
+		private readonly HashSet<int> collected = new HashSet<int>();
+
+		// The request of this session's account by transaction id, moved on to its state now (under lock (this)).
+		private DoiThuongHistory Find(Session s, int id)
+		{
+			foreach (var h in history.Where(h => h.Item1 == s.User))
+				if (h.Item2.status == DoiThuongHistory.WAITING && (DateTime.Now - h.Item3).TotalSeconds >= ApproveSeconds)
+					h.Item2.status = DoiThuongHistory.SELECT_CARD;
+			return history.Where(h => h.Item1 == s.User && h.Item2.transactionId == id).Select(h => h.Item2).FirstOrDefault();
+		}
 
 		public override void Register(Server server)
 		{
@@ -47,7 +60,7 @@ namespace GameServer
 					{
 						a.Gold -= Cards[i] * 5;
 						history.Add(Tuple.Create(a, new DoiThuongHistory { item = Name(i), status = DoiThuongHistory.WAITING, detail = string.Empty,
-							time = DateTime.Now.ToString("dd/MM/yyyy HH:mm"), transactionId = history.Count + 1 }));
+							time = DateTime.Now.ToString("dd/MM/yyyy HH:mm"), transactionId = history.Count + 1 }, DateTime.Now));
 						result = "Yêu cầu đổi " + Name(i) + " đang chờ duyệt";
 					}
 				}
@@ -61,7 +74,11 @@ namespace GameServer
 			server.On(10406, (s, p) =>
 			{
 				List<DoiThuongHistory> mine;
-				lock (this) mine = history.Where(h => h.Item1 == s.User).Select(h => h.Item2).Reverse().ToList();
+				lock (this)
+				{
+					Find(s, 0);
+					mine = history.Where(h => h.Item1 == s.User).Select(h => h.Item2).Reverse().ToList();
+				}
 				s.Send(10406, w => Wire.Array(w, mine, (o, h) =>
 				{
 					SerializationUtil.WriteString(o, h.item);
@@ -71,12 +88,46 @@ namespace GameServer
 					SerializationUtil.WriteInt(o, h.transactionId);
 				}));
 			});
-			server.On(10408, (s, p) => s.Send(10408, w =>
+			server.On(10408, (s, p) =>
 			{
-				SerializationUtil.WriteString(w, "Yêu cầu đang chờ duyệt");
-				SerializationUtil.WriteString(w, string.Empty);
-			}));
-			server.On(10409, (s, p) => s.Send(10409, w => SerializationUtil.WriteString(w, "Yêu cầu đang chờ duyệt")));
+				BinaryReader r = new BinaryReader(new MemoryStream(p.getBody()));
+				int id = SerializationUtil.ReadInt(r);
+				string card = SerializationUtil.ReadString(r), name, phone = string.Empty;
+				lock (this)
+				{
+					DoiThuongHistory h = Find(s, id);
+					if (h == null || h.status != DoiThuongHistory.SELECT_CARD)
+						name = h == null || h.status == DoiThuongHistory.WAITING ? "Yêu cầu đang chờ duyệt" : "Yêu cầu đã chọn thẻ";
+					else
+					{
+						h.status = DoiThuongHistory.RECEIVED;
+						h.detail = card;
+						name = h.item + " - " + card;
+						phone = "Số điện thoại: " + (((Account)s.User).Phone ?? string.Empty);
+					}
+				}
+				s.Send(10408, w =>
+				{
+					SerializationUtil.WriteString(w, name);
+					SerializationUtil.WriteString(w, phone);
+				});
+			});
+			server.On(10409, (s, p) =>
+			{
+				int id = SerializationUtil.ReadInt(new BinaryReader(new MemoryStream(p.getBody())));
+				string result;
+				lock (this)
+				{
+					DoiThuongHistory h = Find(s, id);
+					if (h == null || h.status != DoiThuongHistory.RECEIVED)
+						result = "Yêu cầu chưa có phần thưởng để nhận";
+					else if (!collected.Add(id * 1000 + s.User.id))
+						result = "Phần thưởng này đã được nhận";
+					else
+						result = "Đã nhận " + h.item + " (" + h.detail + ")";
+				}
+				s.Send(10409, w => SerializationUtil.WriteString(w, result));
+			});
 		}
 
 		private static string Name(int i)
