@@ -172,4 +172,13 @@ public class XocDiaTests
         Assert.Contains("BaCayScreen/player0/goldWin: +1", end);
         host.WaitFor("txtBalance/txtBalance: 101");
     }
+
+    [Fact]
+    public void SeatThatBetsNothingForTwoRoundsIsAskedIfStillThere()
+    {
+        using PlayerSession p = Sit("baucua");
+        p.WaitFor("Bạn còn ở đó không?", 60);
+        p.Send("click ThongBao.button1");
+        Assert.DoesNotContain("Bạn còn ở đó không?", p.Send("show"));
+    }
 }

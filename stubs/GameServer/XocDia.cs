@@ -3,6 +3,8 @@
 // per door and seat and taken from the balance (50000); at the close a real banker may balance the odds
 // (3007), four discs fall at random and 1021 pays the doors, the banker and the side bets (3009/3010).
 // Banker: register / leave 3004, 3005, accept 3008. Stand-in players bet nothing. Bầu Cua derives from it.
+// A real seat that bets nothing for two rounds is asked if still here (1051); the answer (1051) resets the count,
+// one more idle round and the seat leaves.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +23,7 @@ namespace GameServer
 			public Dictionary<int, Stack<long[]>> Undo = new Dictionary<int, Stack<long[]>>();
 			public List<int> History = new List<int>();
 			public List<long[]> Solo = new List<long[]>();
+			public Dictionary<int, int> Idle = new Dictionary<int, int>();
 			public int Boss, Session, Keo = -1;
 			public bool Open;
 			public DateTime Close;
@@ -151,6 +154,8 @@ namespace GameServer
 				return;
 			BinaryReader r = new BinaryReader(new MemoryStream(p.getBody()));
 			int id = s.User.id;
+			if (code == 1051)
+				g.Idle.Remove(seat);
 			switch (code - Code)
 			{
 				case 1:
@@ -341,6 +346,15 @@ namespace GameServer
 				w.Write(SerializationUtil.SerializeLongArray(net));
 			});
 			Stats.Round(t, net, g.Bets.Keys.Concat(g.Solo.SelectMany(x => new[] { t.SeatOf((int)x[0]), t.SeatOf((int)x[1]) })).Append(boss).Where(i => i >= 0 && t.Players[i] != null));
+			for (int i = 0; i < t.Sessions.Length; i++)
+			{
+				int idle = t.Sessions[i] == null || g.Bets.ContainsKey(i) || i == boss ? 0 : g.Idle.GetValueOrDefault(i) + 1;
+				g.Idle[i] = idle > 2 ? 0 : idle;
+				if (idle == 2)
+					t.Send(i, (int)TofuCMD.CMD_XOCDIA_AFK_NOTIFY, w => { });
+				else if (idle > 2)
+					Tables.Remove(t, i);
+			}
 			g.Bets.Clear();
 			Tables.MatchEnded(t);
 			Later(t, PauseSeconds, Start);
