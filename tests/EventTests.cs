@@ -4,7 +4,7 @@ using Xunit;
 public class EventTests
 {
     [Fact]
-    public void TaiXiuBetIsShownAndSettledWhenTheRoundEnds()
+    public void TaiXiuBetIsShownRefundedBeyondTheOtherSideAndSettledWhenTheRoundEnds()
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
@@ -20,8 +20,9 @@ public class EventTests
         p.Send("type TaiXiuScreen.inputBet 300");
         p.Send("click TaiXiuScreen.BetXiu");
         Assert.Contains("txtBalance: 98.700 ©", p.WaitFor("txtMyXiu: 300"));
+        Assert.Contains("txtMyTai: 300", p.WaitFor("Hoàn lại tiền cược thừa: 700", 30));
         Assert.Contains("txtTai: Tài 1.000 (1)", p.WaitFor("txtResult: 6 - 5 - 4 = 15 Tài", 30));
-        p.WaitFor("txtBalance: 100.700 ©");
+        p.WaitFor("txtBalance: 100.000 ©");
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for the game server: Tài Xỉu (protocol.md §5.15). Rounds run on a timer: BetSeconds of betting,
 // three random dice (NextDice, if set, is used once), bets on the winning side paid double, ResultSeconds
-// of showing, then the next round. Sides: 1 tài (11-18), 2 xỉu (3-10).
+// of showing, then the next round. Sides: 1 tài (11-18), 2 xỉu (3-10). When betting closes, the part of the
+// larger side's bets that the smaller side can't cover goes back to its bettors, pro rata (10529).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -161,6 +162,30 @@ namespace GameServer
 			remain = BetSeconds;
 		}
 
+		private void Refund()
+		{
+			int big = Total(0) > Total(1) ? 0 : 1;
+			long all = Total(big), excess = all - Total(1 - big);
+			foreach (KeyValuePair<Account, long[]> b in excess > 0 ? bets.ToArray() : new KeyValuePair<Account, long[]>[0])
+			{
+				long back = b.Value[big] * excess / all;
+				if (back <= 0)
+					continue;
+				b.Value[big] -= back;
+				b.Key.Gold += back;
+				foreach (Session v in watchers.Where(v => v.User == b.Key))
+				{
+					v.Send((int)TofuCMD.CMD_TAI_XIU_EXCESS_BET_RETURN, w =>
+					{
+						SerializationUtil.WriteInt(w, big + 1);
+						SerializationUtil.WriteLong(w, back);
+						SerializationUtil.WriteLong(w, 0);
+					});
+					Login.SendBalance(v);
+				}
+			}
+		}
+
 		private void Tick()
 		{
 			lock (this)
@@ -176,6 +201,7 @@ namespace GameServer
 				}
 				betting = false;
 				remain = ResultSeconds;
+				Refund();
 				dice = NextDice ?? new[] { Random.Shared.Next(1, 7), Random.Shared.Next(1, 7), Random.Shared.Next(1, 7) };
 				NextDice = null;
 				int winner = dice.Sum() >= 11 ? 0 : 1;
