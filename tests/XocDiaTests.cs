@@ -181,4 +181,17 @@ public class XocDiaTests
         p.Send("click ThongBao.button1");
         Assert.DoesNotContain("Bạn còn ở đó không?", p.Send("show"));
     }
+
+    [Fact]
+    public void BaCayBetOverTheBalanceShowsTheError()
+    {
+        using PlayerSession p = Sit("bacay");
+        p.WaitFor("BaCayScreen/txtBoss/txtBoss: ");
+        for (int i = 0; i < 3; i++) p.Send("click BaCayScreen.ChonChip");
+        p.Send("click BaCayScreen.Bet");
+        p.Send("click BaCayScreen.Bet");
+        p.WaitFor("txtBalance/txtBalance: 0");
+        p.Send("click BaCayScreen.Bet");
+        p.WaitFor("Không đặt cược được\n");
+    }
 }

@@ -118,7 +118,10 @@ namespace GameServer
 				int type = SerializationUtil.ReadInt(r);
 				long amount = type == 1 ? t.Info.minBet : SerializationUtil.ReadLong(r);
 				if (amount <= 0 || amount > XocDia.Money(t, seat) || (type == 1 && g.Ga.ContainsKey(seat)))
+				{
+					s.SendError(40, "Không đặt cược được");
 					return;
+				}
 				Dictionary<int, long> pot = type == 1 ? g.Ga : g.Bets;
 				pot[seat] = pot.GetValueOrDefault(seat) + amount;
 				XocDia.AddMoney(t, seat, -amount);
