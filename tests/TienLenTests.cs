@@ -231,4 +231,25 @@ public class TienLenTests
         Assert.NotNull(ConfigCardGameManager.findDupLonHonXam(Hand("6d 6h"), 2, null, table[1], false));
         Assert.Null(ConfigCardGameManager.findDupLonHonXam(Hand("5d 5h"), 2, null, table[1], false));
     }
+
+    [Fact]
+    public void WinningARoundCountsInThePlayerCardAndTheWinMission()
+    {
+        using PlayerSession p = Seat("tlmn", "3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As 2h");
+        for (int i = 1; i <= 2; i++) p.Send("click CardGame.Click " + i);
+        p.Send("click TienLenBaseScreen.Action");
+        p.WaitFor("tableTransform/");
+        MyLead(p);
+        p.Send("click CardGame.Click 1");
+        p.Send("click TienLenBaseScreen.Action");
+        p.WaitFor("goldLabel: +");
+        p.Send("click MatchPlayerGame.showPopupInfo");
+        Assert.Contains("textWinPercent: 100%", p.WaitFor("textGameCount: 1\n"));
+        p.Send("click TienLenBaseScreen.Quit");
+        p.WaitFor("scene: ManageTableScreen");
+        p.Send("click ManageTableScreen.Quit");
+        p.WaitFor("scene: ListGameScreen");
+        p.Send("click ListGameScreen.showPopupMission");
+        p.WaitFor("textProgress2: 1/10");
+    }
 }
