@@ -50,8 +50,8 @@ namespace GameServer
 
 		private static void Unpaid(Session s, int code, string how)
 		{
-			s.SendError(code, NotPaid);
 			MailBox.Send(s.Server, s.User, Mail.TYPE_TOPUP, "Thông báo nạp tiền", "Yêu cầu nạp " + how + " chưa được thanh toán. Chọn loại thẻ để nhận khi giao dịch hoàn tất.");
+			s.SendError(code, NotPaid);
 		}
 	}
 }
