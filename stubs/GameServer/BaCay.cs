@@ -118,7 +118,10 @@ namespace GameServer
 				int type = SerializationUtil.ReadInt(r);
 				long amount = type == 1 ? t.Info.minBet : SerializationUtil.ReadLong(r);
 				if (amount <= 0 || amount > XocDia.Money(t, seat) || (type == 1 && g.Ga.ContainsKey(seat)))
+				{
+					s.SendError(40, "Không đặt cược được");
 					return;
+				}
 				Dictionary<int, long> pot = type == 1 ? g.Ga : g.Bets;
 				pot[seat] = pot.GetValueOrDefault(seat) + amount;
 				XocDia.AddMoney(t, seat, -amount);
@@ -265,6 +268,7 @@ namespace GameServer
 			int best = seats.Where(i => t.Sessions[i] != null && i != boss && score(i) > score(boss)).OrderByDescending(score).DefaultIfEmpty(-1).First();
 			if (best >= 0)
 				t.Send(best, (int)TofuCMD.CMD_BA_CAY_NEW_BOSS, w => SerializationUtil.WriteInt(w, 1));
+			Stats.Round(t, net, seats);
 			Tables.MatchEnded(t);
 			Tables.ShortOfMoney(t);
 			Later(t, PauseSeconds, Start);

@@ -1,6 +1,7 @@
 // Stand-in for the game server: accounts and sign-in (protocol.md §5.3): log in by name and password or as
 // a guest (10004), register (10006), password recovery (44), display name (10014). Accounts live in
 // Server.Accounts by login name; the session's User is its Account (cast to reach password and balance).
+using System;
 using System.IO;
 using System.Linq;
 using tofu.god.model;
@@ -92,6 +93,7 @@ namespace GameServer
 				a.name = login ?? "Khach" + a.id;
 				a.tid = new TID(a.id, TID.TYPE_PLAYER, string.Empty);
 				server.Accounts[login ?? "guest" + a.id] = a;
+				MailBox.Welcome(server, a);
 				return a;
 			}
 		}
@@ -122,6 +124,7 @@ namespace GameServer
 				return;
 			}
 			s.User = a;
+			Stats.Of(a).LastLogin = DateTime.Now;
 			s.SessionId = 1000 + a.id;
 			lock (s.Server.Sessions)
 				foreach (Session older in s.Server.Sessions.Where(x => x != s && x.User == a).ToArray())

@@ -1,6 +1,8 @@
-// Stand-in for the game server: missions (protocol.md §5.9). Every account has the same six missions; the
-// login one is finished, like the fan page, vote and share are finished once the client says it did them
-// (10103, 10104, 10105), and a finished one's reward (chips) is given once (10101, else the fail reply 60009).
+// Stand-in for the game server: missions (protocol.md §5.9). Every account has the same six missions, their
+// progress from Stats (logged in today, Tiến Lên Miền Nam rounds won; no top-up is ever paid); like the fan page,
+// vote and share are finished once the client says it did them (10103, 10104, 10105), and a finished one's
+// reward (chips) is given once (10101, else the fail reply 60009).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using tofu.god.model;
@@ -12,8 +14,8 @@ namespace GameServer
 	{
 		public const long Reward = 10000;
 
-		// {id, type, current, max}; the first is done.
-		private static readonly int[][] List = { new[] { 1, 1, 1, 1 }, new[] { 17, 1, 0, 10 }, new[] { 7, 0, 0, 1 },
+		// {id, type, current (see Progress), max}.
+		private static readonly int[][] List = { new[] { 1, 1, 0, 1 }, new[] { 17, 1, 0, 10 }, new[] { 7, 0, 0, 1 },
 			new[] { 118, 0, 0, 1 }, new[] { 119, 0, 0, 1 }, new[] { 120, 0, 0, 1 } };
 		private static readonly string[] Names = { "Chào ngày mới", "Thần bài Tiến lên", "Nạp thẻ", "Thích trang", "Bình chọn", "Chia sẻ" };
 		private static readonly string[] Texts = { "Đăng nhập hôm nay", "Thắng 10 ván Tiến lên miền Nam", "Nạp thẻ lần đầu",
@@ -26,7 +28,7 @@ namespace GameServer
 		private int Current(Session s, int[] m)
 		{
 			lock (told)
-				return told.Contains(s.User.id + ":" + m[0]) ? m[3] : m[2];
+				return told.Contains(s.User.id + ":" + m[0]) ? m[3] : Progress(s.User, m);
 		}
 
 		public override void Register(Server server)
@@ -76,6 +78,14 @@ namespace GameServer
 					SerializationUtil.WriteInt(w, id);
 				});
 			});
+		}
+
+		private static int Progress(User u, int[] m)
+		{
+			Record r = Stats.Of(u);
+			lock (r)
+				return m[0] == 1 ? (r.LastLogin.Date == DateTime.Today ? 1 : 0)
+					: m[0] == 17 ? (int)Math.Min(r.Of("tlmn")[1], m[3]) : m[2];
 		}
 	}
 }

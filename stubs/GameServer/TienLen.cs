@@ -240,6 +240,7 @@ namespace GameServer
 			});
 			foreach (int i in seats)
 				Phom.Pay(t, i, gold[i]);
+			Stats.Round(t, gold, seats);
 			t.Data = null;
 			Tables.MatchEnded(t);
 			Tables.ShortOfMoney(t);
