@@ -300,14 +300,40 @@ public class BaCayScreen : MonoBehaviour
 		txtThongBao.text = isNeedRegisBoss ? LanguageManager.GetText ("bacay01") : string.Empty;
 	}
 
-	public void ShowReconnect (List<Card> listCard, long myBetToBot)
+	// Back at the table after a reconnect: the seats and the banker, the bets and the gà pot, my hand once dealt
+	// (the others' face down), my side bets and the hands I back (kê cửa), the time left.
+	public void ShowReconnect (Table _table, List<Card> listCard, long myBetToBot, long myBetGa, int[] listIdOppDanhBien,
+		long[] listAmountOfDanhBien, int[] listIdKeCua, long[] listAmountofKeCua)
 	{
+		table = _table;
+		ResetTable ();
+		SetBoss (table.bossID);
+		long ga = myBetGa;
+		if (table.state == 1 && table.listIdRealPlayers != null) {
+			for (int k = 0; k < table.listIdRealPlayers.Length; k++) {
+				if (table.amountBetOfPlayer [k] > 0)
+					ReceiveBet (table.listIdRealPlayers [k], table.amountBetOfPlayer [k]);
+			}
+			ga = table.tongTienGa;
+			ReceiveMatchDeal (listCard, table.listIdRealPlayers);
+		}
+		soNguoiVaoGa = (int)(ga / System.Math.Max (table.info.minBet, 1));
+		txtGa.text = ga > 0 ? Config.ConvertAmountToShortText (ga) : string.Empty;
 		int i = SeatOf (Config.user.id);
 		if (i < 0)
 			return;
-		if (listCard.Count > 0)
-			this.listCard [i].text = CardText (listCard);
-		listBet [i].text = myBetToBot > 0 ? Config.ConvertAmountToShortText (myBetToBot) : string.Empty;
+		if (myBetToBot > 0)
+			ReceiveBet (Config.user.id, myBetToBot);
+		for (int k = 0; k < listIdOppDanhBien.Length; k++) {
+			int j = SeatOf (listIdOppDanhBien [k]);
+			if (j >= 0)
+				listBien [j].text = string.Format (LanguageManager.GetText ("bacay04"), Config.ConvertAmountToShortText (listAmountOfDanhBien [k]));
+		}
+		for (int k = 0; k < listIdKeCua.Length; k++) {
+			ReceiveKeCua (listAmountofKeCua [k], Config.user.id, listIdKeCua [k]);
+		}
+		timeLeft = table.timePlay;
+		canBet = table.timePlay > 0;
 	}
 
 	static string CardText (List<Card> cards)

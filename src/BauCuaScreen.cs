@@ -272,6 +272,20 @@ public class BauCuaScreen : MonoBehaviour
 		canBet = true;
 	}
 
+	// Back at the table after a reconnect: the seats, the banker, my bets and the doors' totals, the time left.
+	public void ShowReconnect (Table _table, long[] listMyBets)
+	{
+		table = _table;
+		for (int i = 0; i < listName.Length; i++) {
+			ShowPlayer (i);
+		}
+		ReceiveRegisterBoss (table.bossID);
+		ShowCuoc (listMyBets, table.listTongCuocs);
+		timeLeft = table.timePlay;
+		canBet = table.timePlay > 0;
+		txtTime.text = string.Empty;
+	}
+
 	public void MoDiaFinished ()
 	{
 		string kq = string.Empty;

@@ -432,7 +432,13 @@ public class EnergyCount : MonoBehaviour {
 				TaLaScreen.Instance.ShowReconnect (table, listCard, currentTurnPlayerID);
 			}
 			if (MauBinhScreen.Instance != null) {
-				MauBinhScreen.Instance.ShowReconnect (table, listCard);
+				MauBinhScreen.Instance.ShowReconnect (table, listCard, currentSecond, playerIds, statePlayer);
+			}
+			if (XocDiaScreen.Instance != null) {
+				XocDiaScreen.Instance.ShowReconnect (table, listMyBets);
+			}
+			if (BauCuaScreen.Instance != null) {
+				BauCuaScreen.Instance.ShowReconnect (table, listMyBets);
 			}
 		});
 	}
@@ -440,7 +446,7 @@ public class EnergyCount : MonoBehaviour {
 		long[] listAmountOfDanhBien, int[] listIdKeCua, long[] listAmountofKeCua) {
 		ThreadControl.QueueOnMainThread (() => {
 			if (BaCayScreen.Instance != null) {
-				BaCayScreen.Instance.ShowReconnect (listCard, myBetToBot);
+				BaCayScreen.Instance.ShowReconnect (table, listCard, myBetToBot, myBetGa, listIdOppDanhBien, listAmountOfDanhBien, listIdKeCua, listAmountofKeCua);
 			}
 		});
 	}

@@ -23,6 +23,9 @@ public class MauBinhScreen : MonoBehaviour
 	public tk2dTextMesh infoTableLabel;
 	public GameObject startButton;
 	public GameObject xepXongButton;
+	// the seconds left to arrange
+	public tk2dTextMesh secondLabel;
+	private float timeLeft;
 	// my 13 cards by place: 0-4 chi 1 (back), 5-9 chi 2 (middle), 10-12 chi 3 (front)
 	public List<CardGame> listCardGame = new List<CardGame> ();
 	public BinhHandGame binhHandGame = new BinhHandGame ();
@@ -60,6 +63,14 @@ public class MauBinhScreen : MonoBehaviour
 		}
 		xepXongButton.SetActive (false);
 		SetPlayerPos ();
+	}
+
+	void Update ()
+	{
+		if (timeLeft > 0) {
+			timeLeft -= Time.deltaTime;
+			secondLabel.text = timeLeft > 0 && canMove ? ((int)timeLeft).ToString () : string.Empty;
+		}
 	}
 
 	void SetPlayerPos ()
@@ -201,12 +212,20 @@ public class MauBinhScreen : MonoBehaviour
 		xepXongButton.SetActive (true);
 	}
 
-	public void ShowReconnect (Table _table, List<Card> listCard)
+	public void ShowReconnect (Table _table, List<Card> listCard, int currentSecond, int[] playerIds, int[] statePlayer)
 	{
 		table = _table;
 		SetPlayerPos ();
 		if (table.state == 1) {
 			TableStart (0, listCard.ToArray (), null);
+			for (int i = 0; i < playerIds.Length; i++) {
+				if (statePlayer [i] == MatchPlayerGame.XEP_XONG) {
+					ReceiveMatchCast (playerIds [i]);
+					canMove &= playerIds [i] != Config.user.id;
+				}
+			}
+			xepXongButton.SetActive (canMove);
+			timeLeft = currentSecond;
 		}
 	}
 

@@ -236,12 +236,53 @@ public class TaLaScreen : MonoBehaviour
 		Layout ();
 	}
 
+	// Back at the table after a reconnect: my hand, each seat's card count, discards, eaten cards and laid
+	// phỏm, cược lớn, and the turn (the last discard is the one before the turn's seat).
 	public void ShowReconnect (Table _table, List<Card> listCard, int currentTurnPlayerID)
 	{
 		table = _table;
 		SetPlayerPos ();
 		if (table.state == 1) {
-			TableStart (currentTurnPlayerID, listCard.ToArray ());
+			TableStart (0, listCard.ToArray ());
+			ActiveCuocLon (table.cuoclon);
+			for (int i = 1; i < listPlayer.Length; i++) {
+				if (listPlayer [i].player != null) {
+					listPlayer [i].remainingCards = listPlayer [i].player.remainingCards;
+				}
+			}
+			foreach (HandPhom hand in table.listCardCast) {
+				MatchPlayerGame seat = SeatOf (hand.userID);
+				foreach (Card card in hand.cards) {
+					CardGame c = MakeCard (card, seat.transform, true);
+					c.state = CardGame.IN_TABLE;
+					seat.listCardGameCast.Add (c);
+				}
+			}
+			foreach (HandPhom hand in table.listCardScore) {
+				MatchPlayerGame seat = SeatOf (hand.userID);
+				foreach (Card card in hand.cards) {
+					CardGame c = seat == listPlayer [0] ? FindCard (myCards, card) : MakeCard (card, seat.transform, true);
+					c.setCardSpecial ();
+					c.gameObject.SetActive (seat == listPlayer [0]);
+					seat.listCardTakeScore.Add (c);
+				}
+			}
+			for (int i = 0; i < listPlayer.Length; i++) {
+				List<HandPhom> laid = table.listphomHa.FindAll (h => listPlayer [i].user != null && h.userID == listPlayer [i].user.tid.id);
+				if (laid.Count > 0) {
+					ShowPhom (listPlayer [i], laid);
+				}
+			}
+			daHa = listPlayer [0].listPhom.Count > 0;
+			int turn = System.Array.IndexOf (listPlayer, SeatOf (currentTurnPlayerID));
+			for (int k = 1; turn >= 0 && k < listPlayer.Length; k++) {
+				MatchPlayerGame prev = listPlayer [(turn - k + listPlayer.Length) % listPlayer.Length];
+				if (prev.user != null) {
+					lastCast = prev.listCardGameCast.Count > 0 ? prev.listCardGameCast [prev.listCardGameCast.Count - 1] : null;
+					break;
+				}
+			}
+			Layout ();
 			ShowTurn (currentTurnPlayerID);
 		}
 	}

@@ -317,6 +317,22 @@ public class XocDiaScreen : MonoBehaviour
 		}
 	}
 
+	// Back at the table after a reconnect: the seats, the banker, my bets and the doors' totals, the time left.
+	public void ShowReconnect (Table _table, long[] listMyBets)
+	{
+		table = _table;
+		for (int i = 0; i < listPlayer.Length; i++) {
+			listPlayer [i].SetMatchPlayer (table.players [i]);
+		}
+		ReceiveRegisterBoss (table.bossID);
+		ShowCuoc (listMyBets, table.listTongCuocs);
+		timeLeft = table.timePlay;
+		if (table.timePlay > 0)
+			ShakeDiaFinished ();
+		else
+			EndBet ();
+	}
+
 	void EndBet ()
 	{
 		canBet = false;

@@ -21,6 +21,7 @@ namespace GameServer
 			public int Boss, NextBoss;
 			public bool Open;
 			public DateTime Close;
+			public List<Card>[] Dealt;
 		}
 
 		public static int BetSeconds = 10, ShowSeconds = 3, PauseSeconds = 8;
@@ -41,6 +42,7 @@ namespace GameServer
 			}
 		}
 
+		// A round goes on to its end while its real players are away; the next one starts only with one of them here.
 		private static void Later(Table t, double seconds, Action<Table> step)
 		{
 			object data = t.Data;
@@ -48,12 +50,30 @@ namespace GameServer
 			{
 				lock (Tables.Sync)
 				{
-					if (t.Data == data && t.Sessions.Any(XocDia.Connected))
+					if (t.Data == data)
 						step(t);
-					else if (t.Data == data)
-						t.Data = null;
 				}
 			});
+		}
+
+		// My cards once dealt, my bet and gà, my side bets (the other's id and the amount) and my kê cửa (whose
+		// hand, the amount); a table whose rounds stopped while nobody was there starts them again.
+		public void WriteReconnect(Table t, int seat, BinaryWriter w)
+		{
+			Game g = t.Data as Game ?? new Game();
+			int me = t.Players[seat].user.id;
+			long[][] bien = g.Bien.Where(x => x[0] == me || x[1] == me).Select(x => new[] { x[0] == me ? x[1] : x[0], x[2] }).ToArray();
+			long[][] ke = g.KeCua.Where(x => x[0] == me).Select(x => new[] { x[1], x[2] }).ToArray();
+			w.Write(SerializationUtil.SerializeArray((g.Dealt != null && g.Dealt[seat] != null ? g.Dealt[seat] : new List<Card>()).ToArray()));
+			SerializationUtil.WriteInt(w, 0);
+			SerializationUtil.WriteLong(w, g.Bets.GetValueOrDefault(seat));
+			SerializationUtil.WriteLong(w, g.Ga.GetValueOrDefault(seat));
+			w.Write(SerializationUtil.SerializeIntArray(bien.Select(x => (int)x[0]).ToArray()));
+			w.Write(SerializationUtil.SerializeLongArray(bien.Select(x => x[1]).ToArray()));
+			w.Write(SerializationUtil.SerializeIntArray(ke.Select(x => (int)x[0]).ToArray()));
+			w.Write(SerializationUtil.SerializeLongArray(ke.Select(x => x[1]).ToArray()));
+			if (t.Data == null)
+				OnJoined(t, t.Sessions[seat]);
 		}
 
 		public void WriteTail(Table t, BinaryWriter w)
@@ -76,6 +96,12 @@ namespace GameServer
 		private static void Start(Table t)
 		{
 			Game g = (Game)t.Data;
+			if (!t.Sessions.Any(XocDia.Connected))
+			{
+				t.Data = null;
+				return;
+			}
+			g.Dealt = null;
 			g.Bets.Clear();
 			g.Ga.Clear();
 			g.Bien.Clear();
@@ -184,6 +210,7 @@ namespace GameServer
 			for (int i = 0; i < dealt.Length; i++)
 				if (t.Players[i] != null)
 					dealt[i] = deck.GetRange(3 * i, 3);
+			g.Dealt = dealt;
 			int[] ids = Enumerable.Range(0, dealt.Length).Where(i => dealt[i] != null).Select(i => t.Players[i].user.id).ToArray();
 			for (int i = 0; i < dealt.Length; i++)
 				t.Send(i, (int)TofuCMD.CMD_TABLE_DEAL, w =>

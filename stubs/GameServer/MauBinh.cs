@@ -18,7 +18,11 @@ namespace GameServer
 		{
 			public List<Card>[] Hands;
 			public List<Card>[][] Chi;
+			public DateTime Close;
 		}
+
+		// The time to arrange: then the hands not yet submitted go in as dealt.
+		public static int ArrangeSeconds = 60;
 
 		// The deck of the next deal (13 a seat from seat 0), for tests; null = shuffled.
 		public static List<Card> NextDeck;
@@ -45,16 +49,18 @@ namespace GameServer
 			}
 		}
 
-		// My cards (in my three chi once I submitted them), no turn, no timer or states.
+		// My cards (in my three chi once I submitted them), no turn, the seconds left to arrange, the players
+		// and their states (1 submitted, 0 arranging).
 		public void WriteReconnect(Table t, int seat, BinaryWriter w)
 		{
 			Match m = t.Data as Match;
 			List<Card> hand = m == null ? new List<Card>() : m.Chi[seat] != null ? m.Chi[seat].SelectMany(c => c).ToList() : m.Hands[seat] ?? new List<Card>();
+			int[] seats = m == null ? new int[0] : Enumerable.Range(0, m.Hands.Length).Where(i => m.Hands[i] != null && t.Players[i] != null).ToArray();
 			w.Write(SerializationUtil.SerializeArray(hand.ToArray()));
 			SerializationUtil.WriteInt(w, 0);
-			SerializationUtil.WriteInt(w, 0);
-			w.Write(SerializationUtil.SerializeIntArray(new int[0]));
-			w.Write(SerializationUtil.SerializeIntArray(new int[0]));
+			SerializationUtil.WriteInt(w, m == null ? 0 : Math.Max(0, (int)(m.Close - DateTime.Now).TotalSeconds));
+			w.Write(SerializationUtil.SerializeIntArray(seats.Select(i => t.Players[i].user.id).ToArray()));
+			w.Write(SerializationUtil.SerializeIntArray(seats.Select(i => m.Chi[i] != null ? 1 : 0).ToArray()));
 		}
 
 		static void Deal(Table t)
@@ -63,7 +69,14 @@ namespace GameServer
 				.OrderBy(c => Random.Shared.Next()).ToList();
 			NextDeck = null;
 			int n = t.Players.Length, dealt = 0;
-			Match m = new Match { Hands = new List<Card>[n], Chi = new List<Card>[n][] };
+			Match m = new Match { Hands = new List<Card>[n], Chi = new List<Card>[n][], Close = DateTime.Now.AddSeconds(ArrangeSeconds) };
+			System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(ArrangeSeconds)).ContinueWith(_ =>
+			{
+				lock (Tables.Sync)
+					for (int i = 0; i < n && t.Data == m; i++)
+						if (m.Hands[i] != null && m.Chi[i] == null)
+							Submit(t, m, i, new[] { m.Hands[i].Take(5).ToList(), m.Hands[i].Skip(5).Take(5).ToList(), m.Hands[i].Skip(10).ToList() });
+			});
 			for (int i = 0; i < n; i++)
 			{
 				if (t.Players[i] == null)

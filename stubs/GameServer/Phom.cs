@@ -17,7 +17,7 @@ namespace GameServer
 		class Match
 		{
 			public List<Card> Deck;
-			public List<Card>[] Hands, Cast;
+			public List<Card>[] Hands, Cast, Eaten;
 			public List<List<Card>>[] Laid;
 			public int[] Discards;
 			public int Turn, Last = -1;
@@ -55,11 +55,14 @@ namespace GameServer
 		{
 			if (t.State != 1)
 				return;
-			w.Write(SerializationUtil.SerializeArray(new HandPhom[0]));
-			w.Write(SerializationUtil.SerializeArray(new HandPhom[0]));
-			SerializationUtil.WriteInt(w, 0);
+			Match m = t.Data as Match ?? new Match { Hands = new List<Card>[0], Deck = new List<Card>() };
+			List<int> seats = Enumerable.Range(0, m.Hands.Length).Where(i => m.Hands[i] != null).ToList();
+			// each seat's discards, its eaten cards still in the hand, the deck's next card, cược lớn, the laid phỏm
+			Wire.Array(w, seats, (o, i) => WritePhom(o, t, i, m.Cast[i]));
+			Wire.Array(w, seats, (o, i) => WritePhom(o, t, i, m.Eaten[i].Where(m.Hands[i].Contains).ToList()));
+			SerializationUtil.WriteInt(w, 52 - m.Deck.Count);
 			SerializationUtil.WriteInt(w, t.Info.special1);
-			w.Write(SerializationUtil.SerializeArray(new HandPhom[0]));
+			Wire.Array(w, seats.SelectMany(i => m.Laid[i].Select(g => new { i, g })).ToList(), (o, x) => WritePhom(o, t, x.i, x.g));
 		}
 
 		public void WriteReconnect(Table t, int seat, BinaryWriter w)
@@ -88,6 +91,8 @@ namespace GameServer
 				Lay(t, m, seat, SerializationUtil.deserializeArray(r, typeof(PhomCards)).Select(x => ((PhomCards)x).Cards).ToList());
 			else if (code == 1061 && m.Took)
 				SendCards(t, m, seat, SerializationUtil.deserializeArray(r, typeof(Card)).Cast<Card>().ToList());
+			if (t.Data == m && m != null)
+				Count(t, m);
 		}
 
 		static void Deal(Table t, int first)
@@ -98,7 +103,7 @@ namespace GameServer
 			int n = t.Players.Length;
 			Match m = new Match
 			{
-				Hands = new List<Card>[n], Cast = new List<Card>[n], Laid = new List<List<Card>>[n], Discards = new int[n], Turn = first, Took = true
+				Hands = new List<Card>[n], Cast = new List<Card>[n], Eaten = new List<Card>[n], Laid = new List<List<Card>>[n], Discards = new int[n], Turn = first, Took = true
 			};
 			for (int k = 0; k < n; k++)
 			{
@@ -109,6 +114,7 @@ namespace GameServer
 				m.Hands[i] = deck.Take(count).ToList();
 				deck.RemoveRange(0, count);
 				m.Cast[i] = new List<Card>();
+				m.Eaten[i] = new List<Card>();
 				m.Laid[i] = new List<List<Card>>();
 				t.Players[i].state = 0;
 			}
@@ -129,9 +135,18 @@ namespace GameServer
 			Turn(t, m, first);
 		}
 
+		// Each seat's card count, as the Table sends it.
+		static void Count(Table t, Match m)
+		{
+			for (int i = 0; i < m.Hands.Length; i++)
+				if (m.Hands[i] != null && t.Players[i] != null)
+					t.Players[i].remainingCards = m.Hands[i].Count;
+		}
+
 		static void Turn(Table t, Match m, int seat)
 		{
 			m.Turn = seat;
+			Count(t, m);
 			t.Broadcast((int)TofuCMD.CMD_TIMEOUT, w => { }, t.Tid(seat));
 			if (t.Sessions[seat] != null)
 				return;
@@ -175,6 +190,7 @@ namespace GameServer
 				return;
 			m.Cast[from].RemoveAt(m.Cast[from].Count - 1);
 			m.Hands[seat].Add(card);
+			m.Eaten[seat].Add(card);
 			ToAll(t, (int)TofuCMD.CMD_MATCH_AN, w => w.Write(SerializationUtil.Serialize(card)), t.Tid(seat), t.Tid(from));
 			long amount = t.Info.minBet * (t.Info.special1 == 1 ? 2 : 1);
 			Pay(t, seat, amount);
@@ -259,14 +275,17 @@ namespace GameServer
 
 		static void WritePhoms(BinaryWriter w, Table t, int seat, List<List<Card>> phoms)
 		{
-			Wire.Array(w, phoms, (o, g) =>
-			{
-				SerializationUtil.WriteInt(o, t.Players[seat].user.id);
-				SerializationUtil.WriteInt(o, 0);
-				SerializationUtil.WriteInt(o, 0);
-				o.Write(SerializationUtil.Serialize(g[0]));
-				o.Write(SerializationUtil.SerializeArray(g.ToArray()));
-			});
+			Wire.Array(w, phoms, (o, g) => WritePhom(o, t, seat, g));
+		}
+
+		// A HandPhom: the seat's user id, type and rank 0, the first card, the cards.
+		static void WritePhom(BinaryWriter o, Table t, int seat, List<Card> g)
+		{
+			SerializationUtil.WriteInt(o, t.Players[seat].user.id);
+			SerializationUtil.WriteInt(o, 0);
+			SerializationUtil.WriteInt(o, 0);
+			o.Write(SerializationUtil.Serialize(g.FirstOrDefault()));
+			o.Write(SerializationUtil.SerializeArray(g.ToArray()));
 		}
 
 		// Ù: the winner takes five stakes from each; else by points of the cards outside phỏm (no phỏm: móm,

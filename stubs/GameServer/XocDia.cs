@@ -58,6 +58,20 @@ namespace GameServer
 			SerializationUtil.WriteInt(w, g.Open ? (int)(g.Close - DateTime.Now).TotalSeconds : 0);
 		}
 
+		// My bets on the doors (the totals and the time left are in the Table); a table whose rounds stopped while
+		// nobody was there starts them again.
+		public void WriteReconnect(Table t, int seat, BinaryWriter w)
+		{
+			Game g = t.Data as Game;
+			long[] mine;
+			w.Write(SerializationUtil.SerializeArray(new Card[0]));
+			SerializationUtil.WriteInt(w, 0);
+			w.Write(SerializationUtil.SerializeLongArray(g != null && g.Bets.TryGetValue(seat, out mine) ? mine : new long[6]));
+			if (g == null)
+				OnJoined(t, t.Sessions[seat]);
+		}
+
+		// A round goes on to its end while its real players are away; the next one starts only with one of them here.
 		protected static void Later(Table t, double seconds, Action<Table> step)
 		{
 			object data = t.Data;
@@ -65,10 +79,8 @@ namespace GameServer
 			{
 				lock (Tables.Sync)
 				{
-					if (t.Data == data && t.Sessions.Any(Connected))
+					if (t.Data == data)
 						step(t);
-					else if (t.Data == data)
-						t.Data = null;
 				}
 			});
 		}
@@ -114,6 +126,11 @@ namespace GameServer
 		private void Start(Table t)
 		{
 			Game g = (Game)t.Data;
+			if (!t.Sessions.Any(Connected))
+			{
+				t.Data = null;
+				return;
+			}
 			g.Bets.Clear();
 			g.Undo.Clear();
 			g.Solo.Clear();
