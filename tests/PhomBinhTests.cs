@@ -275,4 +275,40 @@ public class PhomBinhTests
         List<CardGame> cards = Hand(hand);
         Assert.Equal(special, ConfigCardGameManager.checkMB(cards.Take(5).ToList(), cards.Skip(5).Take(5).ToList(), cards.Skip(10).ToList()));
     }
+
+    static string Discards(string screen) => string.Join("\n", screen.Split('\n').Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^TaLaScreen/player\d/[^/]+/rankLabel")).OrderBy(l => l));
+
+    // A7: back at the table, each seat's discards and card count, my turn to draw; the round goes on.
+    [Fact]
+    public void PhomReconnectShowsTheDiscardsAgain()
+    {
+        using PlayerSession p = StartPhom();
+        Discard(p, 7);
+        string before = p.Send("show");
+        p.Send("click EnergyCount.Reconnect");
+        p.Send("wait 0.5");
+        p.Send("click ThongBaoDisConnect.tryAgainConnect");
+        Assert.True(p.Logged("list phomha.count"), p.Log.ToString());
+        p.Send("wait 1");
+        string back = p.Send("show");
+        Assert.Equal(4, Discards(back).Split('\n').Length);
+        Assert.Equal(Discards(before), Discards(back));
+        Assert.Equal(3, back.Split('\n').Count(l => l.EndsWith("remainingCardsLabel: 9")));
+        p.Send("click TaLaScreen.TouchBoc");
+        p.WaitFor("listCardTransform/" + Shown("5h") + "/");
+    }
+
+    // A7: back while arranging, the arrangement countdown runs; the hand is still submitted and paid.
+    [Fact]
+    public void BinhReconnectShowsTheArrangementCountdown()
+    {
+        using PlayerSession p = StartBinh();
+        p.Send("click EnergyCount.Reconnect");
+        p.Send("wait 0.5");
+        p.Send("click ThongBaoDisConnect.tryAgainConnect");
+        string back = p.WaitFor("secondLabel/secondLabel: 5", 10);
+        Assert.Equal(13, back.Split('\n').Count(l => l.Contains("listCardTransform/listCardTransform/")));
+        p.Send("click MauBinhScreen.TouchXepXong");
+        p.WaitFor("player0/goldLabel/goldLabel: -6");
+    }
 }

@@ -172,4 +172,69 @@ public class XocDiaTests
         Assert.Contains("BaCayScreen/player0/goldWin: +1", end);
         host.WaitFor("txtBalance/txtBalance: 101");
     }
+
+    // A7: the other player's bet while I was away shows on the door's total, next to my own bet.
+    [Fact]
+    public void ReconnectShowsMyBetsAndTheDoorsTotals()
+    {
+        using PlayerSession host = Sit("xocdia");
+        using PlayerSession other = Join(host, "xocdia");
+        host.Send("click XocDiaScreen.BetLe");
+        host.WaitFor("XocDiaScreen/cua1/cuaMy1: 1");
+        host.Send("click EnergyCount.Reconnect");
+        host.Send("wait 0.5");
+        other.Send("click XocDiaScreen.BetLe");
+        other.WaitFor("XocDiaScreen/cua1: 2");
+        host.Send("click ThongBaoDisConnect.tryAgainConnect");
+        Assert.Contains("XocDiaScreen/cua1/cuaMy1: 1", host.WaitFor("XocDiaScreen/cua1: 2", 10));
+    }
+
+    // The only player away past the betting window: the round is settled and paid, the next one starts.
+    [Fact]
+    public void RoundSettlesWhileTheOnlyPlayerIsAwayAndTheNextOneStarts()
+    {
+        using PlayerSession p = Sit("xocdia");
+        XocDia.NextRoll = 1;
+        p.Send("click XocDiaScreen.BetLe");
+        p.WaitFor("XocDiaScreen/cua1/cuaMy1: 1");
+        p.Send("click EnergyCount.Reconnect");
+        p.Send("wait 12");
+        p.Send("click ThongBaoDisConnect.tryAgainConnect");
+        p.WaitFor("txtBalance/txtBalance: 101", 10);
+        p.Send("wait 0.5");
+        Assert.DoesNotContain("cuaMy1", p.Send("show"));
+        p.WaitFor("txtTime/txtTime: 1", 20);
+        p.Send("click XocDiaScreen.BetChan");
+        p.WaitFor("XocDiaScreen/cua0/cuaMy0: 1");
+    }
+
+    // Away when the cards are dealt: back, my hand, my bet and the gà pot show, and the round ends.
+    [Fact]
+    public void BaCayReconnectAfterTheDealShowsMyHandBetAndGa()
+    {
+        BaCay.NextDeck = new[] { new Card(2, 0), new Card(3, 1), new Card(11, 2) }
+            .Concat(Enumerable.Range(0, 12).Select(i => new Card(4 + i % 4, i / 4)))
+            .Concat(new[] { new Card(0, 3), new Card(1, 0), new Card(8, 1) }).ToList();
+        BaCay.ShowSeconds = 12;
+        try
+        {
+            using PlayerSession p = Sit("bacay");
+            p.WaitFor("BaCayScreen/txtBoss/txtBoss: ");
+            p.Send("click BaCayScreen.Bet");
+            p.Send("click BaCayScreen.VaoGa");
+            p.WaitFor("BaCayScreen/txtGa/txtGa: 1");
+            p.Send("click EnergyCount.Reconnect");
+            p.Send("wait 10");
+            p.Send("click ThongBaoDisConnect.tryAgainConnect");
+            string back = p.WaitFor("BaCayScreen/player0/card: 4Bich 5Tep KRo", 10);
+            Assert.Contains("BaCayScreen/player0/bet: 1", back);
+            Assert.Contains("BaCayScreen/txtGa/txtGa: 1", back);
+            Assert.Contains("BaCayScreen/player5/card: ? ? ?", back);
+            p.WaitFor("BaCayScreen/player0/goldWin: +1", 30);
+        }
+        finally
+        {
+            BaCay.ShowSeconds = 3;
+        }
+    }
 }

@@ -58,6 +58,8 @@ namespace GameServer
 					s.Send((int)TofuCMD.CMD_LOG_IN, SerializationUtil.Serialize(u));
 					Login.SendBalance(s);
 				}
+				else
+					Login.SendBalance(s);
 			}
 		}
 
