@@ -42,7 +42,8 @@ namespace GameServer
 			}
 		}
 
-		// A round goes on to its end while its real players are away; the next one starts only with one of them here.
+		// A round goes on to its end while its real players are away (not once the server stops); the next one
+		// starts only with one of them here.
 		private static void Later(Table t, double seconds, Action<Table> step)
 		{
 			object data = t.Data;
@@ -50,7 +51,7 @@ namespace GameServer
 			{
 				lock (Tables.Sync)
 				{
-					if (t.Data == data)
+					if (t.Data == data && !t.Server.Stopped)
 						step(t);
 				}
 			});

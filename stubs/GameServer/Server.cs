@@ -22,6 +22,7 @@ namespace GameServer
 		public bool Maintenance;
 		public bool DailyGift;
 		public int Port;
+		public bool Stopped;
 
 		// Accounts by user name, kept in memory; filled by the login feature.
 		public readonly Dictionary<string, User> Accounts = new Dictionary<string, User>();
@@ -70,6 +71,7 @@ namespace GameServer
 
 		public void Stop()
 		{
+			Stopped = true;
 			listener.Stop();
 			lock (Sessions)
 			{
