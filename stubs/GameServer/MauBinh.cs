@@ -1,6 +1,7 @@
 // Stand-in for the game server: Mậu Binh (protocol.md §5.10-5.11). Start 1020 deals 13 cards a seat with the
 // special hands of each (listHono); a player's three chi (1025) are kept and relayed (empty 1025); stand-in
-// players submit their dealt order. When all have submitted, each pair compares chi by chi (one stake a
+// players submit their dealt order, a hand not submitted in time (ArrangeSeconds) goes in as dealt. When all
+// have submitted, each pair compares chi by chi (one stake a
 // chi, twice for sập 3 chi; binh lủng loses every chi, a special hand wins three) and 1021 brings the
 // BinhResult.
 using System;
