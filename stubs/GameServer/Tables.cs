@@ -360,23 +360,6 @@ namespace GameServer
 			SerializationUtil.WriteInt(w, 0);
 			switch (t.Domain)
 			{
-				case "binh":
-					SerializationUtil.WriteInt(w, 0);
-					w.Write(SerializationUtil.SerializeIntArray(new int[0]));
-					w.Write(SerializationUtil.SerializeIntArray(new int[0]));
-					break;
-				case "xocdia":
-				case "baucua":
-					w.Write(SerializationUtil.SerializeLongArray(new long[6]));
-					break;
-				case "bacay":
-					SerializationUtil.WriteLong(w, 0);
-					SerializationUtil.WriteLong(w, 0);
-					w.Write(SerializationUtil.SerializeIntArray(new int[0]));
-					w.Write(SerializationUtil.SerializeLongArray(new long[0]));
-					w.Write(SerializationUtil.SerializeIntArray(new int[0]));
-					w.Write(SerializationUtil.SerializeLongArray(new long[0]));
-					break;
 				case "lieng":
 					SerializationUtil.WriteInt(w, 3);
 					SerializationUtil.WriteString(w, "");
