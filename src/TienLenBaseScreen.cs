@@ -159,6 +159,9 @@ public class TienLenBaseScreen : MonoBehaviour
 			LockScene.Instance.LoadLevel ("ManageTableScreen");
 			return;
 		}
+		MatchPlayerGame seat = GetPlayer (uid);
+		if (seat != null)
+			seat.Reset ();
 		for (int i = 0; i < table.players.Length; i++) {
 			if (table.players [i] != null && table.players [i].user.id == uid)
 				table.players [i] = null;

@@ -88,4 +88,122 @@ public class EventTests
         p.Send("click LuckyPopup.Spin");
         p.WaitFor("Bạn đã hết lượt quay");
     }
+
+    static string Name(string lobby) => System.Text.RegularExpressions.Regex.Match(lobby, @"txtName: (.+)\n").Groups[1].Value;
+
+    [Fact]
+    public void BingoBetHistoryListsMyCells()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.OpenBingo");
+        p.WaitFor("txtDanhSach: > #1");
+        p.Send("click BingoMainScript.OpenBoard");
+        p.WaitFor("textCellSelected: 0/50");
+        p.Send("click BingoBoardItem.OnClick");
+        p.Send("click BingoBoardMainScript.regisBetToServer");
+        p.WaitFor("txtContent: Đặt cược thành công ô: 1");
+        p.Send("click BingoBoardMainScript.openLichSuDatCuoc");
+        p.WaitFor("txtLichSu: #1  1/50");
+    }
+
+    [Fact]
+    public void BingoInGemsTakesGemsAndItsTopUpOpensTheGemShop()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.OpenBingo");
+        p.WaitFor("txtDanhSach: > #1");
+        p.Send("click BingoMainScript.NextBingo");
+        p.Send("click BingoMainScript.OpenBoard");
+        p.WaitFor("Mega hiện có: 100");
+        p.Send("click BingoBoardItem.OnClick");
+        p.Send("click BingoBoardMainScript.regisBetToServer");
+        p.WaitFor("Mega hiện có: 99");
+        p.Send("click BingoBoardMainScript.openChargePopup");
+        p.WaitFor("10.000 VND");
+    }
+
+    [Fact]
+    public void BecomingALotteryBookmakerListsMe()
+    {
+        using PlayerSession p = new PlayerSession();
+        string name = Name(p.LoginAsGuest());
+        p.Send("click ListGameScreen.ShowXoSo");
+        p.WaitFor("txtName: NhaCai");
+        p.Send("click XoSoPopup.TouchThongTinNhaCai");
+        p.WaitFor("Bạn chưa làm nhà cái");
+        p.Send("type XoSoPopup.inputGioiHan 50000");
+        p.Send("click XoSoPopup.LamNhaCai");
+        p.WaitFor("Bạn đã làm nhà cái");
+        p.WaitFor("txtName: " + name);
+        p.WaitFor("txtGold: 50.000");
+    }
+
+    [Fact]
+    public void LotteryBookmakerRejectsABetOnHim()
+    {
+        using PlayerSession a = new PlayerSession(), b = new PlayerSession(a.Server);
+        string name = Name(a.LoginAsGuest());
+        b.LoginAsGuest();
+        a.Send("click ListGameScreen.ShowXoSo");
+        a.Send("type XoSoPopup.inputGioiHan 50000");
+        a.Send("click XoSoPopup.LamNhaCai");
+        a.WaitFor("txtName: " + name);
+        b.Send("click ListGameScreen.ShowXoSo");
+        b.WaitFor("txtName: " + name);
+        b.Send("click ItemXoSoNhaCai.TouchItem 2");
+        b.Send("type XoSoPopup.inputSo 27");
+        b.Send("type XoSoPopup.inputTien 5000");
+        b.Send("click XoSoPopup.Bet");
+        b.WaitFor("txtData: 27");
+        a.Send("click XoSoPopup.TouchThongTinNhaCai");
+        a.WaitFor("txtData: 27");
+        a.Send("click XoSoPopup.TuChoi");
+        a.Send("wait 1");
+        Assert.DoesNotContain("txtData: 27", a.Send("show"));
+        b.Send("click XoSoPopup.TouchDangCho");
+        b.Send("wait 1");
+        Assert.DoesNotContain("txtData: 27", b.Send("show"));
+    }
+
+    [Fact]
+    public void FootballResultsListTheScores()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowXoSo");
+        p.Send("click XoSoPopup.TouchKetQuaBongDa");
+        Assert.Matches(@"txtBongDa: \S.* Hà Nội \d+ ?- ?\d+ Hoàng Anh Gia Lai", p.WaitFor("Hoàng Anh Gia Lai"));
+    }
+
+    [Fact]
+    public void TaiXiuHistoryAndRankShowTheRound()
+    {
+        using PlayerSession p = new PlayerSession();
+        string name = Name(p.LoginAsGuest());
+        GameServer.TaiXiu.NextDice = new[] { 6, 5, 4 };
+        p.Send("click TaiXiuButton.Open");
+        p.WaitFor("txtBalance: 100.000 ©");
+        p.Send("type TaiXiuScreen.inputBet 1000");
+        p.Send("click TaiXiuScreen.BetTai");
+        p.WaitFor("txtResult: 6 - 5 - 4 = 15 Tài", 30);
+        p.Send("click TaiXiuScreen.TouchHistory");
+        p.WaitFor("6-5-4 = 15 Tài");
+        p.Send("click TaiXiuScreen.TouchRank");
+        p.WaitFor("1. " + name + " 1.000");
+    }
+
+    [Fact]
+    public void ClosingTaiXiuBringsBackItsButton()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click TaiXiuButton.Open");
+        p.WaitFor("txtBalance: 100.000 ©");
+        p.Send("click TaiXiuScreen.Close");
+        p.Send("wait 1");
+        Assert.DoesNotContain("txtBalance: 100.000 ©", p.Send("show"));
+        Assert.Equal("", p.Send("click TaiXiuButton.Open"));
+    }
 }

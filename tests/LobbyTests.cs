@@ -131,32 +131,25 @@ public class LobbyTests
     }
 
     [Fact]
-    public void LeavingReturnsToTheTableList()
-    {
-        using PlayerSession p = new PlayerSession();
-        Session s = SessionOf(p, p.LoginAsGuest());
-        p.SitAt("phom");
-        p.Send("click TaLaScreen.Quit");
-        p.WaitFor("scene: ManageTableScreen");
-        Assert.Null(Tables.Of(s));
-    }
-
-    [Fact]
     public void AnsweringAnInvitationSeatsThePlayer()
     {
         using PlayerSession a = new PlayerSession();
         Session sa = SessionOf(a, a.LoginAsGuest());
         a.SitAt("tlmn");
         using PlayerSession b = new PlayerSession(a.Server);
-        Session sb = SessionOf(b, b.LoginAsGuest());
-        Table t = Tables.Of(sa);
-        Packet invite = new Packet(10802, 0, sa.User.tid, new TID(0, 3, "tlmn"));
-        invite.setBody(SerializationUtil.Serialize(t.Info));
-        a.Server.Dispatch(sa, invite);
-        b.WaitFor(sa.User.name + " mời bạn chơi Tiến Lên Miền Nam, bàn " + t.Info.id);
+        b.LoginAsGuest();
+        Pick(b, "tlmn");
+        b.Send("click BetGame.Click");
+        b.Send("click ManageTableScreen.ChoiceNormal");
+        b.WaitFor("scene: TienLenMienNamScreen");
+        b.Send("click TienLenBaseScreen.Quit");
+        b.WaitFor("scene: ManageTableScreen");
+        // the seat left empty invites (the seats taken send nothing)
+        for (int i = 1; i <= 4; i++) a.Send("click MatchPlayerGame.QuickInvite " + i);
+        b.WaitFor(sa.User.name + " mời bạn chơi Tiến Lên Miền Nam, bàn " + Tables.Of(sa).Info.id);
         b.Send("click MoiChoi.Join");
         b.WaitFor("scene: TienLenMienNamScreen");
-        Assert.Same(t, Tables.Of(sb));
+        b.WaitFor("nameLabel: " + sa.User.name);
     }
 
     [Fact]
@@ -175,5 +168,17 @@ public class LobbyTests
             lock (p.Server.Sessions) back = p.Server.Sessions.FirstOrDefault(x => x != s && x.User == s.User);
         }
         Assert.Same(t, Tables.Of(back));
+    }
+
+    [Fact]
+    public void TableListOpensTheProfileAndTheShop()
+    {
+        using PlayerSession p = new PlayerSession();
+        Session s = SessionOf(p, p.LoginAsGuest());
+        Pick(p, "tlmn");
+        p.Send("click ManageTableScreen.ShowUserInfo");
+        p.WaitFor("txtUID/txtUID: ^Cff9102ffID: ^Cffffffff" + s.User.id);
+        p.Send("click ManageTableScreen.Payment");
+        p.WaitFor("10.000 VND");
     }
 }

@@ -147,4 +147,50 @@ public class MailFriendsTests
         p.Send("click Notifications.showContent");
         Assert.Contains("Xếp hạng", p.WaitFor("Người chơi giàu nhất tuần nhận 1.000.000 chip."));
     }
+
+    // b asks a for friendship by id, a accepts from the mail; a's friend list is open.
+    static void Befriend(PlayerSession a, PlayerSession b, Account accA)
+    {
+        b.Send("click ListGameScreen.ShowFriend");
+        b.Send("click FriendPopup.ShowInputAddFriend");
+        b.Send("type FriendPopup.UID " + accA.id);
+        b.Send("click FriendPopup.SendRequestAddFriend");
+        a.Send("click ListGameScreen.ShowMail");
+        a.WaitFor("Bạn bè (1)");
+        a.Send("click MailPopup.TouchMessageAddFriend");
+        a.Send("click ItemMailFriendScript.Accept");
+        a.Send("click ListGameScreen.ShowFriend");
+    }
+
+    [Fact]
+    public void FriendTouchedShowsTheirInfo()
+    {
+        using PlayerSession a = new PlayerSession(), b = new PlayerSession(a.Server);
+        a.LoginAsGuest();
+        Account accA = Me(a);
+        b.LoginAsGuest();
+        Account accB = Me(b);
+        Befriend(a, b, accA);
+        a.WaitFor("/name: " + accB.name);
+        a.Send("click FriendGame.showUserInfo");
+        Assert.Contains("txtName: " + accB.name, a.WaitFor("ID:" + accB.id));
+    }
+
+    [Fact]
+    public void FriendRemovedAfterTheConfirmLeavesTheList()
+    {
+        using PlayerSession a = new PlayerSession(), b = new PlayerSession(a.Server);
+        a.LoginAsGuest();
+        Account accA = Me(a);
+        b.LoginAsGuest();
+        Account accB = Me(b);
+        Befriend(a, b, accA);
+        a.WaitFor("/name: " + accB.name);
+        a.Send("select FriendPopup.radioGroup 0");
+        a.Send("click FriendPopup.CloseFriend");
+        a.WaitFor(accB.name);
+        a.Send("click ThongBao.button2");
+        a.Send("wait 1");
+        Assert.DoesNotContain("/name: " + accB.name, a.Send("show"));
+    }
 }

@@ -96,4 +96,22 @@ public class StartupTests
         p.WaitFor("scene: MMainLoginScreen");
         Assert.Equal("0", File(p, "lastHeroSessionId.bytes"));
     }
+
+    [Fact]
+    public void ThreeUnansweredPingsShowTheLostConnectionNotice()
+    {
+        GameServer.Server server = new GameServer.Server();
+        server.Start(0);
+        try {
+            using PlayerSession p = new PlayerSession(server);
+            p.LoginAsGuest();
+            server.On((int)TofuCMD.CMD_PING, (s, q) => { });
+            p.Send("wait 10");
+            Assert.StartsWith("error", p.Send("click ThongBaoDisConnect.tryAgainConnect"));
+            p.Send("wait 4");
+            Assert.Equal("", p.Send("click ThongBaoDisConnect.tryAgainConnect"));
+        } finally {
+            server.Stop();
+        }
+    }
 }

@@ -231,4 +231,16 @@ public class TienLenTests
         Assert.NotNull(ConfigCardGameManager.findDupLonHonXam(Hand("6d 6h"), 2, null, table[1], false));
         Assert.Null(ConfigCardGameManager.findDupLonHonXam(Hand("5d 5h"), 2, null, table[1], false));
     }
+
+    [Fact]
+    public void EmotionPickedReachesMySeat()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.SitAt("tlmn");
+        p.Send("click TienLenBaseScreen.OnEmetionButtonClick");
+        p.Send("select Emotion.group 3");
+        p.Send("click Emotion.OnEmotionIconClick");
+        p.WaitFor("TienLenMienNamScreen/player0/emotion/emotion: [emotion3]");
+    }
 }

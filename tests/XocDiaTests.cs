@@ -172,4 +172,43 @@ public class XocDiaTests
         Assert.Contains("BaCayScreen/player0/goldWin: +1", end);
         host.WaitFor("txtBalance/txtBalance: 101");
     }
+
+    [Fact]
+    public void BauCuaBankerRegisteringAndLeavingIsShown()
+    {
+        using PlayerSession p = Sit("baucua");
+        p.Send("click BauCuaScreen.RegisterBoss");
+        p.WaitFor("txtBoss/txtBoss: " + Me(p).name);
+        p.Send("click BauCuaScreen.UnRegisterBoss");
+        for (int i = 0; p.Send("show").Contains("txtBoss/txtBoss: "); i++) {
+            Assert.True(i < 30, "the banker never left");
+            p.Send("wait 0.3");
+        }
+    }
+
+    [Fact]
+    public void BaCayBackingAnotherHandIsShownOnMySeat()
+    {
+        using PlayerSession p = Sit("bacay");
+        p.Send("click BaCayScreen.ChonNguoi");
+        string name = System.Text.RegularExpressions.Regex.Match(p.Send("show"), @"txtChon/txtChon: (.+)").Groups[1].Value;
+        p.Send("click BaCayScreen.KeCua");
+        p.WaitFor("BaCayScreen/player0/bien: Kê cửa " + name + ": 1");
+    }
+
+    [Fact]
+    public void BaCayBankerWhoCutsHandsTheBankBackAfterTheRound()
+    {
+        // me 4 5 K (9 points) beats the banker (the last stand-in) 2 3 10 (5 points)
+        BaCay.NextDeck = new[] { new Card(2, 0), new Card(3, 1), new Card(11, 2) }
+            .Concat(Enumerable.Range(0, 12).Select(i => new Card(4 + i % 4, i / 4)))
+            .Concat(new[] { new Card(0, 3), new Card(1, 0), new Card(8, 1) }).ToList();
+        using PlayerSession p = Sit("bacay");
+        string bot = System.Text.RegularExpressions.Regex.Match(p.Send("show"), @"txtBoss/txtBoss: (.+)").Groups[1].Value;
+        p.WaitFor("txtThongBao/txtThongBao: Bạn có muốn làm chương?", 30);
+        p.Send("click BaCayScreen.AcceptBoss");
+        p.WaitFor("BaCayScreen/txtBoss/txtBoss: " + Me(p).name, 20);
+        p.Send("click BaCayScreen.CatCai");
+        p.WaitFor("BaCayScreen/txtBoss/txtBoss: " + bot, 40);
+    }
 }

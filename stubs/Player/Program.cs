@@ -86,6 +86,10 @@ public static class Player
             foreach (tk2dTextMesh mesh in go.GetComponents<tk2dTextMesh>()) {
                 if (!string.IsNullOrEmpty(mesh.text)) sb.Append(PathOf(go.transform)).Append(": ").Append(mesh.text.Replace("\n", " ")).Append('\n');
             }
+            // an animation playing (an emotion on a seat) shows as its clip's name in brackets
+            foreach (tk2dSpriteAnimator anim in go.GetComponents<tk2dSpriteAnimator>()) {
+                if (!string.IsNullOrEmpty(anim.clipName)) sb.Append(PathOf(go.transform)).Append(": [").Append(anim.clipName).Append("]\n");
+            }
         }
         return sb.ToString();
     }
