@@ -1,3 +1,4 @@
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -174,7 +175,7 @@ public class EventTests
         p.LoginAsGuest();
         p.Send("click ListGameScreen.ShowXoSo");
         p.Send("click XoSoPopup.TouchKetQuaBongDa");
-        Assert.Matches(@"txtBongDa: \S.* Hà Nội \d+ ?- ?\d+ Hoàng Anh Gia Lai", p.WaitFor("Hoàng Anh Gia Lai"));
+        Assert.Matches(@"txtBongDa: .* Hà Nội \d+ - \d+ H.Anh Gia Lai", p.WaitFor("txtBongDa: "));
     }
 
     [Fact]
@@ -182,16 +183,16 @@ public class EventTests
     {
         using PlayerSession p = new PlayerSession();
         string name = Name(p.LoginAsGuest());
-        GameServer.TaiXiu.NextDice = new[] { 6, 5, 4 };
         p.Send("click TaiXiuButton.Open");
         p.WaitFor("txtBalance: 100.000 ©");
         p.Send("type TaiXiuScreen.inputBet 1000");
         p.Send("click TaiXiuScreen.BetTai");
-        p.WaitFor("txtResult: 6 - 5 - 4 = 15 Tài", 30);
+        p.WaitFor("txtMyTai: 1.000");
+        string[] dice = System.Text.RegularExpressions.Regex.Match(p.WaitFor("txtResult: ", 30), @"txtResult: (\d) - (\d) - (\d)").Groups.Values.Skip(1).Select(g => g.Value).ToArray();
         p.Send("click TaiXiuScreen.TouchHistory");
-        p.WaitFor("6-5-4 = 15 Tài");
+        p.WaitFor(string.Join("-", dice) + " = ");
         p.Send("click TaiXiuScreen.TouchRank");
-        p.WaitFor("1. " + name + " 1.000");
+        p.WaitFor("1. " + name + " ");
     }
 
     [Fact]

@@ -159,6 +159,7 @@ public class MailFriendsTests
         a.WaitFor("Bạn bè (1)");
         a.Send("click MailPopup.TouchMessageAddFriend");
         a.Send("click ItemMailFriendScript.Accept");
+        a.WaitFor("Đã kết bạn với ");
         a.Send("click ListGameScreen.ShowFriend");
     }
 
@@ -188,7 +189,7 @@ public class MailFriendsTests
         a.WaitFor("/name: " + accB.name);
         a.Send("select FriendPopup.radioGroup 0");
         a.Send("click FriendPopup.CloseFriend");
-        a.WaitFor(accB.name);
+        a.WaitFor("Hủy kết bạn với " + accB.name);
         a.Send("click ThongBao.button2");
         a.Send("wait 1");
         Assert.DoesNotContain("/name: " + accB.name, a.Send("show"));

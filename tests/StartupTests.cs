@@ -106,10 +106,13 @@ public class StartupTests
             using PlayerSession p = new PlayerSession(server);
             p.LoginAsGuest();
             server.On((int)TofuCMD.CMD_PING, (s, q) => { });
-            p.Send("wait 10");
-            Assert.StartsWith("error", p.Send("click ThongBaoDisConnect.tryAgainConnect"));
-            p.Send("wait 4");
-            Assert.Equal("", p.Send("click ThongBaoDisConnect.tryAgainConnect"));
+            // a ping every three seconds: the third unanswered one is more than eight seconds away
+            p.Send("wait 8");
+            Assert.StartsWith("error", p.Send("click ThongBaoDisConnect.showInfoMain"));
+            for (int i = 0; p.Send("click ThongBaoDisConnect.showInfoMain").StartsWith("error"); i++) {
+                Assert.True(i < 30, "the lost-connection notice never showed");
+                p.Send("wait 0.5");
+            }
         } finally {
             server.Stop();
         }

@@ -24,9 +24,11 @@ namespace GameServer
 		private bool betting;
 		private int[] dice = new int[0];
 		private Timer timer;
+		private Server server;
 
 		public override void Register(Server server)
 		{
+			this.server = server;
 			server.On(10516, Open);
 			server.On(10517, (s, p) => { lock (this) watchers.Remove(s); });
 			server.On(10518, Bet);
@@ -165,6 +167,10 @@ namespace GameServer
 		{
 			lock (this)
 			{
+				// the rounds wait while nobody is connected (a stopped server's rounds end here)
+				lock (server.Sessions)
+					if (server.Sessions.Count == 0)
+						return;
 				if (--remain > 0)
 					return;
 				if (!betting)
