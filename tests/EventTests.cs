@@ -92,6 +92,14 @@ public class EventTests
 
     static string Name(string lobby) => System.Text.RegularExpressions.Regex.Match(lobby, @"txtName: (.+)\n").Groups[1].Value;
 
+    static void WaitGone(PlayerSession p, string text)
+    {
+        for (int i = 0; p.Send("show").Contains(text); i++) {
+            Assert.True(i < 30, "the screen still shows " + text);
+            p.Send("wait 0.3");
+        }
+    }
+
     [Fact]
     public void BingoBetHistoryListsMyCells()
     {
@@ -161,11 +169,9 @@ public class EventTests
         a.Send("click XoSoPopup.TouchThongTinNhaCai");
         a.WaitFor("txtData: 27");
         a.Send("click XoSoPopup.TuChoi");
-        a.Send("wait 1");
-        Assert.DoesNotContain("txtData: 27", a.Send("show"));
+        WaitGone(a, "txtData: 27");
         b.Send("click XoSoPopup.TouchDangCho");
-        b.Send("wait 1");
-        Assert.DoesNotContain("txtData: 27", b.Send("show"));
+        WaitGone(b, "txtData: 27");
     }
 
     [Fact]
@@ -203,7 +209,6 @@ public class EventTests
         p.Send("click TaiXiuButton.Open");
         p.WaitFor("txtBalance: 100.000 ©");
         p.Send("click TaiXiuScreen.Close");
-        p.Send("wait 1");
         Assert.DoesNotContain("txtBalance: 100.000 ©", p.Send("show"));
         Assert.Equal("", p.Send("click TaiXiuButton.Open"));
     }

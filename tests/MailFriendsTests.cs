@@ -191,7 +191,9 @@ public class MailFriendsTests
         a.Send("click FriendPopup.CloseFriend");
         a.WaitFor("Hủy kết bạn với " + accB.name);
         a.Send("click ThongBao.button2");
-        a.Send("wait 1");
-        Assert.DoesNotContain("/name: " + accB.name, a.Send("show"));
+        for (int i = 0; a.Send("show").Contains("/name: " + accB.name); i++) {
+            Assert.True(i < 30, "the friend stayed in the list");
+            a.Send("wait 0.3");
+        }
     }
 }

@@ -167,7 +167,7 @@ namespace GameServer
 		{
 			lock (this)
 			{
-				// the rounds wait while nobody is connected (a stopped server's rounds end here)
+				// the rounds wait while nobody is connected (as once the server has stopped)
 				lock (server.Sessions)
 					if (server.Sessions.Count == 0)
 						return;
