@@ -117,4 +117,127 @@ public class EventTests
         p.Send("click ItemRankGhepChu.TouchInfo");
         p.WaitFor("InfoUserPopup(Clone)/txtName/txtName: " + name + "\n");
     }
+
+    static string Name(string lobby) => System.Text.RegularExpressions.Regex.Match(lobby, @"txtName: (.+)\n").Groups[1].Value;
+
+    static void WaitGone(PlayerSession p, string text)
+    {
+        for (int i = 0; p.Send("show").Contains(text); i++) {
+            Assert.True(i < 30, "the screen still shows " + text);
+            p.Send("wait 0.3");
+        }
+    }
+
+    [Fact]
+    public void BingoBetHistoryListsMyCells()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.OpenBingo");
+        p.WaitFor("txtDanhSach: > #1");
+        p.Send("click BingoMainScript.OpenBoard");
+        p.WaitFor("textCellSelected: 0/50");
+        p.Send("click BingoBoardItem.OnClick");
+        p.Send("click BingoBoardMainScript.regisBetToServer");
+        p.WaitFor("txtContent: Đặt cược thành công ô: 1");
+        p.Send("click BingoBoardMainScript.openLichSuDatCuoc");
+        p.WaitFor("txtLichSu: #1  1/50");
+    }
+
+    [Fact]
+    public void BingoInGemsTakesGemsAndItsTopUpOpensTheGemShop()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.OpenBingo");
+        p.WaitFor("txtDanhSach: > #1");
+        p.Send("click BingoMainScript.NextBingo");
+        p.Send("click BingoMainScript.OpenBoard");
+        p.WaitFor("Mega hiện có: 100");
+        p.Send("click BingoBoardItem.OnClick");
+        p.Send("click BingoBoardMainScript.regisBetToServer");
+        p.WaitFor("Mega hiện có: 99");
+        p.Send("click BingoBoardMainScript.openChargePopup");
+        p.WaitFor("10.000 VND");
+    }
+
+    [Fact]
+    public void BecomingALotteryBookmakerListsMe()
+    {
+        using PlayerSession p = new PlayerSession();
+        string name = Name(p.LoginAsGuest());
+        p.Send("click ListGameScreen.ShowXoSo");
+        p.WaitFor("txtName: NhaCai");
+        p.Send("click XoSoPopup.TouchThongTinNhaCai");
+        p.WaitFor("Bạn chưa làm nhà cái");
+        p.Send("type XoSoPopup.inputGioiHan 50000");
+        p.Send("click XoSoPopup.LamNhaCai");
+        p.WaitFor("Bạn đã làm nhà cái");
+        p.WaitFor("txtName: " + name);
+        p.WaitFor("txtGold: 50.000");
+    }
+
+    [Fact]
+    public void LotteryBookmakerRejectsABetOnHim()
+    {
+        using PlayerSession a = new PlayerSession(), b = new PlayerSession(a.Server);
+        string name = Name(a.LoginAsGuest());
+        b.LoginAsGuest();
+        a.Send("click ListGameScreen.ShowXoSo");
+        a.Send("type XoSoPopup.inputGioiHan 50000");
+        a.Send("click XoSoPopup.LamNhaCai");
+        a.WaitFor("txtName: " + name);
+        b.Send("click ListGameScreen.ShowXoSo");
+        b.WaitFor("txtName: " + name);
+        b.Send("click ItemXoSoNhaCai.TouchItem 2");
+        b.Send("type XoSoPopup.inputSo 27");
+        b.Send("type XoSoPopup.inputTien 5000");
+        b.Send("click XoSoPopup.Bet");
+        b.WaitFor("txtData: 27");
+        a.Send("click XoSoPopup.TouchThongTinNhaCai");
+        a.WaitFor("txtData: 27");
+        a.Send("click XoSoPopup.TuChoi");
+        WaitGone(a, "txtData: 27");
+        b.Send("click XoSoPopup.TouchDangCho");
+        WaitGone(b, "txtData: 27");
+    }
+
+    [Fact]
+    public void FootballResultsListTheScores()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowXoSo");
+        p.Send("click XoSoPopup.TouchKetQuaBongDa");
+        Assert.Matches(@"txtBongDa: .* Hà Nội \d+ - \d+ H.Anh Gia Lai", p.WaitFor("txtBongDa: "));
+    }
+
+    [Fact]
+    public void TaiXiuHistoryAndRankShowTheRound()
+    {
+        using PlayerSession p = new PlayerSession();
+        string name = Name(p.LoginAsGuest());
+        p.Send("click TaiXiuButton.Open");
+        p.WaitFor("txtBalance: 100.000 ©");
+        p.Send("type TaiXiuScreen.inputBet 1000");
+        p.Send("click TaiXiuScreen.BetTai");
+        p.WaitFor("txtMyTai: 1.000");
+        string[] dice = System.Text.RegularExpressions.Regex.Match(p.WaitFor("txtResult: ", 30), @"txtResult: (\d) - (\d) - (\d)").Groups.Values.Skip(1).Select(g => g.Value).ToArray();
+        p.Send("click TaiXiuScreen.TouchHistory");
+        p.WaitFor(string.Join("-", dice) + " = ");
+        p.Send("click TaiXiuScreen.TouchRank");
+        p.WaitFor("1. " + name + " ");
+    }
+
+    [Fact]
+    public void ClosingTaiXiuBringsBackItsButton()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click TaiXiuButton.Open");
+        p.WaitFor("txtBalance: 100.000 ©");
+        p.Send("click TaiXiuScreen.Close");
+        Assert.DoesNotContain("txtBalance: 100.000 ©", p.Send("show"));
+        Assert.Equal("", p.Send("click TaiXiuButton.Open"));
+    }
 }

@@ -162,4 +162,25 @@ public class StartupTests
         }
         Assert.Equal(System.Environment.MachineName, account.Device[1]);
     }
+
+    [Fact]
+    public void ThreeUnansweredPingsShowTheLostConnectionNotice()
+    {
+        GameServer.Server server = new GameServer.Server();
+        server.Start(0);
+        try {
+            using PlayerSession p = new PlayerSession(server);
+            p.LoginAsGuest();
+            server.On((int)TofuCMD.CMD_PING, (s, q) => { });
+            // a ping every three seconds: the third unanswered one is more than eight seconds away
+            p.Send("wait 8");
+            Assert.StartsWith("error", p.Send("click ThongBaoDisConnect.showInfoMain"));
+            for (int i = 0; p.Send("click ThongBaoDisConnect.showInfoMain").StartsWith("error"); i++) {
+                Assert.True(i < 30, "the lost-connection notice never showed");
+                p.Send("wait 0.5");
+            }
+        } finally {
+            server.Stop();
+        }
+    }
 }

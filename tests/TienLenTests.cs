@@ -327,4 +327,16 @@ public class TienLenTests
         p.Send("click ListGameScreen.showPopupMission");
         p.WaitFor("textProgress2: 1/10");
     }
+
+    [Fact]
+    public void EmotionPickedReachesMySeat()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.SitAt("tlmn");
+        p.Send("click TienLenBaseScreen.OnEmetionButtonClick");
+        p.Send("select Emotion.group 3");
+        p.Send("click Emotion.OnEmotionIconClick");
+        p.WaitFor("TienLenMienNamScreen/player0/emotion/emotion: [emotion3]");
+    }
 }

@@ -99,6 +99,10 @@ public static class Player
             foreach (Renderer r in go.GetComponents<Renderer>()) {
                 if (r.material.mainTexture != null && r.material.mainTexture.name != "") sb.Append(PathOf(go.transform)).Append(" texture: ").Append(r.material.mainTexture.name).Append('\n');
             }
+            // an animation playing (an emotion on a seat) shows as its clip's name in brackets
+            foreach (tk2dSpriteAnimator anim in go.GetComponents<tk2dSpriteAnimator>()) {
+                if (!string.IsNullOrEmpty(anim.clipName)) sb.Append(PathOf(go.transform)).Append(": [").Append(anim.clipName).Append("]\n");
+            }
         }
         return sb.ToString();
     }
