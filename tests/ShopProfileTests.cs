@@ -195,6 +195,14 @@ public class ShopProfileTests
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
+        // who has bought something (an exchange) is offered the two card offers
+        p.Send("click ListGameScreen.Payment");
+        p.Send("select TheNewShop.listTab 1");
+        p.WaitFor("valueText: ¶" + Shop.ChipForGem[0][0]);
+        p.Send("click ShopItemPrefab.button");
+        p.WaitFor("txtGold: 200.000");
+        p.Send("click TheNewShop.Close");
+        p.Send("wait 1");
         p.Send("click ListGameScreen.ShowSpecialOffer");
         Assert.Contains("50.000 VND", p.WaitFor("Ưu đãi đặc biệt dành riêng cho bạn!"));
         p.Send("click ShopItemPrefab.button 2");
