@@ -45,25 +45,6 @@ public class BaCayScreen : MonoBehaviour
 			GameObject.Destroy (instance.gameObject);
 		instance = this;
 		table = Config.currentTable;
-		if (listName.Length == 0) {
-			int n = table.players.Length;
-			listName = new tk2dTextMesh[n];
-			listCard = new tk2dTextMesh[n];
-			listBet = new tk2dTextMesh[n];
-			listBien = new tk2dTextMesh[n];
-			listGoldWin = new tk2dTextMesh[n];
-			listChat = new tk2dTextMesh[n];
-			listEmotion = new tk2dSpriteAnimator[n];
-			for (int i = 0; i < n; i++) {
-				listName [i] = XocDiaScreen.New<tk2dTextMesh> ("player" + i, transform);
-				listCard [i] = XocDiaScreen.New<tk2dTextMesh> ("card", listName [i].transform);
-				listBet [i] = XocDiaScreen.New<tk2dTextMesh> ("bet", listName [i].transform);
-				listBien [i] = XocDiaScreen.New<tk2dTextMesh> ("bien", listName [i].transform);
-				listGoldWin [i] = XocDiaScreen.New<tk2dTextMesh> ("goldWin", listName [i].transform);
-				listChat [i] = XocDiaScreen.New<tk2dTextMesh> ("chat", listName [i].transform);
-				listEmotion [i] = XocDiaScreen.New<tk2dSpriteAnimator> ("emotion", listName [i].transform);
-			}
-		}
 	}
 
 	void OnDestroy ()

@@ -251,11 +251,6 @@ public class BauCuaDiaScript : MonoBehaviour
             ));
     }
 
-    public void MoveDiaOutFinished()
-    {
-        ResetDia();
-    }
-
     #endregion show Ketqua
 
     public void ResetDia ()

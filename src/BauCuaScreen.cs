@@ -43,30 +43,6 @@ public class BauCuaScreen : MonoBehaviour
 			GameObject.Destroy (instance.gameObject);
 		instance = this;
 		table = Config.currentTable;
-		if (listName.Length == 0) {
-			listName = new tk2dTextMesh[table.players.Length];
-			listGoldWin = new tk2dTextMesh[table.players.Length];
-			listChat = new tk2dTextMesh[table.players.Length];
-			listEmotion = new tk2dSpriteAnimator[table.players.Length];
-			for (int i = 0; i < listName.Length; i++) {
-				listName [i] = XocDiaScreen.New<tk2dTextMesh> ("player" + i, transform);
-				listGoldWin [i] = XocDiaScreen.New<tk2dTextMesh> ("goldWin", listName [i].transform);
-				listChat [i] = XocDiaScreen.New<tk2dTextMesh> ("chat", listName [i].transform);
-				listEmotion [i] = XocDiaScreen.New<tk2dSpriteAnimator> ("emotion", listName [i].transform);
-			}
-			listMyCuoc = new tk2dTextMesh[6];
-			listTongCuoc = new tk2dTextMesh[6];
-			for (int i = 0; i < 6; i++) {
-				listTongCuoc [i] = XocDiaScreen.New<tk2dTextMesh> ("cua" + i, transform);
-				listMyCuoc [i] = XocDiaScreen.New<tk2dTextMesh> ("cuaMy" + i, listTongCuoc [i].transform);
-			}
-			for (int i = 0; i < 6; i++) {
-				dia.listResults.Add (XocDiaScreen.New<tk2dSprite> ("xucxac" + i, dia.transform));
-			}
-			for (int i = 0; i < 3; i++) {
-				dia.listSpriteKq.Add (XocDiaScreen.New<tk2dSprite> ("kq" + i, dia.showMatchResult.transform));
-			}
-		}
 	}
 
 	void OnDestroy ()
@@ -317,7 +293,8 @@ public class BauCuaScreen : MonoBehaviour
 		if (idBet == Config.user.id) {
 			for (int i = 0; i < 6; i++) {
 				if (myBets [i] > lastMyBets [i]) {
-					BauCuaItemTienBay tienBay = XocDiaScreen.New<BauCuaItemTienBay> ("tienBay", listTongCuoc [i].transform);
+					BauCuaItemTienBay tienBay = new GameObject ("tienBay").AddComponent<BauCuaItemTienBay> ();
+					tienBay.transform.parent = listTongCuoc [i].transform;
 					tienBay.setup ((myBets [i] - lastMyBets [i]) / table.info.minBet, table.info.minBet, txtBalance.transform.position, listTongCuoc [i].transform.position);
 					listTienBay.Add (tienBay);
 				}

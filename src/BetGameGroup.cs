@@ -18,13 +18,6 @@ public class BetGameGroup : MonoBehaviour {
 	}
 
 	public void SetGameGroup (string[] listBet){
-		if (listBetGame.Length == 0) {
-			listBetGame = new BetGame[4];
-			for (int i = 0; i < listBetGame.Length; i++) {
-				listBetGame[i] = new GameObject("bet" + i).AddComponent<BetGame>();
-				listBetGame[i].transform.parent = transform;
-			}
-		}
 		for (int i = 0; i < listBet.Length; i++) {
 			listBetGame[i].SetGame(listBet[i]);
 			listBetGame[i].gameObject.SetActive(true);

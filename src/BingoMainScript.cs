@@ -24,11 +24,6 @@ public class BingoMainScript : MonoBehaviour
 
 	void Awake ()
 	{
-		// The board's link back to this popup is a copy of it that must not replace it.
-		if (instance != null && instance != this) {
-			Destroy (gameObject);
-			return;
-		}
 		instance = this;
 	}
 
@@ -40,8 +35,7 @@ public class BingoMainScript : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		if (instance == this)
-			instance = null;
+		instance = null;
 	}
 
 	public void receiveBingoInfoList (List<BingoInfo> listBingo, string thongbao)
@@ -79,20 +73,9 @@ public class BingoMainScript : MonoBehaviour
 			board = Instantiate (Resources.Load ("BingoBoard", typeof(BingoBoardMainScript))) as BingoBoardMainScript;
 			board.transform.parent = transform;
 			board.mainScript = this;
-			board.model.gameObject.SetActive (false);
-			Label (board.winMessage, "bingo06");
-			Label (board.loseMessage, "bingo12");
-			Label (board.waitMessage, "bingo11");
-			Label (board.betMessage, "bingo13");
-			Label (board.textKetThuc, "bingo14");
 		}
 		ShowPopup (board.gameObject);
 		board.setup (listBingo [indexBingo]);
-	}
-
-	private void Label (GameObject go, string key)
-	{
-		go.GetComponent<tk2dTextMesh> ().text = LanguageManager.GetText (key);
 	}
 
 	private void ShowPopup (GameObject popup)

@@ -223,10 +223,6 @@ public class DiaScript : MonoBehaviour {
 	public void MoDiaIn(){
 		iTween.MoveTo (upObj.gameObject, iTween.Hash ("y", 0f, "z", -2, "time", 0.5f, "oncompletetarget", gameObject, "oncomplete", "MoveDiaOutFinished", "islocal", true, "easetype",iTween.EaseType.linear));
 	}
-
-	public void MoveDiaOutFinished(){
-		ResetDia ();
-	}
     
 	//reset position
 	public void ResetDia(){

@@ -21,9 +21,7 @@ public class ItemMailScript : MonoBehaviour
 
 	public void TouchMail ()
 	{
-		if (MailPopup.Instance == null) {
-			MailScreen.Instance.showPopupDetailMail (index, mail);
-		} else if (mail.type == Mail.TYPE_TOPUP || mail.type == Mail.TYPE_TOPUP_PENDING) {
+		if (mail.type == Mail.TYPE_TOPUP || mail.type == Mail.TYPE_TOPUP_PENDING) {
 			MailPopup.Instance.ShowTopupMail (mail);
 		} else if (mail.type == Mail.TYPE_AGENT) {
 			MailPopup.Instance.ShowAgentMail (mail);

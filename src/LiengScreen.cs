@@ -44,21 +44,6 @@ public class LiengScreen : MonoBehaviour
 		instance = this;
 		loadScreenDone = false;
 		table = Config.currentTable;
-		// the seats, point labels and deal positions of the scene
-		if (listPlayer.Length == 0) {
-			int n = table.info.maxNumberOfPlayer;
-			listPlayer = new MatchPlayerGame[n];
-			listDiemLabel = new tk2dTextMesh[n];
-			listPosChiaBai = new Vector2[n];
-			for (int i = 0; i < n; i++) {
-				listPlayer [i] = new GameObject ("player" + i).AddComponent<MatchPlayerGame> ();
-				listPlayer [i].transform.parent = transform;
-				listPlayer [i].avatarPlayer = null;
-				new GameObject ("gold").transform.parent = listPlayer [i].goldLabel.transform;
-				listDiemLabel [i] = new GameObject ("diem").AddComponent<tk2dTextMesh> ();
-				listDiemLabel [i].transform.parent = listPlayer [i].transform;
-			}
-		}
 	}
 	
 	/// <summary>

@@ -97,7 +97,6 @@ public class ManageTableScreen : MonoBehaviour {
 		Setup();
 
 		ShowListBet();
-		moneyType.OnChange += delegate { ShowListBet(); };
 
 		ShowTaiXiu();
 
@@ -394,7 +393,6 @@ public class ManageTableScreen : MonoBehaviour {
 
 		if(Config.gameTID.domain.Equals("phom")){
 			typeCreate.enabled = true;
-			while(typeCreate.ItemList.Count < 2) typeCreate.ItemList.Add(string.Empty);
 			typeCreate.ItemList[1] = "Cược lớn";
 			typeCreate.UpdateList();
 		}

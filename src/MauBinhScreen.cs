@@ -33,14 +33,6 @@ public class MauBinhScreen : MonoBehaviour
 			GameObject.Destroy (instance.gameObject);
 		instance = this;
 		table = Config.currentTable;
-		if (listPlayer.Length == 0) {
-			listPlayer = new MatchPlayerGame[4];
-			for (int i = 0; i < listPlayer.Length; i++) {
-				GameObject go = new GameObject ("player" + i);
-				go.transform.parent = transform;
-				listPlayer [i] = go.AddComponent<MatchPlayerGame> ();
-			}
-		}
 		startButton.GetComponent<tk2dTextMesh> ().text = LanguageManager.GetText ("phom06");
 		xepXongButton.GetComponent<tk2dTextMesh> ().text = LanguageManager.GetText ("binh01");
 	}

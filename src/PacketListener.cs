@@ -1160,8 +1160,6 @@ public class PacketListener
                         {
                             MailPopup.Instance.ReceiveMail(listUserMail, listFriendRequests, theCao);
                         }
-                        else if (MailScreen.Instance != null)
-                            MailScreen.Instance.receiveUserMail(listUserMail);
                     });
                 }
                 break;

@@ -21,16 +21,6 @@ public class PopupMission : MonoBehaviour
 		if (instance != null)
 			GameObject.Destroy (instance.gameObject);
 		instance = this;
-		// the two reward lines of a row, as the row prefab holds them
-		missionItemPrefab.textGiftItem = new tk2dTextMesh[] { Part (missionItemPrefab.textGift), Part (missionItemPrefab.textGift) };
-		missionItemPrefab.iconGift = new tk2dSprite[] { Part (missionItemPrefab.icon), Part (missionItemPrefab.icon) };
-	}
-
-	T Part<T> (T original) where T : Component
-	{
-		T part = Instantiate (original) as T;
-		part.transform.parent = missionItemPrefab.transform;
-		return part;
 	}
 
 	void OnDestroy ()

@@ -43,14 +43,6 @@ public class TaLaScreen : MonoBehaviour
 			GameObject.Destroy (instance.gameObject);
 		instance = this;
 		table = Config.currentTable;
-		if (listPlayer.Length == 0) {
-			listPlayer = new MatchPlayerGame[4];
-			for (int i = 0; i < listPlayer.Length; i++) {
-				GameObject go = new GameObject ("player" + i);
-				go.transform.parent = transform;
-				listPlayer [i] = go.AddComponent<MatchPlayerGame> ();
-			}
-		}
 		myCards = listPlayer [0].listCardGameInMyHand;
 		SetLabel (bocButton, "phom01");
 		SetLabel (anButton, "phom02");

@@ -38,8 +38,6 @@ public class TheNewShop : MonoBehaviour
 		if (instance != null)
 			GameObject.Destroy (instance.gameObject);
 		instance = this;
-		listTab.OnChange += group => ChangeTab ();
-		listMethod.OnChange += group => Request ();
 	}
 
 	void Start ()

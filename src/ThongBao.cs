@@ -479,7 +479,7 @@ public class ThongBao : MonoBehaviour
             labelButton1.text = textButton1;
             labelButton2.text = textButton2;
             button1.sendMessageTarget = Instance.gameObject;
-            button1.SendMessageOnClickMethodName = "GoToNapTien";
+            button1.SendMessageOnClickMethodName = "GoToEnergy";
             button2.sendMessageTarget = Instance.gameObject;
             button2.SendMessageOnClickMethodName = "Ok";
             button1.gameObject.SetActive(true);

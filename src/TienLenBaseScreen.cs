@@ -44,14 +44,6 @@ public class TienLenBaseScreen : MonoBehaviour
 			GameObject.Destroy (instance.gameObject);
 		instance = this;
 		table = Config.currentTable;
-		if (listPlayer.Length == 0) {
-			listPlayer = new MatchPlayerGame[4];
-			for (int i = 0; i < listPlayer.Length; i++) {
-				GameObject seat = new GameObject ("player" + i);
-				seat.transform.parent = transform;
-				listPlayer [i] = seat.AddComponent<MatchPlayerGame> ();
-			}
-		}
 	}
 
 	void OnDestroy ()

@@ -6,9 +6,6 @@ public class TutorialPopup : MonoBehaviour {
 	private int indexTut;
 	// Use this for initialization
 	void Start () {
-		if (listObjectTuts.Length == 0) {
-			listObjectTuts = new GameObject[] { new GameObject("tut0") };
-		}
 		indexTut = 0;
 		ShowTut();
 	}

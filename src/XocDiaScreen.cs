@@ -44,33 +44,6 @@ public class XocDiaScreen : MonoBehaviour
 			GameObject.Destroy (instance.gameObject);
 		instance = this;
 		table = Config.currentTable;
-		// the seats, doors and discs of the scene
-		if (listPlayer.Length == 0) {
-			listPlayer = new MatchPlayerGameXocDia[table.players.Length];
-			for (int i = 0; i < listPlayer.Length; i++) {
-				listPlayer [i] = New<MatchPlayerGameXocDia> ("player" + i, transform);
-			}
-			listMyCuoc = new tk2dTextMesh[6];
-			listTongCuoc = new tk2dTextMesh[6];
-			listCuaWin = new ItemXocDiaScript[6];
-			for (int i = 0; i < 6; i++) {
-				listTongCuoc [i] = New<tk2dTextMesh> ("cua" + i, transform);
-				listMyCuoc [i] = New<tk2dTextMesh> ("cuaMy" + i, listTongCuoc [i].transform);
-				listCuaWin [i] = New<ItemXocDiaScript> ("win", listTongCuoc [i].transform);
-			}
-			for (int i = 0; i < 4; i++) {
-				dia.listResults.Add (New<XocDiaItemChanLe> ("quan" + i, dia.transform));
-			}
-			datBienManager.popup.manager = datBienManager;
-			datBienManager.popup.txtContent = New<tk2dTextMesh> ("txtContent", datBienManager.popup.transform);
-		}
-	}
-
-	public static T New<T> (string name, Transform parent) where T : Component
-	{
-		GameObject go = new GameObject (name);
-		go.transform.parent = parent;
-		return go.AddComponent<T> ();
 	}
 
 	void OnDestroy ()
@@ -385,8 +358,10 @@ public class XocDiaScreen : MonoBehaviour
 	void ShowHistory (int[] results)
 	{
 		for (int i = 0; i < results.Length; i++) {
-			if (i == listHistory.Count)
-				listHistory.Add (New<XocDiaItemChanLe> ("history" + i, transform));
+			if (i == listHistory.Count) {
+				listHistory.Add (new GameObject ("history" + i).AddComponent<XocDiaItemChanLe> ());
+				listHistory [i].transform.parent = transform;
+			}
 			listHistory [i].SetResult (results [i]);
 		}
 	}

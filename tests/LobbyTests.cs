@@ -34,7 +34,7 @@ public class LobbyTests
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
-        Assert.Equal("", p.Send("click TutorialPopup.TouchNext"));
+        for (int page = 0; page < 3; page++) Assert.Equal("", p.Send("click TutorialPopup.TouchNext"));
         Assert.Contains("no active TutorialPopup", p.Send("click TutorialPopup.TouchNext"));
     }
 

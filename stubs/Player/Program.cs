@@ -18,6 +18,34 @@ public static class Player
         typeof(PluginAPI), typeof(App360Plugin)
     };
 
+    // What the saved scenes and prefabs hold that the code relies on: "Scene-or-prefab.field... what" (the words: Host.Held).
+    static readonly string[] sceneTable = {
+        "LiengScreen.listPlayer 4 as player#", "LiengScreen.listDiemLabel 4 as diem in listPlayer", "LiengScreen.listPosChiaBai 4",
+        "LiengScreen.listPlayer.avatarPlayer none", "LiengScreen.listPlayer.goldLabel kids 1",
+        "TienLenBaseScreen.listPlayer 4 as player#", "MauBinhScreen.listPlayer 4 as player#", "TaLaScreen.listPlayer 4 as player#",
+        "XocDiaScreen.listPlayer 6 as player#", "XocDiaScreen.listTongCuoc 6 as cua#", "XocDiaScreen.listMyCuoc 6 as cuaMy# in listTongCuoc",
+        "XocDiaScreen.listCuaWin 6 as win in listTongCuoc", "XocDiaScreen.dia.listResults 4 as quan#",
+        "XocDiaScreen.datBienManager.popup.manager find", "XocDiaScreen.datBienManager.popup.txtContent blank",
+        "BauCuaScreen.listName 6 as player#", "BauCuaScreen.listGoldWin 6 as goldWin in listName", "BauCuaScreen.listChat 6 as chat in listName",
+        "BauCuaScreen.listEmotion 6 as emotion in listName", "BauCuaScreen.listTongCuoc 6 as cua#",
+        "BauCuaScreen.listMyCuoc 6 as cuaMy# in listTongCuoc", "BauCuaScreen.dia.listResults 6 as xucxac#",
+        "BauCuaScreen.dia.listSpriteKq 3 as kq# in showMatchResult",
+        "BaCayScreen.listName 6 as player#", "BaCayScreen.listCard 6 as card in listName", "BaCayScreen.listBet 6 as bet in listName",
+        "BaCayScreen.listBien 6 as bien in listName", "BaCayScreen.listGoldWin 6 as goldWin in listName",
+        "BaCayScreen.listChat 6 as chat in listName", "BaCayScreen.listEmotion 6 as emotion in listName",
+        "ManageTableScreen.moneyType 2 send ShowListBet", "ManageTableScreen.typeCreate 2", "BetGameGroup.listBetGame 4 as bet#",
+        "TutorialPopup.listObjectTuts 3 as tut#",
+        "PopupMission.missionItemPrefab.textGiftItem 2", "PopupMission.missionItemPrefab.iconGift 2",
+        "BingoBoard.mainScript none", "BingoBoard.model off", "BingoBoard.winMessage text Bạn đã trúng thưởng!",
+        "BingoBoard.loseMessage text Bạn không trúng thưởng", "BingoBoard.waitMessage text Đang chờ quay số",
+        "BingoBoard.betMessage text Chọn ô và đặt cược", "BingoBoard.textKetThuc text Đã kết thúc",
+        "theNewShop.listTab 7 pick 0 send ChangeTab", "theNewShop.listMethod 4 pick 0 send Request", "popUpCard.cardType 3 pick 0",
+        "SwitchGemScreen.shopType 5 send setType", "SwitchGemScreen.buygold 2 send setPaymentType",
+        "SwitchGemScreen.buygem 4 send setPaymentType", "SwitchGemScreen.autoScrollableAreaVip up 2",
+        "UserInfo.groupSortBt 3", "SettingPopup.vibrate send setVibrate", "SettingPopup.mode send setupmode",
+        "Notifications.checkAlwaysHide send setAlwaysHide",
+    };
+
     public static void Start(string ip, string port, string dataPath)
     {
         Host.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
@@ -28,10 +56,14 @@ public static class Player
         Host.SceneRoots["TienLenMienNamDemLaScreen"] = new[] { typeof(TienLenBaseScreen), typeof(TienLenMienNamDemLaScreen) };
         Host.SceneRoots["TienLenMienBacScreen"] = new[] { typeof(TienLenBaseScreen) };
         Host.SceneRoots["XamScreen"] = new[] { typeof(TienLenBaseScreen) };
-        Host.SceneRoots["ListGameScreen"] = new[] { typeof(ListGameScreen), typeof(Announecement) };
+        Host.SceneRoots["ListGameScreen"] = new[] { typeof(ListGameScreen), typeof(Announecement), typeof(NotAvailable) };
         // Popups whose prefab is named unlike their script.
         Host.Prefabs["chatBox"] = typeof(Chat);
         Host.Prefabs["listEmotion"] = typeof(Emotion);
+        foreach (string line in sceneTable) {
+            int space = line.IndexOf(' ');
+            Host.Held[line.Substring(0, space)] = line.Substring(space + 1);
+        }
         LoginScreen.ip = ip;
         LoginScreen.port = port;
         foreach (Type t in keptManagers) {

@@ -1,6 +1,6 @@
 // Stands in for 2D Toolkit (tk2d), the sprite, text and UI plug-in: the members the scripts use, keeping their values;
-// nothing is drawn. Hooks for the start: tk2dUIItem.SimulateClick() taps a button; setting tk2dUITextInput.Text types
-// into an input (and raises OnTextChange).
+// nothing is drawn. Hooks for the start: tk2dUIItem.SimulateClick() taps a button (a toggle button flips and reports);
+// setting tk2dUITextInput.Text types into an input (and raises OnTextChange).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -123,11 +123,13 @@ public class tk2dUIItem : MonoBehaviour
 {
 	public GameObject sendMessageTarget;
 	public string SendMessageOnClickMethodName = "";
+	public event Action OnClick;
 
-	// What a tap does: an enabled, shown button sends its click method to its target.
+	// What a tap does: an enabled, shown button reports the click and sends its click method to its target.
 	public void SimulateClick()
 	{
 		if (!enabled || !gameObject.activeInHierarchy) return;
+		if (OnClick != null) OnClick();
 		if (sendMessageTarget != null && SendMessageOnClickMethodName != "") sendMessageTarget.SendMessage(SendMessageOnClickMethodName);
 	}
 }
@@ -153,7 +155,34 @@ public class tk2dUITextInput : MonoBehaviour
 
 public class tk2dUIToggleButton : MonoBehaviour
 {
-	public bool IsOn;
+	bool isOn;
+	internal tk2dUIToggleButtonGroup group;
+	public GameObject sendMessageTarget;
+	public string SendMessageOnToggleMethodName = "";
+	public event Action<tk2dUIToggleButton> OnToggle;
+
+	// A change reports itself and sends its method to its target.
+	public bool IsOn
+	{
+		get { return isOn; }
+		set
+		{
+			if (isOn == value) return;
+			isOn = value;
+			if (OnToggle != null) OnToggle(this);
+			if (sendMessageTarget != null && SendMessageOnToggleMethodName != "") sendMessageTarget.SendMessage(SendMessageOnToggleMethodName);
+		}
+	}
+
+	// A click flips it; in a group, it becomes the chosen one.
+	void Awake()
+	{
+		tk2dUIItem item = GetComponent<tk2dUIItem>() ?? gameObject.AddComponent<tk2dUIItem>();
+		item.OnClick += () => {
+			if (group == null) IsOn = !IsOn;
+			else group.SelectedIndex = Array.IndexOf(group.ToggleBtns, this);
+		};
+	}
 }
 
 public class tk2dUIToggleControl : tk2dUIToggleButton
@@ -164,11 +193,13 @@ public class tk2dUIToggleControl : tk2dUIToggleButton
 public class tk2dUIToggleButtonGroup : MonoBehaviour
 {
 	tk2dUIToggleButton[] toggleBtns = new tk2dUIToggleButton[0];
-	int selectedIndex;
-	public event Action<tk2dUIToggleButtonGroup> OnChange;
+	int selectedIndex = -1;
+	public GameObject sendMessageTarget;
+	public string SendMessageOnChangeMethodName = "";
 
 	public tk2dUIToggleButton[] ToggleBtns { get { return toggleBtns; } }
 
+	// Nothing is chosen until the scene or the user picks; a change sends its method to its target.
 	public int SelectedIndex
 	{
 		get { return selectedIndex; }
@@ -178,13 +209,20 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 			selectedIndex = value;
 			for (int i = 0; i < toggleBtns.Length; i++)
 				if (toggleBtns[i] != null) toggleBtns[i].IsOn = i == value;
-			if (changed && OnChange != null) OnChange(this);
+			if (changed && sendMessageTarget != null && SendMessageOnChangeMethodName != "") sendMessageTarget.SendMessage(SendMessageOnChangeMethodName);
 		}
+	}
+
+	void Awake()
+	{
+		AddNewToggleButtons(toggleBtns);
 	}
 
 	public void AddNewToggleButtons(tk2dUIToggleButton[] newToggleBtns)
 	{
 		toggleBtns = newToggleBtns;
+		foreach (tk2dUIToggleButton b in toggleBtns)
+			if (b != null) b.group = this;
 		SelectedIndex = selectedIndex;
 	}
 }
@@ -266,8 +304,22 @@ public class tk2dUIScrollbar : MonoBehaviour
 
 public class tk2dUIDropDownMenu : MonoBehaviour
 {
+	int index;
 	public List<string> ItemList = new List<string>();
-	public int Index;
+	public GameObject sendMessageTarget;
+	public string SendMessageOnSelectedItemChangeMethodName = "";
+
+	// A change of the chosen entry sends its method to its target.
+	public int Index
+	{
+		get { return index; }
+		set
+		{
+			bool changed = index != value;
+			index = value;
+			if (changed && sendMessageTarget != null && SendMessageOnSelectedItemChangeMethodName != "") sendMessageTarget.SendMessage(SendMessageOnSelectedItemChangeMethodName);
+		}
+	}
 
 	// The list is never drawn, so showing, folding and refreshing it change nothing kept.
 	public void SetSelectedItem() { }

@@ -1,6 +1,6 @@
 // Stands in for iTween, the tween library: each tween is a component on its target that runs over its delay and
 // time on the frame loop, sets position, scale or rotation (local when "islocal"), sends "onupdate" each frame and
-// "oncomplete" (with "oncompleteparams") at the end, by SendMessage. Hash keys are case-insensitive.
+// "oncomplete" (with "oncompleteparams") at the end, by SendMessage without requiring a receiver. Hash keys are case-insensitive.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -117,7 +117,7 @@ public class iTween : MonoBehaviour
 	{
 		string method = args[key] as string;
 		GameObject target = args[key + "target"] as GameObject ?? gameObject;
-		if (method != null) target.SendMessage(method, value);
+		if (method != null) target.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	static float Ease(EaseType type, float t)

@@ -101,13 +101,14 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
-		public void SendMessage(string methodName, object value)
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
 			if (activeInHierarchy)
 				foreach (Component c in comps.ToArray())
 					if (c is MonoBehaviour mb && !mb.dead) received |= mb.Message(methodName, value);
-			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver on " + nm);
+			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver on " + nm);
 		}
 
 		public static GameObject Find(string name)
@@ -240,6 +241,8 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Renderer : Component
 	{

@@ -13,6 +13,14 @@ namespace UnityEngine
 		public static string PersistentDataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
 		public static Dictionary<string, Type[]> SceneRoots = new Dictionary<string, Type[]>();
 		public static Dictionary<string, Type> Prefabs = new Dictionary<string, Type>();
+		// What a saved scene or prefab holds beyond blank fields, set by the start. Key: the scene's root class or the
+		// prefab's name, then the fields down to the script, then the field ("LiengScreen.listPlayer.goldLabel").
+		// Value, words: N (elements of an array or list; of a script, of its own array or list: a group's toggles;
+		// "as NAME" names them, "in FIELD" places them in that field's object or its elements),
+		// "kids N" (blank children), "up N" (blank parents above it), "send M" (what it sends its owner on change or
+		// click), "none" (left empty), "find" (the live script of that type), "off" (saved hidden), "pick N" (the toggle or entry chosen),
+		// "text T" (the rest: its text); any other word just makes sure the field is built.
+		public static Dictionary<string, string> Held = new Dictionary<string, string>();
 		public static string CurrentScene;
 
 		const int FillDepth = 2;
@@ -32,7 +40,7 @@ namespace UnityEngine
 			if (roots.Length == 0) Debug.LogWarning("Scene '" + name + "' has no root script");
 			// The roots share one object named like the scene; it holds just them (the start lists them all).
 			GameObject root = new GameObject(name);
-			foreach (Type t in roots) Add(root, t, 0);
+			foreach (Type t in roots) Add(root, t, 0, t.Name);
 			Refresh(root);
 		}
 
@@ -51,7 +59,9 @@ namespace UnityEngine
 			return types[key] = found;
 		}
 
-		internal static Component Add(GameObject g, Type type, int depth)
+		internal static Component Add(GameObject g, Type type, int depth) { return Add(g, type, depth, type.Name); }
+
+		internal static Component Add(GameObject g, Type type, int depth, string path)
 		{
 			if (type == typeof(Transform)) return g.tr;
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -59,18 +69,117 @@ namespace UnityEngine
 			Component comp = (Component)Activator.CreateInstance(type, true);
 			comp.go = g;
 			g.comps.Add(comp);
+			List<Action> later = new List<Action>();
 			if (comp is MonoBehaviour)
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
 				{
-					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(comp) != null) continue;
-					bool hidden = f.IsDefined(typeof(HideInInspector), true);
-					object v = Blank(f.FieldType, f.Name, g, hidden ? int.MaxValue : depth + 1);
-					if (v != null) f.SetValue(comp, v);
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+					string held, key = path + "." + f.Name;
+					Held.TryGetValue(key, out held);
+					string[] words = held == null ? new string[0] : held.Split(' ');
+					if (Array.IndexOf(words, "none") >= 0) continue;
+					if (Array.IndexOf(words, "find") >= 0) { f.SetValue(comp, Live(f.FieldType)); continue; }
+					if (f.GetValue(comp) == null)
+					{
+						bool hidden = f.IsDefined(typeof(HideInInspector), true);
+						object v = Blank(f.FieldType, f.Name, g, hidden ? int.MaxValue : depth + 1, key);
+						if (v == null && held != null) v = Blank(f.FieldType, f.Name, g, FillDepth, key);
+						if (v != null) f.SetValue(comp, v);
+					}
+					// Elements placed in another field's elements come after those.
+					if (held != null && Array.IndexOf(words, "in") >= 0) later.Add(() => Hold(comp, f, words, depth, key));
+					else if (held != null) Hold(comp, f, words, depth, key);
 				}
+			later.ForEach(a => a());
 			return comp;
 		}
 
-		static object Blank(Type ft, string name, GameObject owner, int depth)
+		// Gives a field what its saved scene holds (see Held).
+		static void Hold(Component owner, FieldInfo f, string[] words, int depth, string key)
+		{
+			object v = f.GetValue(owner);
+			Object obj = v as Object;
+			Transform t = obj is GameObject og ? og.tr : (obj as Component)?.transform;
+			for (int i = 0; i < words.Length; i++)
+			{
+				int n;
+				string w = words[i];
+				if (w == "text")
+				{
+					object mesh = v is GameObject tg ? tg.GetComponent("tk2dTextMesh") : v;
+					mesh.GetType().GetField("text").SetValue(mesh, string.Join(" ", words, i + 1, words.Length - i - 1));
+					break;
+				}
+				if (int.TryParse(w, out n))
+				{
+					if (v is Component c && !(v is IList)) { FieldInfo own = ListField(c.GetType()); if (own != null) Fill(c, own, n, c.go, depth, key, words); }
+					else Fill(owner, f, n, owner.go, depth, key, words);
+				}
+				else if (w == "kids" || w == "up")
+				{
+					n = int.Parse(words[++i]);
+					for (int k = 0; k < n; k++)
+					{
+						GameObject b = new GameObject(f.Name + k, t.go.inScene) { fromHost = true };
+						if (w == "kids") { b.tr.p = t; t.kids.Add(b.tr); continue; }
+						Transform up = t.p;
+						up.kids[up.kids.IndexOf(t)] = b.tr;
+						b.tr.p = up;
+						t.p = b.tr; b.tr.kids.Add(t);
+					}
+				}
+				else if (w == "send")
+				{
+					string method = words[++i];
+					foreach (FieldInfo m in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+						if (m.Name == "sendMessageTarget") m.SetValue(v, owner.go);
+						else if (m.Name.StartsWith("SendMessageOn") && m.Name.EndsWith("MethodName")) m.SetValue(v, method);
+				}
+				else if (w == "off") t.go.active = false;
+				else if (w == "pick") (v.GetType().GetProperty("SelectedIndex") ?? v.GetType().GetProperty("Index")).SetValue(v, int.Parse(words[++i]));
+			}
+		}
+
+		static FieldInfo ListField(Type type)
+		{
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (f.FieldType.IsArray || (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))) return f;
+			return null;
+		}
+
+		// n elements of an array or list field: blanks named "as" (# is the index; else the field's name and the index),
+		// under the owner's object or "in" another field's object (its i-th element, if it has elements).
+		static void Fill(object owner, FieldInfo f, int n, GameObject at, int depth, string key, string[] words)
+		{
+			Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+			IList list = f.FieldType.IsArray ? Array.CreateInstance(et, n) : (IList)(f.GetValue(owner) ?? Activator.CreateInstance(f.FieldType));
+			int a = Array.IndexOf(words, "as"), w = Array.IndexOf(words, "in");
+			object into = w < 0 ? null : owner.GetType().GetField(words[w + 1]).GetValue(owner);
+			for (int i = 0; i < n; i++)
+			{
+				object e = null;
+				if (et == typeof(GameObject) || typeof(Component).IsAssignableFrom(et))
+				{
+					object p = into is IList l ? l[i] : into;
+					Transform parent = p == null ? at.tr : p is GameObject pg ? pg.tr : ((Component)p).transform;
+					GameObject g = new GameObject(a < 0 ? f.Name + i : words[a + 1].Replace("#", i.ToString()), at.inScene) { fromHost = true };
+					g.tr.p = parent; parent.kids.Add(g.tr);
+					e = et == typeof(GameObject) ? g : (object)Add(g, et, Math.Min(depth, FillDepth), key);
+				}
+				else e = et == typeof(string) ? "" : et.IsValueType ? Activator.CreateInstance(et) : null;
+				if (f.FieldType.IsArray) list[i] = e; else list.Add(e);
+			}
+			f.SetValue(owner, list);
+		}
+
+		static Object Live(Type type)
+		{
+			foreach (GameObject g in objs)
+				foreach (Component c in g.comps) if (type.IsInstanceOfType(c) && !c.dead && !g.dead) return c;
+			return null;
+		}
+
+		static object Blank(Type ft, string name, GameObject owner, int depth, string path)
 		{
 			if (ft == typeof(string)) return "";
 			if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
@@ -87,7 +196,7 @@ namespace UnityEngine
 					panel.tr.p = owner.tr; owner.tr.kids.Add(panel.tr);
 					g.tr.p = panel.tr; panel.tr.kids.Add(g.tr);
 				}
-				return ft == typeof(GameObject) ? g : (object)Add(g, ft, depth);
+				return ft == typeof(GameObject) ? g : (object)Add(g, ft, depth, path);
 			}
 			return typeof(Object).IsAssignableFrom(ft) && ft != typeof(Object) ? Placeholder(ft, name) : null;
 		}
@@ -136,7 +245,7 @@ namespace UnityEngine
 			GameObject g = new GameObject(last, false) { fromHost = true };
 			Type script = type;
 			if (!typeof(Component).IsAssignableFrom(type) && !Prefabs.TryGetValue(path, out script)) script = FindType(last, typeof(MonoBehaviour));
-			Component comp = script == null ? null : Add(g, script, 0);
+			Component comp = script == null ? null : Add(g, script, 0, last);
 			return typeof(Component).IsAssignableFrom(type) ? comp : (Object)g;
 		}
 
