@@ -123,4 +123,39 @@ public class ShopProfileTests
             server.Stop();
         }
     }
+
+    [Fact]
+    public void ShopSceneFromVipRefusesAWrongGiftCodeAndCreditsAnotherAccountsCode()
+    {
+        using PlayerSession p = new PlayerSession(), q = new PlayerSession(p.Server);
+        Account a = (Account)Me(p, p.LoginAsGuest()).User, b = (Account)Me(q, q.LoginAsGuest()).User;
+        p.Send("click ListGameScreen.ShowUserInfo");
+        p.Send("click UserInfo.gotoVipScreen");
+        p.WaitFor("scene: VipScreen");
+        p.Send("click VipScreen.NapGem");
+        p.WaitFor("valueText: 10.000 VND");
+        p.Send("select SwitchGemScreen.shopType 4");
+        p.WaitFor("Mã của bạn: " + Gifts.Code(a.id));
+        p.Send("type SwitchGemScreen.inputCode WRONG1");
+        p.Send("click SwitchGemScreen.sendGiftCode");
+        p.WaitFor("Nhận thưởng không thành công");
+        p.Send("type SwitchGemScreen.inputCode " + Gifts.Code(b.id));
+        p.Send("click SwitchGemScreen.sendGiftCode");
+        p.WaitFor("Nhận quà thành công");
+        p.WaitFor("goldvl: ©" + Config.FormatGold(100000 + Gifts.CodeGift));
+    }
+
+    [Fact]
+    public void EachAchievementSortListsTheGamesAgain()
+    {
+        using PlayerSession p = new PlayerSession();
+        p.LoginAsGuest();
+        p.Send("click ListGameScreen.ShowUserInfo");
+        p.Send("click UserInfo.showThanhTich");
+        p.WaitFor("txtGame: 1. ");
+        foreach (string sort in new[] { "sortGameCount", "sortWinPercent", "sortTotalWin" }) {
+            Assert.Equal("", p.Send("click UserInfo." + sort));
+            Assert.Contains("txtGame: 1. ", p.Send("show"));
+        }
+    }
 }

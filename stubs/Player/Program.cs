@@ -44,6 +44,8 @@ public static class Player
         "SwitchGemScreen.buygem 4 send setPaymentType", "SwitchGemScreen.autoScrollableAreaVip up 2",
         "UserInfo.groupSortBt 3", "SettingPopup.vibrate send setVibrate", "SettingPopup.mode send setupmode",
         "Notifications.checkAlwaysHide send setAlwaysHide",
+        "RankPopup.listMenuRankOld 3 with ItemMenuRank", "RankPopup.listMenuRankOld#0.rankName text rankwin",
+        "RankPopup.listMenuRankOld#1.rankName text rankchip", "RankPopup.listMenuRankOld#2.rankName text ranklevel",
     };
 
     public static void Start(string ip, string port, string dataPath)
@@ -205,7 +207,7 @@ public static class Player
     static string Select(string spec, int index)
     {
         object target = Target(spec, out MemberInfo member);
-        if (ValueOf(target, member) is tk2dUIDropDownMenu menu) { menu.Index = index; Host.Frame(); return ""; }
+        if (ValueOf(target, member) is tk2dUIDropDownMenu menu) { menu.SimulateSelect(index); Host.Frame(); return ""; }
         tk2dUIToggleButtonGroup group = ValueOf(target, member) as tk2dUIToggleButtonGroup;
         if (group == null) throw new Exception(spec + " is not a toggle group");
         group.SelectedIndex = index;

@@ -1,5 +1,6 @@
 // Stands in for 2D Toolkit (tk2d), the sprite, text and UI plug-in: the members the scripts use, keeping their values;
 // nothing is drawn. Hooks for the start: tk2dUIItem.SimulateClick() taps a button (a toggle button flips and reports);
+// tk2dUIDropDownMenu.SimulateSelect(i) picks an entry;
 // setting tk2dUITextInput.Text types into an input (and raises OnTextChange).
 using System;
 using System.Collections.Generic;
@@ -155,32 +156,19 @@ public class tk2dUITextInput : MonoBehaviour
 
 public class tk2dUIToggleButton : MonoBehaviour
 {
-	bool isOn;
 	internal tk2dUIToggleButtonGroup group;
+	public bool IsOn;
 	public GameObject sendMessageTarget;
 	public string SendMessageOnToggleMethodName = "";
-	public event Action<tk2dUIToggleButton> OnToggle;
 
-	// A change reports itself and sends its method to its target.
-	public bool IsOn
-	{
-		get { return isOn; }
-		set
-		{
-			if (isOn == value) return;
-			isOn = value;
-			if (OnToggle != null) OnToggle(this);
-			if (sendMessageTarget != null && SendMessageOnToggleMethodName != "") sendMessageTarget.SendMessage(SendMessageOnToggleMethodName);
-		}
-	}
-
-	// A click flips it; in a group, it becomes the chosen one.
+	// A click flips it and sends its method to its target; in a group, it becomes the chosen one.
 	void Awake()
 	{
 		tk2dUIItem item = GetComponent<tk2dUIItem>() ?? gameObject.AddComponent<tk2dUIItem>();
 		item.OnClick += () => {
-			if (group == null) IsOn = !IsOn;
-			else group.SelectedIndex = Array.IndexOf(group.ToggleBtns, this);
+			if (group != null) { group.SelectedIndex = Array.IndexOf(group.ToggleBtns, this); return; }
+			IsOn = !IsOn;
+			if (sendMessageTarget != null && SendMessageOnToggleMethodName != "") sendMessageTarget.SendMessage(SendMessageOnToggleMethodName);
 		};
 	}
 }
@@ -304,21 +292,16 @@ public class tk2dUIScrollbar : MonoBehaviour
 
 public class tk2dUIDropDownMenu : MonoBehaviour
 {
-	int index;
 	public List<string> ItemList = new List<string>();
+	public int Index;
 	public GameObject sendMessageTarget;
 	public string SendMessageOnSelectedItemChangeMethodName = "";
 
-	// A change of the chosen entry sends its method to its target.
-	public int Index
+	// What the user's pick of an entry does: it becomes the chosen one and sends its method to its target.
+	public void SimulateSelect(int index)
 	{
-		get { return index; }
-		set
-		{
-			bool changed = index != value;
-			index = value;
-			if (changed && sendMessageTarget != null && SendMessageOnSelectedItemChangeMethodName != "") sendMessageTarget.SendMessage(SendMessageOnSelectedItemChangeMethodName);
-		}
+		Index = index;
+		if (sendMessageTarget != null && SendMessageOnSelectedItemChangeMethodName != "") sendMessageTarget.SendMessage(SendMessageOnSelectedItemChangeMethodName);
 	}
 
 	// The list is never drawn, so showing, folding and refreshing it change nothing kept.

@@ -16,7 +16,8 @@ namespace UnityEngine
 		// What a saved scene or prefab holds beyond blank fields, set by the start. Key: the scene's root class or the
 		// prefab's name, then the fields down to the script, then the field ("LiengScreen.listPlayer.goldLabel").
 		// Value, words: N (elements of an array or list; of a script, of its own array or list: a group's toggles;
-		// "as NAME" names them, "in FIELD" places them in that field's object or its elements),
+		// "as NAME" names them, "in FIELD" places them in that field's object or its elements, "with TYPE" adds that
+		// script to each; the i-th element's own fields are keyed "field#i.x" or, for all, "field.x"),
 		// "kids N" (blank children), "up N" (blank parents above it), "send M" (what it sends its owner on change or
 		// click), "none" (left empty), "find" (the live script of that type), "off" (saved hidden), "pick N" (the toggle or entry chosen),
 		// "text T" (the rest: its text); any other word just makes sure the field is built.
@@ -75,7 +76,7 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 					string held, key = path + "." + f.Name;
-					Held.TryGetValue(key, out held);
+					if (!Held.TryGetValue(key, out held)) Held.TryGetValue(System.Text.RegularExpressions.Regex.Replace(key, "#[0-9]+", ""), out held);
 					string[] words = held == null ? new string[0] : held.Split(' ');
 					if (Array.IndexOf(words, "none") >= 0) continue;
 					if (Array.IndexOf(words, "find") >= 0) { f.SetValue(comp, Live(f.FieldType)); continue; }
@@ -106,8 +107,9 @@ namespace UnityEngine
 				string w = words[i];
 				if (w == "text")
 				{
+					string text = string.Join(" ", words, i + 1, words.Length - i - 1);
 					object mesh = v is GameObject tg ? tg.GetComponent("tk2dTextMesh") : v;
-					mesh.GetType().GetField("text").SetValue(mesh, string.Join(" ", words, i + 1, words.Length - i - 1));
+					if (v is string) f.SetValue(owner, text); else mesh.GetType().GetField("text").SetValue(mesh, text);
 					break;
 				}
 				if (int.TryParse(w, out n))
@@ -136,7 +138,11 @@ namespace UnityEngine
 						else if (m.Name.StartsWith("SendMessageOn") && m.Name.EndsWith("MethodName")) m.SetValue(v, method);
 				}
 				else if (w == "off") t.go.active = false;
-				else if (w == "pick") (v.GetType().GetProperty("SelectedIndex") ?? v.GetType().GetProperty("Index")).SetValue(v, int.Parse(words[++i]));
+				else if (w == "pick")
+				{
+					int k = int.Parse(words[++i]);
+					if (v.GetType().GetProperty("SelectedIndex") is PropertyInfo sel) sel.SetValue(v, k); else v.GetType().GetField("Index").SetValue(v, k);
+				}
 			}
 		}
 
@@ -153,7 +159,7 @@ namespace UnityEngine
 		{
 			Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
 			IList list = f.FieldType.IsArray ? Array.CreateInstance(et, n) : (IList)(f.GetValue(owner) ?? Activator.CreateInstance(f.FieldType));
-			int a = Array.IndexOf(words, "as"), w = Array.IndexOf(words, "in");
+			int a = Array.IndexOf(words, "as"), w = Array.IndexOf(words, "in"), with = Array.IndexOf(words, "with");
 			object into = w < 0 ? null : owner.GetType().GetField(words[w + 1]).GetValue(owner);
 			for (int i = 0; i < n; i++)
 			{
@@ -164,7 +170,8 @@ namespace UnityEngine
 					Transform parent = p == null ? at.tr : p is GameObject pg ? pg.tr : ((Component)p).transform;
 					GameObject g = new GameObject(a < 0 ? f.Name + i : words[a + 1].Replace("#", i.ToString()), at.inScene) { fromHost = true };
 					g.tr.p = parent; parent.kids.Add(g.tr);
-					e = et == typeof(GameObject) ? g : (object)Add(g, et, Math.Min(depth, FillDepth), key);
+					e = et == typeof(GameObject) ? g : (object)Add(g, et, Math.Min(depth, FillDepth), key + "#" + i);
+					if (with >= 0) Add(g, FindType(words[with + 1], typeof(Component)), Math.Min(depth, FillDepth), key + "#" + i);
 				}
 				else e = et == typeof(string) ? "" : et.IsValueType ? Activator.CreateInstance(et) : null;
 				if (f.FieldType.IsArray) list[i] = e; else list.Add(e);
