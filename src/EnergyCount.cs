@@ -405,29 +405,7 @@ public class EnergyCount : MonoBehaviour {
 		});
 	}
 	public void ShowForceQuit (int uid) {
-		ThreadControl.QueueOnMainThread (() => {
-			if (LiengScreen.Instance != null) {
-				LiengScreen.Instance.ShowQuit (uid);
-			}
-			if (TienLenBaseScreen.Instance != null) {
-				TienLenBaseScreen.Instance.ShowQuit (uid);
-			}
-			if (TaLaScreen.Instance != null) {
-				TaLaScreen.Instance.ShowQuit (uid);
-			}
-			if (MauBinhScreen.Instance != null) {
-				MauBinhScreen.Instance.ShowQuit (uid);
-			}
-			if (XocDiaScreen.Instance != null) {
-				XocDiaScreen.Instance.ShowQuit (uid);
-			}
-			if (BauCuaScreen.Instance != null) {
-				BauCuaScreen.Instance.ShowQuit (uid);
-			}
-			if (BaCayScreen.Instance != null) {
-				BaCayScreen.Instance.ShowQuit (uid);
-			}
-		});
+		ShowQuit (uid);
 	}
 	public void Chat (string text, int uid) {
 		ThreadControl.QueueOnMainThread (() => {

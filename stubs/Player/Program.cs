@@ -39,7 +39,7 @@ public static class Player
         "BingoBoard.mainScript none", "BingoBoard.model off", "BingoBoard.winMessage text Bạn đã trúng thưởng!",
         "BingoBoard.loseMessage text Bạn không trúng thưởng", "BingoBoard.waitMessage text Đang chờ quay số",
         "BingoBoard.betMessage text Chọn ô và đặt cược", "BingoBoard.textKetThuc text Đã kết thúc",
-        "theNewShop.listTab 7 pick 0 send ChangeTab", "theNewShop.listMethod 4 pick 0 send Request", "popUpCard.cardType 3 pick 0",
+        "theNewShop.listTab 7 pick 0 send ChangeTab", "theNewShop.listMethod 4 pick 0 send Request", "popUpCard.cardType 3 pick 0", "popUpSMS.telco 3 pick 0",
         "SwitchGemScreen.shopType 5 send setType", "SwitchGemScreen.buygold 2 send setPaymentType",
         "SwitchGemScreen.buygem 4 send setPaymentType", "SwitchGemScreen.autoScrollableAreaVip up 2",
         "UserInfo.groupSortBt 3", "SettingPopup.vibrate send setVibrate", "SettingPopup.mode send setupmode",
