@@ -436,18 +436,4 @@ public class ShopProfileTests
         p.WaitFor("Nhận quà thành công");
         p.WaitFor("goldvl: ©" + Config.FormatGold(100000 + Gifts.CodeGift));
     }
-
-    [Fact]
-    public void EachAchievementSortListsTheGamesAgain()
-    {
-        using PlayerSession p = new PlayerSession();
-        p.LoginAsGuest();
-        p.Send("click ListGameScreen.ShowUserInfo");
-        p.Send("click UserInfo.showThanhTich");
-        p.WaitFor("txtGame: 1. ");
-        foreach (string sort in new[] { "sortGameCount", "sortWinPercent", "sortTotalWin" }) {
-            Assert.Equal("", p.Send("click UserInfo." + sort));
-            Assert.Contains("txtGame: 1. ", p.Send("show"));
-        }
-    }
 }

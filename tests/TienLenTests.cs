@@ -339,4 +339,27 @@ public class TienLenTests
         p.Send("click Emotion.OnEmotionIconClick");
         p.WaitFor("TienLenMienNamScreen/player0/emotion/emotion: [emotion3]");
     }
+
+    // AD10: after a won Đếm Lá round the achievements list that game first; sorting by games played again puts it last.
+    [Fact]
+    public void AchievementsListThePlayedGameFirstAndASortReordersThem()
+    {
+        using PlayerSession p = Seat("tldl", "3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As 2h");
+        for (int i = 1; i <= 2; i++) p.Send("click CardGame.Click " + i);
+        p.Send("click TienLenBaseScreen.Action");
+        p.WaitFor("tableTransform/");
+        MyLead(p);
+        p.Send("click CardGame.Click 1");
+        p.Send("click TienLenBaseScreen.Action");
+        p.WaitFor("goldLabel: +");
+        p.Send("click TienLenBaseScreen.Quit");
+        p.WaitFor("scene: ManageTableScreen");
+        p.Send("click ManageTableScreen.Quit");
+        p.WaitFor("scene: ListGameScreen");
+        p.Send("click ListGameScreen.ShowUserInfo");
+        p.Send("click UserInfo.showThanhTich");
+        p.WaitFor("txtGame: 1. Tiến Lên Đếm Lá\n");
+        p.Send("click UserInfo.sortGameCount");
+        p.WaitFor("txtGame: 10. Tiến Lên Đếm Lá\n");
+    }
 }
