@@ -180,6 +180,12 @@ public class MailFriendsTests
         string screen = p.WaitFor("title: Phần thưởng Đại gia");
         Assert.Contains("itemRankReward1Prefab(Clone)/txtReward/txtReward: 1.000.000", screen);
         Assert.Contains("itemRankRewardPrefab(Clone)/txtReward/txtReward: 500.000", screen);
+        // the rankings after the events (win, chip, level) ask for their rewards (65)
+        p.Send("click RankRewardPopup.Close");
+        p.Send("wait 1");
+        p.Send("select RankPopup.menuRankGroup 1");
+        p.Send("click RankPopup.showPhanThuong");
+        Assert.Contains("txtRankTitle/txtRankTitle: Top tuần", p.WaitFor("txtPosition/txtPosition: Top 1: rich01"));
     }
 
     // b asks a for friendship by id, a accepts from the mail; a's friend list is open.
