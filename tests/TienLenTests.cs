@@ -68,6 +68,27 @@ public class TienLenTests
         return null;
     }
 
+    // A straight from 3 to A (two cards chosen lift it), then the 2: the stand-in players pass and my hand is out first.
+    static PlayerSession PlayOutAWinningHand(string domain)
+    {
+        PlayerSession p = Seat(domain, "3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As 2h");
+        for (int i = 1; i <= 2; i++) p.Send("click CardGame.Click " + i);
+        p.Send("click TienLenBaseScreen.Action");
+        p.WaitFor("tableTransform/");
+        MyLead(p);
+        p.Send("click CardGame.Click 1");
+        p.Send("click TienLenBaseScreen.Action");
+        return p;
+    }
+
+    static void BackToTheLobby(PlayerSession p)
+    {
+        p.Send("click TienLenBaseScreen.Quit");
+        p.WaitFor("scene: ManageTableScreen");
+        p.Send("click ManageTableScreen.Quit");
+        p.WaitFor("scene: ListGameScreen");
+    }
+
     // A fixed deal: a random one may give a hand four 2s, which wins at once.
     const string Combos = "3s 4d 5h 7s 7c 9s 9d 9h Jc Qd Kh Ah 2s";
 
@@ -260,14 +281,7 @@ public class TienLenTests
     [Fact]
     public void MySeatShowsMyBalanceAfterTheRound()
     {
-        using PlayerSession p = Seat("tlmn", "3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As 2h");
-        p.Send("click CardGame.Click 1");
-        p.Send("click CardGame.Click 2");
-        p.Send("click TienLenBaseScreen.Action");
-        p.WaitFor("tableTransform/");
-        MyLead(p);
-        p.Send("click CardGame.Click 1");
-        p.Send("click TienLenBaseScreen.Action");
+        using PlayerSession p = PlayOutAWinningHand("tlmn");
         p.WaitFor("player0/cashLabel/cashLabel: ¶^Cfcc530ff103");
     }
 
@@ -310,20 +324,11 @@ public class TienLenTests
     [Fact]
     public void WinningARoundCountsInThePlayerCardAndTheWinMission()
     {
-        using PlayerSession p = Seat("tlmn", "3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As 2h");
-        for (int i = 1; i <= 2; i++) p.Send("click CardGame.Click " + i);
-        p.Send("click TienLenBaseScreen.Action");
-        p.WaitFor("tableTransform/");
-        MyLead(p);
-        p.Send("click CardGame.Click 1");
-        p.Send("click TienLenBaseScreen.Action");
+        using PlayerSession p = PlayOutAWinningHand("tlmn");
         p.WaitFor("goldLabel: +");
         p.Send("click MatchPlayerGame.showPopupInfo");
         Assert.Contains("textWinPercent: 100%", p.WaitFor("textGameCount: 1\n"));
-        p.Send("click TienLenBaseScreen.Quit");
-        p.WaitFor("scene: ManageTableScreen");
-        p.Send("click ManageTableScreen.Quit");
-        p.WaitFor("scene: ListGameScreen");
+        BackToTheLobby(p);
         p.Send("click ListGameScreen.showPopupMission");
         p.WaitFor("textProgress2: 1/10");
     }
@@ -344,18 +349,9 @@ public class TienLenTests
     [Fact]
     public void AchievementsListThePlayedGameFirstAndASortReordersThem()
     {
-        using PlayerSession p = Seat("tldl", "3s 4s 5s 6s 7s 8s 9s 10s Js Qs Ks As 2h");
-        for (int i = 1; i <= 2; i++) p.Send("click CardGame.Click " + i);
-        p.Send("click TienLenBaseScreen.Action");
-        p.WaitFor("tableTransform/");
-        MyLead(p);
-        p.Send("click CardGame.Click 1");
-        p.Send("click TienLenBaseScreen.Action");
+        using PlayerSession p = PlayOutAWinningHand("tldl");
         p.WaitFor("goldLabel: +");
-        p.Send("click TienLenBaseScreen.Quit");
-        p.WaitFor("scene: ManageTableScreen");
-        p.Send("click ManageTableScreen.Quit");
-        p.WaitFor("scene: ListGameScreen");
+        BackToTheLobby(p);
         p.Send("click ListGameScreen.ShowUserInfo");
         p.Send("click UserInfo.showThanhTich");
         p.WaitFor("txtGame: 1. Tiến Lên Đếm Lá\n");
