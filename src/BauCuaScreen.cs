@@ -107,8 +107,7 @@ public class BauCuaScreen : MonoBehaviour
 
 	void RequestQuickShop ()
 	{
-		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
-		popup.transform.parent = transform;
+		QuickPaymentPopUp.Open (transform);
 	}
 
 	public void showQuickShop (int id)

@@ -392,8 +392,7 @@ public class MauBinhScreen : MonoBehaviour
 
 	void RequestQuickShop ()
 	{
-		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
-		popup.transform.parent = transform;
+		QuickPaymentPopUp.Open (transform);
 	}
 
 	public void showQuickShop (int id)

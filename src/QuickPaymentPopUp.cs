@@ -67,6 +67,14 @@ public class QuickPaymentPopUp : MonoBehaviour
 		Close ();
 	}
 
+	// The offer, opened over a game screen.
+	public static QuickPaymentPopUp Open (Transform parent)
+	{
+		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
+		popup.transform.parent = parent;
+		return popup;
+	}
+
 	/// <summary>
 	/// After a match, at a game screen: the player short of money (the server's notices) gets the offer with
 	/// its countdown; with no offer shown he leaves the table at once.
@@ -83,8 +91,7 @@ public class QuickPaymentPopUp : MonoBehaviour
 			Toat2.Instance.ShowToat (LanguageManager.GetText ("table10"));
 			ClientRequest.cancelQuickShop ();
 		} else if (instance == null) {
-			QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
-			popup.transform.parent = parent;
+			QuickPaymentPopUp popup = Open (parent);
 			popup.isNotEnoughMoney = true;
 			popup.isCountDown = true;
 		} else {

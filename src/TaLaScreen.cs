@@ -662,8 +662,7 @@ public class TaLaScreen : MonoBehaviour
 
 	void RequestQuickShop ()
 	{
-		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
-		popup.transform.parent = transform;
+		QuickPaymentPopUp.Open (transform);
 	}
 
 	public void showQuickShop (int id)

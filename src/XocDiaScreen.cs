@@ -116,8 +116,7 @@ public class XocDiaScreen : MonoBehaviour
 
 	void RequestQuickShop ()
 	{
-		QuickPaymentPopUp popup = Instantiate (Resources.Load ("QuickPaymentPopUp", typeof(QuickPaymentPopUp))) as QuickPaymentPopUp;
-		popup.transform.parent = transform;
+		QuickPaymentPopUp.Open (transform);
 	}
 
 	public void showQuickShop (int id)
