@@ -188,9 +188,13 @@ public class MailFriendsTests
         Assert.Contains("txtRankTitle/txtRankTitle: Top tuần", p.WaitFor("txtPosition/txtPosition: Top 1: rich01"));
     }
 
-    // b asks a for friendship by id, a accepts from the mail; a's friend list is open.
-    static void Befriend(PlayerSession a, PlayerSession b, Account accA)
+    // Both log in; b asks a for friendship by id, a accepts from the mail; a's friend list is open and shows b.
+    static Account Befriend(PlayerSession a, PlayerSession b)
     {
+        a.LoginAsGuest();
+        Account accA = Me(a);
+        b.LoginAsGuest();
+        Account accB = Me(b);
         b.Send("click ListGameScreen.ShowFriend");
         b.Send("click FriendPopup.ShowInputAddFriend");
         b.Send("type FriendPopup.UID " + accA.id);
@@ -201,18 +205,15 @@ public class MailFriendsTests
         a.Send("click ItemMailFriendScript.Accept");
         a.WaitFor("Đã kết bạn với ");
         a.Send("click ListGameScreen.ShowFriend");
+        a.WaitFor("/name: " + accB.name);
+        return accB;
     }
 
     [Fact]
     public void FriendTouchedShowsTheirInfo()
     {
         using PlayerSession a = new PlayerSession(), b = new PlayerSession(a.Server);
-        a.LoginAsGuest();
-        Account accA = Me(a);
-        b.LoginAsGuest();
-        Account accB = Me(b);
-        Befriend(a, b, accA);
-        a.WaitFor("/name: " + accB.name);
+        Account accB = Befriend(a, b);
         a.Send("click FriendGame.showUserInfo");
         Assert.Contains("txtName: " + accB.name, a.WaitFor("ID:" + accB.id));
     }
@@ -221,12 +222,7 @@ public class MailFriendsTests
     public void FriendRemovedAfterTheConfirmLeavesTheList()
     {
         using PlayerSession a = new PlayerSession(), b = new PlayerSession(a.Server);
-        a.LoginAsGuest();
-        Account accA = Me(a);
-        b.LoginAsGuest();
-        Account accB = Me(b);
-        Befriend(a, b, accA);
-        a.WaitFor("/name: " + accB.name);
+        Account accB = Befriend(a, b);
         a.Send("select FriendPopup.radioGroup 0");
         a.Send("click FriendPopup.CloseFriend");
         a.WaitFor("Hủy kết bạn với " + accB.name);
