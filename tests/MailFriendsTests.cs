@@ -188,48 +188,55 @@ public class MailFriendsTests
         Assert.Contains("txtRankTitle/txtRankTitle: Top tuần", p.WaitFor("txtPosition/txtPosition: Top 1: rich01"));
     }
 
-    // Both log in; b asks a for friendship by id, a accepts from the mail; a's friend list is open and shows b.
-    static Account Befriend(PlayerSession a, PlayerSession b)
+    // All log in; each other asks a for friendship by id, a accepts them from the mail; a's friend list is open and shows them.
+    static Account[] Befriend(PlayerSession a, params PlayerSession[] others)
     {
         a.LoginAsGuest();
         Account accA = Me(a);
-        b.LoginAsGuest();
-        Account accB = Me(b);
-        b.Send("click ListGameScreen.ShowFriend");
-        b.Send("click FriendPopup.ShowInputAddFriend");
-        b.Send("type FriendPopup.UID " + accA.id);
-        b.Send("click FriendPopup.SendRequestAddFriend");
+        Account[] accs = new Account[others.Length];
+        for (int i = 0; i < others.Length; i++) {
+            others[i].LoginAsGuest();
+            accs[i] = Me(others[i]);
+            others[i].Send("click ListGameScreen.ShowFriend");
+            others[i].Send("click FriendPopup.ShowInputAddFriend");
+            others[i].Send("type FriendPopup.UID " + accA.id);
+            others[i].Send("click FriendPopup.SendRequestAddFriend");
+        }
         a.Send("click ListGameScreen.ShowMail");
-        a.WaitFor("Bạn bè (1)");
+        a.WaitFor("Bạn bè (" + others.Length + ")");
         a.Send("click MailPopup.TouchMessageAddFriend");
-        a.Send("click ItemMailFriendScript.Accept");
-        a.WaitFor("Đã kết bạn với ");
+        for (int left = others.Length - 1; left >= 0; left--) {
+            a.Send("click ItemMailFriendScript.Accept");
+            a.WaitFor("Bạn bè (" + left + ")");
+        }
         a.Send("click ListGameScreen.ShowFriend");
-        a.WaitFor("/name: " + accB.name);
-        return accB;
+        foreach (Account acc in accs) a.WaitFor("/name: " + acc.name);
+        return accs;
     }
 
     [Fact]
     public void FriendTouchedShowsTheirInfo()
     {
         using PlayerSession a = new PlayerSession(), b = new PlayerSession(a.Server);
-        Account accB = Befriend(a, b);
+        Account accB = Befriend(a, b)[0];
         a.Send("click FriendGame.showUserInfo");
         Assert.Contains("txtName: " + accB.name, a.WaitFor("ID:" + accB.id));
     }
 
     [Fact]
-    public void FriendRemovedAfterTheConfirmLeavesTheList()
+    public void FriendsRemovedOneAfterTheOtherLeaveTheList()
     {
-        using PlayerSession a = new PlayerSession(), b = new PlayerSession(a.Server);
-        Account accB = Befriend(a, b);
-        a.Send("select FriendPopup.radioGroup 0");
-        a.Send("click FriendPopup.CloseFriend");
-        a.WaitFor("Hủy kết bạn với " + accB.name);
-        a.Send("click ThongBao.button2");
-        for (int i = 0; a.Send("show").Contains("/name: " + accB.name); i++) {
-            Assert.True(i < 30, "the friend stayed in the list");
-            a.Send("wait 0.3");
+        using PlayerSession a = new PlayerSession(), b = new PlayerSession(a.Server), c = new PlayerSession(a.Server);
+        Account[] friends = Befriend(a, b, c);
+        for (int left = 1; left >= 0; left--) {
+            a.Send("select FriendPopup.radioGroup 0");
+            a.Send("click FriendPopup.CloseFriend");
+            a.WaitFor("Hủy kết bạn với ");
+            a.Send("click ThongBao.button2");
+            for (int i = 0; friends.Count(f => a.Send("show").Contains("/name: " + f.name)) > left; i++) {
+                Assert.True(i < 30, "the friend stayed in the list");
+                a.Send("wait 0.3");
+            }
         }
     }
 }

@@ -65,8 +65,10 @@ namespace GameServer
 		{
 			TableInfo table = (TableInfo)SerializationUtil.deserialize(p.getBody(), typeof(TableInfo));
 			Session[] idle;
+			// the session list is let go before the tables are asked: a table's round takes the two the other way
 			lock (s.Server.Sessions)
-				idle = s.Server.Sessions.Where(x => x != s && x.User != null && Tables.Of(x) == null).ToArray();
+				idle = s.Server.Sessions.ToArray();
+			idle = idle.Where(x => x != s && x.User != null && Tables.Of(x) == null).ToArray();
 			foreach (Session x in idle)
 				x.Send((int)TofuCMD.CMD_QUIT_TABLE_PLAYING, w =>
 				{

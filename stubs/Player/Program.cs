@@ -23,6 +23,7 @@ public static class Player
         "LiengScreen.listPlayer 4 as player#", "LiengScreen.listDiemLabel 4 as diem in listPlayer", "LiengScreen.listPosChiaBai 4",
         "LiengScreen.listPlayer.avatarPlayer none", "LiengScreen.listPlayer.goldLabel kids 1",
         "TienLenBaseScreen.listPlayer 4 as player#", "MauBinhScreen.listPlayer 4 as player#", "TaLaScreen.listPlayer 4 as player#",
+        "TienLenBaseScreen.startButton off", "MauBinhScreen.startButton off", "TaLaScreen.startButton off",
         "XocDiaScreen.listPlayer 6 as player#", "XocDiaScreen.listTongCuoc 6 as cua#", "XocDiaScreen.listMyCuoc 6 as cuaMy# in listTongCuoc",
         "XocDiaScreen.listCuaWin 6 as win in listTongCuoc", "XocDiaScreen.dia.listResults 4 as quan#",
         "XocDiaScreen.datBienManager.popup.manager find", "XocDiaScreen.datBienManager.popup.txtContent blank",
@@ -220,7 +221,7 @@ public static class Player
         return "";
     }
 
-    // "select Class.field N": taps the N-th toggle of a toggle group (or picks the N-th entry of a drop-down menu).
+    // "select Class.field N": taps the N-th toggle (of those on the screen) of a toggle group (or picks the N-th entry of a drop-down menu).
     static string Select(string spec, int index)
     {
         object target = Target(spec, out MemberInfo member);
@@ -228,7 +229,10 @@ public static class Player
         tk2dUIToggleButtonGroup group = ValueOf(target, member) as tk2dUIToggleButtonGroup
             ?? (ValueOf(target, member) as tk2dUIScrollableArea)?.contentContainer.GetComponent<tk2dUIToggleButtonGroup>();
         if (group == null) throw new Exception(spec + " is not a toggle group");
-        group.SelectedIndex = index;
+        // the N-th toggle the user sees: a destroyed one (gone from the screen) doesn't count
+        int i = 0;
+        while (i < group.ToggleBtns.Length && (group.ToggleBtns[i] == null || index-- > 0)) i++;
+        group.SelectedIndex = i;
         Host.Frame();
         return "";
     }
