@@ -1,7 +1,8 @@
 // Stand-in for the game server: the profile (protocol.md §5.3, §5.4). Status, gender and phone (42), password
 // (10012), link of a guest to a user name (10007, conflict 10008, wrong password 10013; Facebook and Google are
-// never signed in), avatar upload kept with the account and answered with its URL (38), achievements per game (46)
-// and match history (1050), both from the rounds Stats keeps. Register from the profile is Login's 10006.
+// never signed in), avatar upload kept with the account and in a file, answered with the file's URL (38),
+// achievements per game (46) and match history (1050), both from the rounds Stats keeps. Register from the profile
+// is Login's 10006.
 using System.IO;
 using System.Linq;
 using tofu.god.model;
@@ -40,13 +41,17 @@ namespace GameServer
 			});
 			server.On(10007, (s, p) => Link(s, p, false));
 			server.On(10008, (s, p) => Link(s, p, true));
+			// Uploaded avatars are kept as files in a folder of this server's own, answered with their file:// URL.
+			string avatars = Path.Combine(Path.GetTempPath(), "game-server-avatars-" + System.Guid.NewGuid().ToString("N"));
 			server.On(38, (s, p) =>
 			{
 				Account a = (Account)s.User;
 				lock (a)
 				{
 					a.Avatar = p.getBody();
-					a.avatarUrl = "http://game.example/avatar/" + a.id + ".png";
+					string file = Path.Combine(Directory.CreateDirectory(avatars).FullName, a.id + ".png");
+					File.WriteAllBytes(file, a.Avatar);
+					a.avatarUrl = new System.Uri(file).AbsoluteUri;
 				}
 				s.Send(38, w => SerializationUtil.WriteString(w, a.avatarUrl));
 			});

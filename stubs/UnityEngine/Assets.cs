@@ -60,8 +60,55 @@ namespace UnityEngine
 		public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
 		public void Apply() { }
 		public void ReadPixels(Rect source, int destX, int destY) { }
-		public byte[] EncodeToPNG() { return new byte[0]; }
-		public bool LoadImage(byte[] data) { return false; }
+		// A real PNG of the pixels: 8-bit RGBA, the top row (Unity's last) first, rows unfiltered.
+		public byte[] EncodeToPNG()
+		{
+			MemoryStream rows = new MemoryStream();
+			using (System.IO.Compression.ZLibStream z = new System.IO.Compression.ZLibStream(rows, System.IO.Compression.CompressionLevel.Fastest, true))
+				for (int y = h - 1; y >= 0; y--)
+				{
+					z.WriteByte(0);
+					for (int x = 0; x < w; x++)
+					{
+						Color p = pixels[y * w + x];
+						foreach (float c in new[] { p.r, p.g, p.b, p.a }) z.WriteByte((byte)Math.Round(Math.Clamp(c, 0f, 1f) * 255));
+					}
+				}
+			MemoryStream png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+			Chunk(png, "IHDR", [.. BigEndian((uint)w), .. BigEndian((uint)h), 8, 6, 0, 0, 0]);
+			Chunk(png, "IDAT", rows.ToArray());
+			Chunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+
+		static void Chunk(MemoryStream png, string type, byte[] data)
+		{
+			byte[] body = new byte[4 + data.Length];
+			Encoding.ASCII.GetBytes(type).CopyTo(body, 0);
+			data.CopyTo(body, 4);
+			uint crc = ~0u;
+			foreach (byte b in body)
+			{
+				crc ^= b;
+				for (int k = 0; k < 8; k++) crc = (crc >> 1) ^ (0xEDB88320u & (0u - (crc & 1)));
+			}
+			png.Write(BigEndian((uint)data.Length));
+			png.Write(body);
+			png.Write(BigEndian(~crc));
+		}
+
+		static byte[] BigEndian(uint v) { return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }; }
+
+		// Reads the size of a PNG (no pixels are decoded: nothing is drawn here).
+		public bool LoadImage(byte[] data)
+		{
+			if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
+			w = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(16));
+			h = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(20));
+			pixels = new Color[w * h];
+			return true;
+		}
 	}
 
 	public sealed class Sprite : Object
@@ -108,14 +155,29 @@ namespace UnityEngine
 		public Object LoadAsset(string name, Type type) { return Host.Placeholder(type, name); }
 	}
 
+	// Reads file:// URLs as Unity does (the texture named after the file); any other URL has no network here.
 	public sealed class WWW : IDisposable
 	{
-		public WWW(string url) { Debug.Log("WWW " + url + ": no network"); }
-		public string error { get { return "Cannot connect to destination host"; } }
+		readonly string path;
+		readonly byte[] data;
+		public WWW(string url)
+		{
+			if (url.StartsWith("file://") && File.Exists(path = new Uri(url).LocalPath)) data = File.ReadAllBytes(path);
+			else Debug.Log("WWW " + url + ": no network");
+		}
+		public string error { get { return data != null ? null : "Cannot connect to destination host"; } }
 		public bool isDone { get { return true; } }
-		public byte[] bytes { get { return new byte[0]; } }
-		public string text { get { return ""; } }
-		public Texture2D textureNonReadable { get { return new Texture2D(64, 64, TextureFormat.RGBA32, false); } }
+		public byte[] bytes { get { return data ?? new byte[0]; } }
+		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+		public Texture2D textureNonReadable
+		{
+			get
+			{
+				Texture2D t = new Texture2D(64, 64, TextureFormat.RGBA32, false);
+				if (data != null) { t.LoadImage(data); t.nm = Path.GetFileName(path); }
+				return t;
+			}
+		}
 		public void Dispose() { }
 	}
 
