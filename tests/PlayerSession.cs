@@ -97,6 +97,22 @@ public sealed class PlayerSession : IDisposable
         return WaitFor("scene: " + gameScenes[domain]);
     }
 
+    /// <summary>Puts the app in the background for 3 seconds (the first session's) and fails unless the server hears of the pause, then of the resume.</summary>
+    public void PauseReachesTheServer()
+    {
+        GameServer.Session session = Server.Sessions[0];
+        System.Threading.Tasks.Task<string> away = System.Threading.Tasks.Task.Run(() => Send("pause 3"));
+        for (int i = 0; !session.Paused; i++) {
+            Assert.True(i < 25, "the server never heard of the pause");
+            Thread.Sleep(100);
+        }
+        away.Wait();
+        for (int i = 0; session.Paused; i++) {
+            Assert.True(i < 25, "the server never heard of the resume");
+            Thread.Sleep(100);
+        }
+    }
+
     public void Dispose()
     {
         try { if (!process.HasExited) { Send("quit"); process.WaitForExit(5000); } } catch (Exception) { }

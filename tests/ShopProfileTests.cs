@@ -353,10 +353,12 @@ public class ShopProfileTests
     public void AGalleryPictureBecomesTheAvatarTheScreensLoad()
     {
         using PlayerSession p = new PlayerSession();
-        p.LoginAsGuest();
+        int id = Me(p, p.LoginAsGuest()).User.id;
         p.Send("click ListGameScreen.ShowUserInfo");
         p.Send("click UserInfo.ChangeAvatar");
-        Assert.True(p.Logged("WWW http://game.example/avatar/"), p.Log.ToString());
+        p.WaitFor("ListGameScreen/UserInfo(Clone)/avatar/avatar texture: " + id + ".png");
+        p.WaitFor("ListGameScreen/avatar/avatar texture: " + id + ".png");
+        p.PauseReachesTheServer();
     }
 
     [Fact]

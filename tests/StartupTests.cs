@@ -137,17 +137,7 @@ public class StartupTests
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
-        GameServer.Session session = p.Server.Sessions[0];
-        System.Threading.Tasks.Task<string> away = System.Threading.Tasks.Task.Run(() => p.Send("pause 3"));
-        for (int i = 0; !session.Paused; i++) {
-            Assert.True(i < 25, "the server never heard of the pause");
-            Thread.Sleep(100);
-        }
-        away.Wait();
-        for (int i = 0; session.Paused; i++) {
-            Assert.True(i < 25, "the server never heard of the resume");
-            Thread.Sleep(100);
-        }
+        p.PauseReachesTheServer();
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Stands in for the Android Native plug-in (Google Play billing, the device's photo gallery) and its common singleton
 // base SA_Singleton: billing sets up and lists the products added, but nothing is owned and every purchase and
 // consume ends with a failed billing result, so nothing is paid or granted; the gallery hands back a blank picture.
+// The purchase dialog and the gallery take the app to the background and back, as on a device.
 using System;
 using UnityEngine;
 
@@ -70,6 +71,8 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	// Nobody pays here: the purchase ends unpaid.
 	public void purchase(string SKU)
 	{
+		Host.Pause(true);
+		Host.Pause(false);
 		if (ActionProductPurchased != null) ActionProductPurchased(new BillingResult(false));
 	}
 
@@ -97,6 +100,8 @@ public class AndroidCamera : SA_Singleton<AndroidCamera>
 
 	public void GetImageFromGallery()
 	{
+		Host.Pause(true);
+		Host.Pause(false);
 		if (OnImagePicked != null) OnImagePicked(new AndroidImagePickResult { Image = new Texture2D(320, 240, TextureFormat.RGB24, false) });
 	}
 }

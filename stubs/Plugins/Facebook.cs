@@ -1,5 +1,6 @@
 // Stands in for the Facebook SDK for Unity (Facebook.Unity): nobody is signed in to Facebook here, so a login ends
 // cancelled, there is no access token, a share is refused, and no Graph request or app request is made.
+// The login dialog takes the app to the background and back, as on a device.
 using System;
 using System.Collections.Generic;
 
@@ -53,6 +54,8 @@ namespace Facebook.Unity
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, Action<ILoginResult> callback)
 		{
+			UnityEngine.Host.Pause(true);
+			UnityEngine.Host.Pause(false);
 			callback(new CancelledResult());
 		}
 
