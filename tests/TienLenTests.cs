@@ -327,7 +327,11 @@ public class TienLenTests
         using PlayerSession p = PlayOutAWinningHand("tlmn");
         p.WaitFor("goldLabel: +");
         p.Send("click MatchPlayerGame.showPopupInfo");
-        Assert.Contains("textWinPercent: 100%", p.WaitFor("textGameCount: 1\n"));
+        string card = p.WaitFor("textGameCount: 1\n");
+        Assert.Contains("textWinPercent: 100%", card);
+        // the next seat's card, opened after mine, shows its own player
+        p.Send("click MatchPlayerGame.showPopupInfo 2");
+        p.WaitFor("textName/textName: " + Regex.Match(card, "player1/nameLabel/nameLabel: (.+)").Groups[1].Value + "\n");
         BackToTheLobby(p);
         p.Send("click ListGameScreen.showPopupMission");
         p.WaitFor("textProgress2: 1/10");

@@ -248,7 +248,8 @@ namespace UnityEngine
 	{
 		Material mat;
 		public bool enabled { get; set; } = true;
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		// A blank renderer shows a blank placeholder (no name), as a saved one always shows its art.
+		public Material material { get { return mat ?? (mat = new Material { mainTexture = (Texture)Host.Placeholder(typeof(Texture2D), "") }); } set { mat = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
