@@ -33,15 +33,14 @@ public class LiengTests
     }
 
     [Fact]
-    public void ChatLineTypedReachesTheSeatBubble()
+    public void ChatPhrasePickedReachesTheSeatBubble()
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
         p.SitAt("lieng");
         p.Send("click LiengScreen.OnChatButtonClick");
-        p.Send("type Chat.inputText xin chào cả bàn");
-        p.Send("click Chat.sendMessage");
-        p.WaitFor("LiengScreen/player0/chatText/chatText: xin chào cả bàn");
+        p.Send("select Chat.group 1");
+        p.WaitFor("LiengScreen/player0/chatText/chatText: Nhanh lên nào");
     }
 
     [Fact]

@@ -345,7 +345,6 @@ public class TienLenTests
         p.SitAt("tlmn");
         p.Send("click TienLenBaseScreen.OnEmetionButtonClick");
         p.Send("select Emotion.group 3");
-        p.Send("click Emotion.OnEmotionIconClick");
         p.WaitFor("TienLenMienNamScreen/player0/emotion/emotion: [emotion3]");
     }
 

@@ -46,6 +46,9 @@ public static class Player
         "Notifications.checkAlwaysHide send setAlwaysHide",
         "RankPopup.listMenuRankOld 3 with ItemMenuRank", "RankPopup.listMenuRankOld#0.rankName text rankwin",
         "RankPopup.listMenuRankOld#1.rankName text rankchip", "RankPopup.listMenuRankOld#2.rankName text ranklevel",
+        "chatBox.group 6 as phrase# send OnChatIconClick pick 0", "chatBox.group#0 text Chào cả bàn", "chatBox.group#1 text Nhanh lên nào",
+        "chatBox.group#2 text Chơi hay quá", "chatBox.group#3 text Đen quá", "chatBox.group#4 text Đánh đi chứ", "chatBox.group#5 text Hẹn gặp lại",
+        "listEmotion.group 12 as icon# send OnEmotionIconClick",
     };
 
     public static void Start(string ip, string port, string dataPath)

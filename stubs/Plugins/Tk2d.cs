@@ -182,22 +182,26 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 {
 	tk2dUIToggleButton[] toggleBtns = new tk2dUIToggleButton[0];
 	int selectedIndex = -1;
+	bool unsent;
 	public GameObject sendMessageTarget;
 	public string SendMessageOnChangeMethodName = "";
 
 	public tk2dUIToggleButton[] ToggleBtns { get { return toggleBtns; } }
 
-	// Nothing is chosen until the scene or the user picks; a change sends its method to its target.
+	// Nothing is chosen until the scene or the user picks; a change sends its method to its target
+	// (a change made before its target is live, a saved prefab's choice, is sent when the group starts).
 	public int SelectedIndex
 	{
 		get { return selectedIndex; }
 		set
 		{
-			bool changed = selectedIndex != value;
+			bool changed = selectedIndex != value || unsent;
 			selectedIndex = value;
 			for (int i = 0; i < toggleBtns.Length; i++)
 				if (toggleBtns[i] != null) toggleBtns[i].IsOn = i == value;
-			if (changed && sendMessageTarget != null && SendMessageOnChangeMethodName != "") sendMessageTarget.SendMessage(SendMessageOnChangeMethodName);
+			if (!changed || sendMessageTarget == null || SendMessageOnChangeMethodName == "") return;
+			unsent = !sendMessageTarget.activeInHierarchy;
+			if (!unsent) sendMessageTarget.SendMessage(SendMessageOnChangeMethodName);
 		}
 	}
 

@@ -17,9 +17,11 @@ namespace UnityEngine
 		// prefab's name, then the fields down to the script, then the field ("LiengScreen.listPlayer.goldLabel").
 		// Value, words: N (elements of an array or list; of a script, of its own array or list: a group's toggles;
 		// "as NAME" names them, "in FIELD" places them in that field's object or its elements, "with TYPE" adds that
-		// script to each; the i-th element's own fields are keyed "field#i.x" or, for all, "field.x"),
+		// script to each; the i-th element's own fields are keyed "field#i.x" or, for all, "field.x"; "field#i text T" gives it
+		// a first child showing T: a toggle's caption),
 		// "kids N" (blank children), "up N" (blank parents above it), "send M" (what it sends its owner on change or
-		// click), "none" (left empty), "find" (the live script of that type), "off" (saved hidden), "pick N" (the toggle or entry chosen),
+		// click), "none" (left empty), "find" (the live script of that type), "off" (saved hidden), "pick N" (the toggle or entry chosen;
+		// after "send", the group sends it as it starts),
 		// "text T" (the rest: its text); any other word just makes sure the field is built.
 		public static Dictionary<string, string> Held = new Dictionary<string, string>();
 		public static string CurrentScene;
@@ -172,6 +174,14 @@ namespace UnityEngine
 					g.tr.p = parent; parent.kids.Add(g.tr);
 					e = et == typeof(GameObject) ? g : (object)Add(g, et, Math.Min(depth, FillDepth), key + "#" + i);
 					if (with >= 0) Add(g, FindType(words[with + 1], typeof(Component)), Math.Min(depth, FillDepth), key + "#" + i);
+					string label;
+					if (Held.TryGetValue(key + "#" + i, out label))
+					{
+						GameObject k = new GameObject("label", at.inScene) { fromHost = true };
+						k.tr.p = g.tr; g.tr.kids.Insert(0, k.tr);
+						object mesh = k.GetComponent("tk2dTextMesh");
+						mesh.GetType().GetField("text").SetValue(mesh, label.Substring("text ".Length));
+					}
 				}
 				else e = et == typeof(string) ? "" : et.IsValueType ? Activator.CreateInstance(et) : null;
 				if (f.FieldType.IsArray) list[i] = e; else list.Add(e);
