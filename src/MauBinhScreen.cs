@@ -352,6 +352,9 @@ public class MauBinhScreen : MonoBehaviour
 			LockScene.Instance.LoadLevel ("ManageTableScreen");
 			return;
 		}
+		if (SeatOf (fromId) != null) {
+			SeatOf (fromId).Reset ();
+		}
 		for (int i = 0; i < table.players.Length; i++) {
 			if (table.players [i] != null && table.players [i].user.tid.id == fromId) {
 				table.players [i] = null;
@@ -373,8 +376,8 @@ public class MauBinhScreen : MonoBehaviour
 
 	public void ShowBalancePlayer (Balance userBalance)
 	{
-		if (listPlayer [0].player != null) {
-			listPlayer [0].SetBalance (table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold);
+		if (SeatOf (userBalance.userId) != null) {
+			SeatOf (userBalance.userId).SetBalance (table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold);
 		}
 	}
 

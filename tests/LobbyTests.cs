@@ -153,6 +153,30 @@ public class LobbyTests
     }
 
     [Fact]
+    public void AnEmptiedPhomSeatShowsNoOneAndInvites()
+    {
+        using PlayerSession a = new PlayerSession();
+        Session sa = SessionOf(a, a.LoginAsGuest());
+        a.SitAt("phom");
+        using PlayerSession b = new PlayerSession(a.Server);
+        Session sb = SessionOf(b, b.LoginAsGuest());
+        Pick(b, "phom");
+        b.Send("click BetGame.Click");
+        b.Send("click ManageTableScreen.ChoiceNormal");
+        b.WaitFor("scene: TaLaScreen");
+        // his balance shows at his seat, not at mine
+        sa.Send((int)TofuCMD.CMD_BALANCE_GET, w => w.Write(SerializationUtil.Serialize(new Wire(o => {
+            SerializationUtil.WriteInt(o, sb.User.id); SerializationUtil.WriteLong(o, 0); SerializationUtil.WriteInt(o, 77); SerializationUtil.WriteInt(o, 0);
+        }))));
+        Assert.Contains("player0/cashLabel/cashLabel: ¶^Cfcc530ff100", a.WaitFor("player1/cashLabel/cashLabel: ¶^Cfcc530ff77"));
+        b.Send("click TaLaScreen.Quit");
+        b.WaitFor("scene: ManageTableScreen");
+        for (int i = 1; i <= 4; i++) a.Send("click MatchPlayerGame.QuickInvite " + i);
+        b.WaitFor(sa.User.name + " mời bạn chơi Phỏm, bàn " + Tables.Of(sa).Info.id);
+        Assert.DoesNotContain(sb.User.name, a.Send("show"));
+    }
+
+    [Fact]
     public void ReconnectWhileSeatedResumesTheTable()
     {
         using PlayerSession p = new PlayerSession();
