@@ -108,7 +108,7 @@ public class XocDiaTests
     {
         using PlayerSession host = Sit("xocdia");
         using PlayerSession other = Join(host, "xocdia");
-        string name = System.Text.RegularExpressions.Regex.Match(other.Send("show"), @"player1/txtName/txtName: (.+)").Groups[1].Value;
+        string name = System.Text.RegularExpressions.Regex.Match(other.Send("show"), @"player1/userObj/userObj/txtName: (.+)").Groups[1].Value;
         // on the host's seat (the second seat panel, after the banker's): a quarter of the slider, chẵn
         XocDia.NextRoll = 2;
         other.Send("slide MatchPlayerGameXocDia.slideBit 0.3 2");

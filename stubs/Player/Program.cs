@@ -24,7 +24,7 @@ public static class Player
         "LiengScreen.listPlayer.avatarPlayer none", "LiengScreen.listPlayer.goldLabel kids 1",
         "TienLenBaseScreen.listPlayer 4 as player#", "MauBinhScreen.listPlayer 4 as player#", "TaLaScreen.listPlayer 4 as player#",
         "XocDiaScreen.listPlayer 6 as player#", "XocDiaScreen.listTongCuoc 6 as cua#", "XocDiaScreen.listMyCuoc 6 as cuaMy# in listTongCuoc",
-        "XocDiaScreen.listCuaWin 6 as win in listTongCuoc", "XocDiaScreen.dia.listResults 4 as quan#",
+        "XocDiaScreen.listPlayer.txtName in userObj", "XocDiaScreen.listCuaWin 6 as win in listTongCuoc", "XocDiaScreen.dia.listResults 4 as quan#",
         "XocDiaScreen.datBienManager.popup.manager find", "XocDiaScreen.datBienManager.popup.txtContent blank",
         "BauCuaScreen.listName 6 as player#", "BauCuaScreen.listGoldWin 6 as goldWin in listName", "BauCuaScreen.listChat 6 as chat in listName",
         "BauCuaScreen.listEmotion 6 as emotion in listName", "BauCuaScreen.listTongCuoc 6 as cua#",

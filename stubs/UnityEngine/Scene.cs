@@ -17,7 +17,8 @@ namespace UnityEngine
 		// prefab's name, then the fields down to the script, then the field ("LiengScreen.listPlayer.goldLabel").
 		// Value, words: N (elements of an array or list; of a script, of its own array or list: a group's toggles;
 		// "as NAME" names them, "in FIELD" places them in that field's object or its elements, "with TYPE" adds that
-		// script to each; the i-th element's own fields are keyed "field#i.x" or, for all, "field.x"),
+		// script to each; the i-th element's own fields are keyed "field#i.x" or, for all, "field.x"; without N, "in FIELD"
+		// places the field's own object there),
 		// "kids N" (blank children), "up N" (blank parents above it), "send M" (what it sends its owner on change or
 		// click), "none" (left empty), "find" (the live script of that type), "off" (saved hidden), "pick N" (the toggle or entry chosen),
 		// "text T" (the rest: its text); any other word just makes sure the field is built.
@@ -136,6 +137,11 @@ namespace UnityEngine
 					foreach (FieldInfo m in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 						if (m.Name == "sendMessageTarget") m.SetValue(v, owner.go);
 						else if (m.Name.StartsWith("SendMessageOn") && m.Name.EndsWith("MethodName")) m.SetValue(v, method);
+				}
+				else if (w == "in" && !(v is IList))
+				{
+					object into = owner.GetType().GetField(words[++i]).GetValue(owner);
+					t.parent = into is GameObject ig ? ig.tr : ((Component)into).transform;
 				}
 				else if (w == "off") t.go.active = false;
 				else if (w == "pick")
