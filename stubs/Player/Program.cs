@@ -234,9 +234,8 @@ public static class Player
             ?? (ValueOf(target, member) as tk2dUIScrollableArea)?.contentContainer.GetComponent<tk2dUIToggleButtonGroup>();
         if (group == null) throw new Exception(spec + " is not a toggle group");
         // the N-th toggle the user sees: a destroyed one (gone from the screen) doesn't count
-        int i = 0;
-        while (i < group.ToggleBtns.Length && (group.ToggleBtns[i] == null || index-- > 0)) i++;
-        group.SelectedIndex = i;
+        for (int i = 0; i <= index && i < group.ToggleBtns.Length; i++) if (group.ToggleBtns[i] == null) index++;
+        group.SelectedIndex = index;
         Host.Frame();
         return "";
     }
