@@ -18,6 +18,15 @@ public class LobbyTests
         return p.WaitFor("scene: ManageTableScreen");
     }
 
+    // Quick play at the lowest stake: joins the open table of that game, whose scene it returns.
+    static string QuickPlay(PlayerSession p, string domain, string scene)
+    {
+        Pick(p, domain);
+        p.Send("click BetGame.Click");
+        p.Send("click ManageTableScreen.ChoiceNormal");
+        return p.WaitFor("scene: " + scene);
+    }
+
     [Fact]
     public void LobbyShowsNameAndGoldFromServer()
     {
@@ -86,10 +95,7 @@ public class LobbyTests
         a.SitAt("tlmn");
         using PlayerSession b = new PlayerSession(a.Server);
         Session sb = SessionOf(b, b.LoginAsGuest());
-        Pick(b, "tlmn");
-        b.Send("click BetGame.Click");
-        b.Send("click ManageTableScreen.ChoiceNormal");
-        b.WaitFor("scene: TienLenMienNamScreen");
+        QuickPlay(b, "tlmn", "TienLenMienNamScreen");
         Table t = Tables.Of(sa);
         Assert.Same(t, Tables.Of(sb));
         Assert.Equal(4, t.Players.Count(m => m != null));
@@ -103,10 +109,7 @@ public class LobbyTests
         a.SitAt("phom");
         using PlayerSession b = new PlayerSession(a.Server);
         Session sb = SessionOf(b, b.LoginAsGuest());
-        Pick(b, "phom");
-        b.Send("click BetGame.Click");
-        b.Send("click ManageTableScreen.ChoiceNormal");
-        Assert.DoesNotContain("startButton", b.WaitFor("scene: TaLaScreen"));
+        Assert.DoesNotContain("startButton", QuickPlay(b, "phom", "TaLaScreen"));
         Table t = Tables.Of(sa);
         a.Send("click TaLaScreen.Quit");
         a.WaitFor("scene: ManageTableScreen");
@@ -138,10 +141,7 @@ public class LobbyTests
         a.SitAt("tlmn");
         using PlayerSession b = new PlayerSession(a.Server);
         b.LoginAsGuest();
-        Pick(b, "tlmn");
-        b.Send("click BetGame.Click");
-        b.Send("click ManageTableScreen.ChoiceNormal");
-        b.WaitFor("scene: TienLenMienNamScreen");
+        QuickPlay(b, "tlmn", "TienLenMienNamScreen");
         b.Send("click TienLenBaseScreen.Quit");
         b.WaitFor("scene: ManageTableScreen");
         // the seat left empty invites (the seats taken send nothing)
@@ -160,10 +160,7 @@ public class LobbyTests
         a.SitAt("phom");
         using PlayerSession b = new PlayerSession(a.Server);
         Session sb = SessionOf(b, b.LoginAsGuest());
-        Pick(b, "phom");
-        b.Send("click BetGame.Click");
-        b.Send("click ManageTableScreen.ChoiceNormal");
-        b.WaitFor("scene: TaLaScreen");
+        QuickPlay(b, "phom", "TaLaScreen");
         // his balance shows at his seat, not at mine
         sa.Send((int)TofuCMD.CMD_BALANCE_GET, w => w.Write(SerializationUtil.Serialize(new Wire(o => {
             SerializationUtil.WriteInt(o, sb.User.id); SerializationUtil.WriteLong(o, 0); SerializationUtil.WriteInt(o, 77); SerializationUtil.WriteInt(o, 0);
