@@ -352,8 +352,9 @@ public class MauBinhScreen : MonoBehaviour
 			LockScene.Instance.LoadLevel ("ManageTableScreen");
 			return;
 		}
-		if (SeatOf (fromId) != null) {
-			SeatOf (fromId).Reset ();
+		MatchPlayerGame seat = SeatOf (fromId);
+		if (seat != null) {
+			seat.Reset ();
 		}
 		for (int i = 0; i < table.players.Length; i++) {
 			if (table.players [i] != null && table.players [i].user.tid.id == fromId) {
@@ -376,8 +377,9 @@ public class MauBinhScreen : MonoBehaviour
 
 	public void ShowBalancePlayer (Balance userBalance)
 	{
-		if (SeatOf (userBalance.userId) != null) {
-			SeatOf (userBalance.userId).SetBalance (table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold);
+		MatchPlayerGame seat = SeatOf (userBalance.userId);
+		if (seat != null) {
+			seat.SetBalance (table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold);
 		}
 	}
 
