@@ -39,7 +39,7 @@ public class BaCayItemTienBay : MonoBehaviour {
 		// With addSign set, the amount is shown as its absolute value, so losses and wins look the
 		// same.
 		if(addSign) {
-			value = (long)Mathf.Abs(value);
+			value = value < 0 ? -value : value;
 		}
 		
 		valueT.text = "" + Config.ConvertAmountToShortText(value);
