@@ -66,7 +66,7 @@ public class BingoBoardMainScript : MonoBehaviour
             bingoInfo = bingo.info;
         }
 
-        mainScript.lastBingoInfo = bingo.info;
+        mainScript.lastBingoInfo = bingoInfo;
 
         if (listRegisBingoBet != null)
         {
@@ -129,12 +129,12 @@ public class BingoBoardMainScript : MonoBehaviour
         {
             listBingoBoardItem[indexBingoBoard].gameObject.SetActive(false);
         }
-        bingo.info.cellSelected = getCountSelected(bingo.cells);
+        bingoInfo.cellSelected = getCountSelected(bingo.cells);
         Debug.Log("bingoInfo.prize.itemId: " + bingoInfo.prize.itemId);
         Debug.Log("bingoInfo.prize.amount" + bingoInfo.prize.amount);
-        Debug.Log("bingo: " + bingo.info.cellPriceGem + " " + bingo.info.cellPriceGold);
+        Debug.Log("bingo: " + bingoInfo.cellPriceGem + " " + bingoInfo.cellPriceGold);
         imageTheCao.GetComponent<tk2dSprite>().SetSprite(PearlUtils.GetNameImageOfTheCao(bingoInfo.prize.itemId, bingoInfo.prize.amount));
-        if (bingo.info.cellSelected == bingo.info.cellCount)
+        if (bingoInfo.cellSelected == bingoInfo.cellCount)
         {
             if (bingo.winnerId == 0)
             {
@@ -163,6 +163,8 @@ public class BingoBoardMainScript : MonoBehaviour
         else
         {
             winMessage.gameObject.SetActive(false);
+            waitMessage.gameObject.SetActive(false);
+            loseMessage.gameObject.SetActive(false);
             betMessage.gameObject.SetActive(true);
             textKetThuc.gameObject.SetActive(false);
         }
@@ -206,6 +208,13 @@ public class BingoBoardMainScript : MonoBehaviour
 
             }
 
+        }
+        else
+        {
+            for (int i = 0; i < matchingUserInfoAvarUrl.Length; i++)
+            {
+                matchingUserInfoAvarUrl[i] = new BingoUserInfoModel(i, string.Empty, string.Empty);
+            }
         }
         StartCoroutine(createStoreImage(matchingUserInfoAvarUrl));
     }
@@ -273,7 +282,7 @@ public class BingoBoardMainScript : MonoBehaviour
             Vector2 scale = new Vector2(1f, 1f);
             material.mainTextureScale = scale;
             material.mainTextureOffset = new Vector2(0, 0);
-            storeMaterial.Add(URL, material);
+            storeMaterial[URL] = material;
             noImageInStore++;
         }
         else
@@ -368,6 +377,7 @@ public class BingoBoardMainScript : MonoBehaviour
 
     public void receiveBetResult(int[] arrBet, int tidFrom)
     {
+        bool wasLocked = lockDatCuoc;
         if (lockDatCuoc)
         {
             bool isTrue = false;
@@ -415,13 +425,13 @@ public class BingoBoardMainScript : MonoBehaviour
                 this.thongbao.showBingoBetResult(null, listSuccess.ToArray());
             }
         }
-        for (int i = 0; i < arrBet.GetLength(0); i++)
+        for (int i = 0; !wasLocked && i < arrBet.GetLength(0); i++)
         {
 
             bingo.cells[arrBet[i]] = tidFrom;
             listRegisBingoBet.Remove(arrBet[i]);
         }
-        if (tidFrom == Config.user.id)
+        if (tidFrom == Config.user.id && !wasLocked)
         {
             thongbao.showBingoBetResult(arrBet, listRegisBingoBet.ToArray());
             lockDatCuoc = false;
@@ -575,7 +585,7 @@ public class BingoBoardMainScript : MonoBehaviour
 
     public int getCountSelected(int[] cells)
     {
-        int result = 50;
+        int result = cells.GetLength(0);
         for (int i = 0; i < cells.GetLength(0); i++)
         {
             if (cells[i] == 0)
