@@ -833,7 +833,8 @@ public class Config : MonoBehaviour
 					string filePath = path + namefile;
 
 					Debug.Log("Download ImageEvent, url = " + listURL[i] + "\nSave file : " + filePath);
-					ConfigPlatform.WriteAllBytes ( filePath, www.bytes );
+					if (www.error == null)
+						ConfigPlatform.WriteAllBytes ( filePath, www.bytes );
 			}
 
 			// Login starts only after the loop ends, so a slow download delays it.
@@ -1179,9 +1180,9 @@ public class Config : MonoBehaviour
 						result += " - " + (string)arr [i];
 				}
 				// Removes the separator placed before the first value; an empty array leaves an
-				// empty string, and removing three characters from it throws
-				// ArgumentOutOfRangeException.
-				result = result.Remove (0, 3); 
+				// empty string, which is returned as it is.
+				if (result.Length > 0)
+					result = result.Remove (0, 3); 
 				return result;
 		}
 
