@@ -316,7 +316,7 @@ public class ConfigCardGameManager
                         {
                             if (listCardGameFound.Count > dupCount && listCardGameFound[k].card.suit != chosenCard.card.suit)
                             {
-                                if (i > greaterThan.card.rank
+                                if (greaterThan == null || i > greaterThan.card.rank
                                     || (i == greaterThan.card.rank && listCardGameFound[k].card.suit < greaterThan.card.suit))
                                 {
                                     CardGame removedCard = listCardGameFound[k];
@@ -407,8 +407,11 @@ public class ConfigCardGameManager
 					if (chosenCard != null && (chosenCard.card.rank > i || chosenCard.card.rank < i-3))
 						continue;
 					
+					List<CardGame> topCards = getCards(listCardGameInMyHand, i, greaterThan, 2, remove);
+					if (topCards == null)
+						continue;
 					listCardGameFound = new List<CardGame>();
-					listCardGameFound.AddRange(getCards(listCardGameInMyHand, i, greaterThan, 2, remove));
+					listCardGameFound.AddRange(topCards);
 					if (greaterThan != null &&  i == greaterThan.card.rank) {
 						bool test = false;
 						for (int k = 0; k < listCardGameFound.Count; k++) {
@@ -448,8 +451,11 @@ public class ConfigCardGameManager
 					if (chosenCard != null && (chosenCard.card.rank > i || chosenCard.card.rank < i-2))
 						continue;
 					
+					List<CardGame> topCards = getCards(listCardGameInMyHand, i, greaterThan, 2, remove);
+					if (topCards == null)
+						continue;
 					listCardGameFound = new List<CardGame>();
-					listCardGameFound.AddRange(getCards(listCardGameInMyHand, i, greaterThan, 2, remove));
+					listCardGameFound.AddRange(topCards);
 					if (greaterThan != null &&  i == greaterThan.card.rank) {
 						bool test = false;
 						for (int k = 0; k < listCardGameFound.Count; k++) {
@@ -588,7 +594,7 @@ public class ConfigCardGameManager
 						if (chosenCard != null) {
 							for (int j = listCardGameFound.Count - 1; j >= 0; j--) {
 								if (listCardGameFound.Count > dupCount) {
-									if (listCardGameFound[j].card.suit != chosenCard.card.suit && i > greaterThan.card.rank) {
+									if (listCardGameFound[j].card.suit != chosenCard.card.suit && (greaterThan == null || i > greaterThan.card.rank)) {
 										CardGame removedCard = listCardGameFound[j];
 										listCardGameFound.RemoveAt(j);
 										if (remove) {
@@ -2179,14 +2185,14 @@ public class ConfigCardGameManager
 		{
 			CardGame cardgame = arrList [i];
 
-			if (findOneSemiPhomSameRank(arrList, cardgame, false) == null && findOneSemiPhomSameSuit(arrList, cardgame, false) == null)
+			if (findOneSemiPhomSameRank(new List<CardGame>(arrList), cardgame, false) == null && findOneSemiPhomSameSuit(new List<CardGame>(arrList), cardgame, false) == null)
 			{
 				temps.Add(arrList[i]);
 				Debug.Log("rac "+arrList[i].card.rank+ "  "+arrList[i].card.suit);
-				if (findOneSemiPhomSameRank(arrList, cardgame, false) == null) {
+				if (findOneSemiPhomSameRank(new List<CardGame>(arrList), cardgame, false) == null) {
 					Debug.Log("rank null");
 				}
-				if (findOneSemiPhomSameSuit(arrList, cardgame, false) == null) {
+				if (findOneSemiPhomSameSuit(new List<CardGame>(arrList), cardgame, false) == null) {
 					Debug.Log("suit null");
 				}
 			}
@@ -2244,18 +2250,18 @@ public class ConfigCardGameManager
 					{
 						if (arrTemp [i].card.suit == arrTemp [i + 2].card.suit)  
 						{
-							swap (arrTemp [i], arrTemp [i + 1]);
+							swap (ref arrTemp [i], ref arrTemp [i + 1]);
 							
 						} else if (arrTemp[i].card.suit == arrTemp[i+3].card.suit) {
-							swap (arrTemp [i], arrTemp [i + 1]);
-							swap (arrTemp [i + 2], arrTemp [i + 3]);
+							swap (ref arrTemp [i], ref arrTemp [i + 1]);
+							swap (ref arrTemp [i + 2], ref arrTemp [i + 3]);
 						}
 					}
 				} else if (arrTemp [i + 2].card.rank == arrTemp [i].card.rank - 2 && arrTemp [i + 2].card.suit == arrTemp [i].card.suit) {
-					swap (arrTemp [i], arrTemp [i + 1]);
+					swap (ref arrTemp [i], ref arrTemp [i + 1]);
 				} else if (arrTemp [i + 3].card.rank == arrTemp [i].card.rank - 2 && arrTemp [i + 3].card.suit == arrTemp [i].card.suit) {
-					swap (arrTemp [i], arrTemp [i + 1]);
-					swap (arrTemp [i + 2], arrTemp [i + 3]);
+					swap (ref arrTemp [i], ref arrTemp [i + 1]);
+					swap (ref arrTemp [i + 2], ref arrTemp [i + 3]);
 				}
 			} else if (arrTemp [i + 2].card.rank == arrTemp [i + 1].card.rank) {
 				//Case: 2 doi thong khong theo qui luat {a1, b2, a3, b4}
@@ -2263,7 +2269,7 @@ public class ConfigCardGameManager
 				{
 					if (arrTemp [i].card.suit == arrTemp [i + 2].card.suit) 
 					{
-						swap (arrTemp [i+2], arrTemp [i + 1]);
+						swap (ref arrTemp [i+2], ref arrTemp [i + 1]);
 					}
 				}
 			}
@@ -2297,7 +2303,7 @@ public class ConfigCardGameManager
 		return listPlay;
 	}
 
-	public static void swap(CardGame c1, CardGame c2) {
+	public static void swap(ref CardGame c1, ref CardGame c2) {
 		CardGame cardgame = c1;
 		c1 = c2;
 		c2 = cardgame;
