@@ -43,7 +43,7 @@ public class FriendPopup : MonoBehaviour
 
 	void Awake ()
 	{
-		if ((object)instance != null) {
+		if (instance != null) {
 			Destroy (instance.gameObject);
 		}
 		instance = this;
@@ -154,12 +154,14 @@ public class FriendPopup : MonoBehaviour
 	}
 	private void appRequestCallback (IAppRequestResult result)
 	{
-		if (result != null) {
+		if (result != null && !string.IsNullOrEmpty (result.RawResult)) {
 			JSONNode js = JSON.Parse (result.RawResult);
-			string ids = js ["to"];
-			string[] anArray = ids.Split (',');
+			string ids = js != null ? (string)js ["to"] : null;
+			if (!string.IsNullOrEmpty (ids)) {
+				string[] anArray = ids.Split (',');
 		
-			ClientRequest.sendQuestInviteFriend (anArray);
+				ClientRequest.sendQuestInviteFriend (anArray);
+			}
 		}
 	}
 
@@ -182,6 +184,13 @@ public class FriendPopup : MonoBehaviour
 			Destroy (item.gameObject);
 		}
 		autoScrollableArea.ContentLayoutContainer.layoutItems.RemoveRange (0, autoScrollableArea.ContentLayoutContainer.ItemCount);
+		List<tk2dUIToggleButton> keptBtns = new List<tk2dUIToggleButton> ();
+		foreach (tk2dUIToggleButton btn in radioGroup.ToggleBtns) {
+			if (btn != null && btn.transform.parent != autoScrollableArea.ContentLayoutContainer.transform) {
+				keptBtns.Add (btn);
+			}
+		}
+		radioGroup.AddNewToggleButtons (keptBtns.ToArray ());
 	
 		for (int i = 0; i < friends.Count; i++) {
 			Vector3 pos = prefabItem.transform.position;
