@@ -44,6 +44,8 @@ public class ItemSMSGame : MonoBehaviour
 			ClientRequest.requestSMSMethodCode ("vinaphone", shopItem.priceVND,0);
 		} else if (Config.mnc.Equals ("04")) {
 			ClientRequest.requestSMSMethodCode ("viettel", shopItem.priceVND,0);
+		} else {
+			LockScene.Instance.gameObject.SetActive (false);
 		}
 	}
 
