@@ -39,7 +39,7 @@ public class ItemXoSoLichSu : MonoBehaviour
 
         DateTime timeStart = Config.UnixTimeStampToDateTime(xosoBet.time / 1000);
         string date = string.Format("{0:dd/MM/yyyy}", timeStart);
-        string time = string.Format("{0:hh:mm:ss}", timeStart);
+        string time = string.Format("{0:HH:mm:ss}", timeStart);
         string type = string.Empty;
         if (xosoBet.type == 1)
         {
@@ -98,7 +98,7 @@ public class ItemXoSoLichSu : MonoBehaviour
 
 		DateTime timeStart = Config.UnixTimeStampToDateTime(xoSoHistory.time / 1000);
 		string date = string.Format("{0:dd/MM/yyyy}", timeStart);
-		string time = string.Format("{0:hh:mm:ss}", timeStart);
+		string time = string.Format("{0:HH:mm:ss}", timeStart);
         string type = string.Empty;
 		if (xoSoHistory.type == 1){
 			type = LanguageManager.GetText ("xoso01");
