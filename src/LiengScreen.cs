@@ -51,7 +51,9 @@ public class LiengScreen : MonoBehaviour
 	/// </summary>
 	private void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this) {
+			instance = null;
+		}
 	}
 
 	// nut start
@@ -100,12 +102,14 @@ public class LiengScreen : MonoBehaviour
 		LockScene.Instance.SetTransparent ();
 		LockScene.Instance.gameObject.SetActive (false);
 		// neu vao lan dau
-		infoTableLabel.text = "^Cfeb300ffBàn ^C817f80ffLIÊNG^Cffffffff " + table.info.id;
-		infoTableLabel.text += "\n^Cfeb300ffMức cược^Cffffffff " + Config.ConvertAmountToShortText(table.info.minBet);
-		if (Config.currentTable.info.currentMoney == 2) {
-			infoTableLabel.text += "©";
-		} else if (Config.currentTable.info.currentMoney == 1) {
-			infoTableLabel.text += "¶";
+		if (table != null) {
+			infoTableLabel.text = "^Cfeb300ffBàn ^C817f80ffLIÊNG^Cffffffff " + table.info.id;
+			infoTableLabel.text += "\n^Cfeb300ffMức cược^Cffffffff " + Config.ConvertAmountToShortText(table.info.minBet);
+			if (table.info.currentMoney == 2) {
+				infoTableLabel.text += "©";
+			} else if (table.info.currentMoney == 1) {
+				infoTableLabel.text += "¶";
+			}
 		}
 		// neu vao game moi
 		if (table != null) {
@@ -951,10 +955,10 @@ public class LiengScreen : MonoBehaviour
 			if (listPlayer [i].user != null && listPlayer [i].user.id == userId) {
 				listPlayer [i].SetMatchWin (userOder);
 			}
-			if (userId == Config.user.id && userOder == 1)
-			{
-				SoundManager.Instance.veNhat();
-			}
+		}
+		if (userId == Config.user.id && userOder == 1)
+		{
+			SoundManager.Instance.veNhat();
 		}
 	}
 
