@@ -550,6 +550,7 @@ public class MSplash : MonoBehaviour {
         s = s.Replace ("\n", string.Empty);
         Debug.Log ("AAAAAAAAAA" + log);
         if (s.LastIndexOf ("@") != -1) {
+            donghoMaintain.gameObject.SetActive (true);
             // The clock text runs from the last '@' to the end, '@' included.
             string donghoString = s.Substring (s.LastIndexOf ("@"), s.Length - s.LastIndexOf ("@"));
             Debug.Log("donghoString:"+donghoString);
