@@ -64,7 +64,7 @@ public class MailScreen : MonoBehaviour {
 			tk2dUILayout item = Instantiate (itemPrefab) as tk2dUILayout;
 			Transform itemTransform = item.transform;
 			ItemMailScript itemMail = itemTransform.gameObject.GetComponent<ItemMailScript> ();
-			itemMail.setMail (i + 1, _listMails [i]);
+			itemMail.setMail (i + 1, listMails [i]);
 			autoScrollableArea.ContentLayoutContainer.AddLayoutAtIndex (item, tk2dUILayoutItem.FixedSizeLayoutItem (), autoScrollableArea.ContentLayoutContainer.ItemCount);
 		}
 	}
