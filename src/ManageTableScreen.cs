@@ -70,7 +70,8 @@ public class ManageTableScreen : MonoBehaviour {
 
 	void  OnDestroy (){
 		LockScene.Instance.SetTransparent();
-		instance = null;
+		if(instance == this)
+			instance = null;
 	}
 
 	// Use this for initialization
@@ -277,6 +278,8 @@ public class ManageTableScreen : MonoBehaviour {
 			listBet = ConfigKeyInfo.getListBetChip(Config.gameTID.domain).Split('#');
 		}else if(moneyType.SelectedIndex == 1){
 			listBet = ConfigKeyInfo.getListBetMega(Config.gameTID.domain).Split('#');
+		}else{
+			listBet = new string[0];
 		}
 
 		moneyTypeCurrent = moneyType.SelectedIndex;
