@@ -1096,7 +1096,7 @@ public class MatchPlayerGame : MonoBehaviour
                 com2[i].color = new Color(com2[i].color.r, com2[i].color.g, com2[i].color.b, 1);
             }
         }
-        transform.localScale = new Vector3(scale, scale, 1);
+        target.transform.localScale = new Vector3(scale, scale, 1);
     }
 
     public IEnumerator setEmotion(int id)
