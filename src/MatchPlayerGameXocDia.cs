@@ -241,6 +241,7 @@ public class MatchPlayerGameXocDia : MonoBehaviour
         // and not others sharing the material.
         avatar.material                         = new Material(avatar.material);
         avatar.material.mainTexture             = tex;
+        lastavatarURL                           = string.Empty;
 
         SetDangGiaoDich(false);
 
@@ -433,7 +434,7 @@ public class MatchPlayerGameXocDia : MonoBehaviour
                 com2[i].color = new Color(com2[i].color.r, com2[i].color.g, com2[i].color.b, 1f);
             }
         }
-        transform.localScale = new Vector3(scale, scale, 1);
+        target.transform.localScale = new Vector3(scale, scale, 1);
     }
     public void                 showPopupInfo()
     {
