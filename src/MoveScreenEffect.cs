@@ -381,7 +381,8 @@ public class MoveScreenEffect : MonoBehaviour {
                     if (ListObjectMoveRightBottom[i].activeSelf) {
                         // RightBottom entry tweens have no delay, so its elements move together
                         // over timeRun.
-                        iTween.MoveTo(ListObjectMoveRightBottom[i], iTween.Hash("position", listPositionRightBottom[i], "time", timeRun, "islocal", true, "oncomplete", "destroyLockScreen", "oncompletetarget", gameObject, "easeType", moveRightBottomType));
+                        iTween.MoveTo(ListObjectMoveRightBottom[i], iTween.Hash("position", listPositionRightBottom[i], "time", timeRun, "islocal", true, "easeType", moveRightBottomType));
+                        StartCoroutine(waittocall(timeRun + (i + 1) * delay));
                     } else
                         StartCoroutine(waittocall(timeRun + (i + 1) * delay));
                 } else {
@@ -429,8 +430,7 @@ public class MoveScreenEffect : MonoBehaviour {
                     iTween.MoveTo(ListObjectMoveDown[i], iTween.Hash("y", rangeMoveY, "time", timeRun, "delay", (MajorIndex - i + 1) * delay, "islocal", true, "oncomplete", "setFinish", "oncompletetarget", gameObject, "easeType", iTween.EaseType.linear));
                 } else {
                     if (ListObjectMoveDown[i].activeSelf) {
-                    } else
-                        StartCoroutine(callSetfinish(timeRun + (MajorIndex - i + 1) * delay));
+                    }
                     iTween.MoveTo(ListObjectMoveDown[i], iTween.Hash("y", rangeMoveY, "time", timeRun, "delay", (MajorIndex - i + 1) * delay, "islocal", true, "easeType", iTween.EaseType.linear));
                 }
             }
@@ -564,6 +564,7 @@ public class MoveScreenEffect : MonoBehaviour {
     /// </summary>
     int findMaxTimePlay() {
         int s = 0;
+        timePlay = 0;
         //move down obj ->+r
         if (ListObjectMoveDown != null && ListObjectMoveDown.Count > 0) {
             int MajorIndex = ListObjectMoveDown.Count;
