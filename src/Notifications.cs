@@ -139,7 +139,7 @@ public class Notifications : MonoBehaviour {
     public void getNotifications(List<Notification> listNotifi) {
         LockScene.Instance.gameObject.SetActive(false);
         Debug.Log("get notification " + listNotifi.Count);
-        listNotification = listNotifi;
+        listNotification = new List<Notification>();
 
         List<tk2dUIToggleButton> listButton = new List<tk2dUIToggleButton>();
         for (int i = 0; i < listNotifi.Count; i++) {
@@ -159,6 +159,7 @@ public class Notifications : MonoBehaviour {
             groupTitle.descriptionTextMesh.text = listNotifi[i].title;
 
             listButton.Add(groupTitle);
+            listNotification.Add(listNotifi[i]);
         }
 
         groupTitleBt.AddNewToggleButtons(listButton.ToArray());
@@ -350,6 +351,9 @@ public class Notifications : MonoBehaviour {
 			Vector2 anchor = new Vector2(rect.width*0.5f, rect.height*0.5f);
 			tk2dSpriteCollectionSize size = tk2dSpriteCollectionSize.ForTk2dCamera();
 			size.pixelsPerMeter = 1;
+			if (temp != null) {
+				Destroy(temp.gameObject);
+			}
 			temp = tk2dRuntime.SpriteCollectionGenerator.CreateFromTexture(texture, size, rect, anchor);
 			temp.transform.parent = transform;
 			bannerImage.SetSprite(temp, 0);
