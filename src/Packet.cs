@@ -34,6 +34,7 @@ public class Packet
 
 	public void setBody(byte[] body)
 	{
+		length = 0;
 		this.body = body; 
 		if (body != null)
 		{
