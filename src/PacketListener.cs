@@ -238,6 +238,7 @@ public class PacketListener
                         {
                             ThongBao.Instance.ShowExit(LanguageManager.GetText("packet01") + 151);
                         });
+                        break;
                     }
 
                     List<Card> listCardReconnect = new List<Card>();
@@ -1070,7 +1071,10 @@ public class PacketListener
                     int streak = SerializationUtil.ReadInt(UBus);
 
 
-                    ThongBao.Instance.ShowInfo(string.Format(LanguageManager.GetText("packet02"), victory, streak));
+                    ThreadControl.QueueOnMainThread(() =>
+                    {
+                        ThongBao.Instance.ShowInfo(string.Format(LanguageManager.GetText("packet02"), victory, streak));
+                    });
                 }
                 break;
             case (int)TofuCMD.CMD_QUIT_TABLE_PLAYING:
