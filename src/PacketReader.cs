@@ -86,7 +86,7 @@ public class PacketReader
             int read = input.Read(chunk, 0, (int)Math.Min(chunk.Length, count - body.Length));
             if (read <= 0)
             {
-                break;
+                throw new EndOfStreamException("Connection closed before packet body was complete");
             }
             body.Write(chunk, 0, read);
         }
