@@ -69,6 +69,7 @@ namespace ParticlePlayground{
 			var clone = new PlaygroundEventC();
 			
 			clone.enabled = this.enabled;
+			clone.sendToManager = this.sendToManager;
 			clone.target = this.target;
 			clone.eventType = this.eventType;
 			clone.eventInheritancePosition = this.eventInheritancePosition;
