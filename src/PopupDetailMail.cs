@@ -122,7 +122,7 @@ public class PopupDetailMail : MonoBehaviour {
 	
 	public string setFormatTime (DateTime dateTime)
 	{
-		// hh is the 12-hour clock with no AM/PM marker, so 13:05 and 01:05 both print as 01:05.
-		return dateTime.ToString ("hh:mm dd/MM/yyyy");
+		// HH is the 24-hour clock, so 13:05 and 01:05 print differently.
+		return dateTime.ToString ("HH:mm dd/MM/yyyy");
 	}
 }
