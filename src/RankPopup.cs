@@ -108,6 +108,7 @@ public class RankPopup : MonoBehaviour {
 		}
 
 		timeRank = _timeRank;
+		CancelInvoke("showTimeRank");
 		if(menuRankGroup.SelectedIndex < Config.listEventRanks.Count){
 			txtTimeRank.text = "^CFF9101FF" + LanguageManager.GetText("rank04") + "^CFFFFFFFF" + Config.listEventRanks[menuRankGroup.SelectedIndex].end;
 		}else if (timeRank>86400) {
