@@ -161,7 +161,6 @@ public class SecurePacketReader
             }
             else
             {
-                indexRead = 6;
                 dataOld = data;
                 break;
             }
