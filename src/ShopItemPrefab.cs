@@ -32,9 +32,9 @@ public class ShopItemPrefab : MonoBehaviour {
 		string item1 = string.Empty;
 		for (int i = 0; i < this.shopitem.items.Count; i++) {
 			if(this.shopitem.items[i].itemId == 1)
-				item1 = "^C90f7feff" + item1+ Config.FormatGold(this.shopitem.items[i].amount)+" ^CffffffffMEGA";
+				item1 = item1 + (item1.Length > 0 ? " " : "") + "^C90f7feff" + Config.FormatGold(this.shopitem.items[i].amount)+" ^CffffffffMEGA";
 			else if(this.shopitem.items[i].itemId == 2) {
-				item1 = "^Cff9700ff" + item1+ Config.FormatGold(this.shopitem.items[i].amount)+" ^CffffffffCHIP";
+				item1 = item1 + (item1.Length > 0 ? " " : "") + "^Cff9700ff" + Config.FormatGold(this.shopitem.items[i].amount)+" ^CffffffffCHIP";
 			}
 		}
 		itemText.text = item1;
@@ -44,9 +44,9 @@ public class ShopItemPrefab : MonoBehaviour {
 		if(this.shopitem.bonusItems != null){
 			for (int i = 0; i < this.shopitem.bonusItems.Count; i++) {
 				if(this.shopitem.bonusItems[i].itemId == 1)
-					gift = "^C90f7feff+" + gift+ Config.FormatGold(this.shopitem.bonusItems[i].amount)+" ^CffffffffMEGA";
+					gift = gift + (gift.Length > 0 ? " " : "") + "^C90f7feff+" + Config.FormatGold(this.shopitem.bonusItems[i].amount)+" ^CffffffffMEGA";
 				else if(this.shopitem.bonusItems[i].itemId == 2) {
-					gift = "^Cff9700ff+" + gift+ Config.FormatGold(this.shopitem.bonusItems[i].amount)+" ^CffffffffCHIP";
+					gift = gift + (gift.Length > 0 ? " " : "") + "^Cff9700ff+" + Config.FormatGold(this.shopitem.bonusItems[i].amount)+" ^CffffffffCHIP";
 				}
 			}
 			giftText.text = gift;
@@ -205,11 +205,11 @@ public class ShopItemPrefab : MonoBehaviour {
 					itemsprite.SetSprite("c_1");
 				else if(shopitem.items[0].amount >100000 && shopitem.items[0].amount <= 500000)
 					itemsprite.SetSprite("c_2");
-				else if(shopitem.items[0].amount >500000 && shopitem.items[0].amount <1000000)
+				else if(shopitem.items[0].amount >500000 && shopitem.items[0].amount <=1000000)
 					itemsprite.SetSprite("c_5");
 				else if(shopitem.items[0].amount >1000000 && shopitem.items[0].amount <=2500000)
 					itemsprite.SetSprite("c_7");
-				else if(shopitem.items[0].amount >2500000 && shopitem.items[0].amount < 5000000)
+				else if(shopitem.items[0].amount >2500000 && shopitem.items[0].amount <= 5000000)
 					itemsprite.SetSprite("c_8");
 				else if(shopitem.items[0].amount >5000000 && shopitem.items[0].amount <= 25000000)
 					itemsprite.SetSprite("c_9");
