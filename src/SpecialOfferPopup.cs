@@ -33,8 +33,10 @@ public class SpecialOfferPopup : MonoBehaviour {
 	}
 
 	void OnDestroy() {
-		Config.showIAP = false;
-		instance = null;
+		if (instance == this) {
+			Config.showIAP = false;
+			instance = null;
+		}
 	}
 
 	// Use this for initialization
