@@ -142,37 +142,37 @@ public class SupportDetail : MonoBehaviour
 
 			} else {
 				tk2dUILayout _itemMySupportDetailPrefab=null;
-				if (GetLineTestContent(listSupportViews[a])<=3){
+				if (GetLineMyTestContent(listSupportViews[a])<=3){
 					_itemMySupportDetailPrefab = itemMySupportDetailPrefab;
-				}else if (GetLineTestContent(listSupportViews[a])==4){
+				}else if (GetLineMyTestContent(listSupportViews[a])==4){
 					_itemMySupportDetailPrefab =item4MySupportDetailPrefab;
 
-				}else if (GetLineTestContent(listSupportViews[a])==5){
+				}else if (GetLineMyTestContent(listSupportViews[a])==5){
 					_itemMySupportDetailPrefab =item5MySupportDetailPrefab;
 
-				}else if (GetLineTestContent(listSupportViews[a])==6){
+				}else if (GetLineMyTestContent(listSupportViews[a])==6){
 					_itemMySupportDetailPrefab =item6MySupportDetailPrefab;
 					
-				}else if (GetLineTestContent(listSupportViews[a])==7){
+				}else if (GetLineMyTestContent(listSupportViews[a])==7){
 					_itemMySupportDetailPrefab =item7MySupportDetailPrefab;
 
-				}else if (GetLineTestContent(listSupportViews[a])==8){
+				}else if (GetLineMyTestContent(listSupportViews[a])==8){
 					_itemMySupportDetailPrefab =item8MySupportDetailPrefab;
 
-				}else if (GetLineTestContent(listSupportViews[a])==9){
+				}else if (GetLineMyTestContent(listSupportViews[a])==9){
 					_itemMySupportDetailPrefab =item9MySupportDetailPrefab;
 
-				} else if (GetLineTestContent(listSupportViews[a])==10 ||GetLineTestContent(listSupportViews[a])==11){
+				} else if (GetLineMyTestContent(listSupportViews[a])==10 ||GetLineMyTestContent(listSupportViews[a])==11){
 					_itemMySupportDetailPrefab =item11MySupportDetailPrefab;
 
-				}else if (GetLineTestContent(listSupportViews[a])==12 || GetLineTestContent(listSupportViews[a])==13){
+				}else if (GetLineMyTestContent(listSupportViews[a])==12 || GetLineMyTestContent(listSupportViews[a])==13){
 					_itemMySupportDetailPrefab =item13MySupportDetailPrefab;
 
-				}else if (GetLineTestContent(listSupportViews[a])==14 || GetLineTestContent(listSupportViews[a])==15 )
+				}else if (GetLineMyTestContent(listSupportViews[a])==14 || GetLineMyTestContent(listSupportViews[a])==15 )
 				{
 					_itemMySupportDetailPrefab =item15MySupportDetailPrefab;
 					
-				}else if (GetLineTestContent(listSupportViews[a])>=16){
+				}else if (GetLineMyTestContent(listSupportViews[a])>=16){
 					_itemMySupportDetailPrefab =item17MySupportDetailPrefab;
 				}
 				
@@ -211,6 +211,8 @@ public class SupportDetail : MonoBehaviour
 	//button touch send support
 	public void TouchSendSupportDetail ()
 	{
+		if (isDaXuLy)
+			return;
 		if (txtMessage.Text.Equals (string.Empty)) {
 			Toat.Instance.ShowToat (LanguageManager.GetText ("support07"));
 			return;
@@ -268,7 +270,7 @@ public class SupportDetail : MonoBehaviour
 	// kiem tra so dong cua noi dung
 	
 	public int  GetLineTestContent(string content){
-		if (content.IndexOf(":")!=-1)
+		if (content.IndexOf(":")!=-1 && content.IndexOf(":")+2 <= content.Length)
 			content = content.Substring (content.IndexOf(":")+2, content.Length-content.IndexOf(":")-2);
 		txtTestContent.text = content ;
 		txtTestContent.Commit ();
@@ -278,7 +280,7 @@ public class SupportDetail : MonoBehaviour
 	}
 
 	public int  GetLineMyTestContent(string content){
-		if (content.IndexOf(":")!=-1)
+		if (content.IndexOf(":")!=-1 && content.IndexOf(":")+2 <= content.Length)
 			content = content.Substring (content.IndexOf(":")+2, content.Length-content.IndexOf(":")-2);
 		txtTestMyContent.text = content ;
 		txtTestMyContent.Commit ();
