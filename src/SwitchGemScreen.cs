@@ -245,11 +245,13 @@ public class SwitchGemScreen : MonoBehaviour {
         else
         {
             paymentType = "card";
-            if (!Config.listPaymentType.Contains("smsplus") &&
-                    !Config.listPaymentType.Contains("card") && 
-                    !Config.listPaymentType.Contains("bank"))
+            if (!Config.listPaymentType.Contains("card"))
             {
                 paymentType = "iap";
+                if (type == 1)
+                {
+                    buygem.SelectedIndex = 0;
+                }
             }
         }
         Config.PAYMENT_TYPE = 2;
@@ -515,7 +517,7 @@ public class SwitchGemScreen : MonoBehaviour {
     void resetScroll()
     {
         
-        if (autoScrollableArea.contentContainer.transform.childCount < 5)
+        if (autoScrollableArea.ContentLayoutContainer.ItemCount < 5)
         {
             next.SetActive(false);
             prev.SetActive(false);
