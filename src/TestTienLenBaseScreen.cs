@@ -19,7 +19,8 @@ public class TestTienLenBaseScreen : MonoBehaviour
 
 	void OnDestroy()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public tk2dUITextInput inputLastCard;
@@ -177,6 +178,7 @@ public class TestTienLenBaseScreen : MonoBehaviour
 								if(partitions[i].cards[j].card.rank == cardsInChoices[0].card.rank) {
 									partitions[i].cards[j] = cardsInChoices[0];
 									card0 = true;
+									break;
 								}
 							}
 						}
@@ -190,6 +192,7 @@ public class TestTienLenBaseScreen : MonoBehaviour
 								if(partitions[i].cards[j].card.rank == cardsInChoices[1].card.rank) {
 									partitions[i].cards[j] = cardsInChoices[1];
 									card1 = true;
+									break;
 								}
 							}
 						}
