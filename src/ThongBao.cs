@@ -167,7 +167,7 @@ public class ThongBao : MonoBehaviour
             TheNewShop theNewShop = Instantiate(Resources.Load("theNewShop", typeof(TheNewShop))) as TheNewShop;
             theNewShop.transform.parent = LockScene.currentScreenObject.transform;
         }
-        TheNewShop.Instance.listTab.SelectedIndex = 0;
+        TheNewShop.Instance.listTab.SelectedIndex = 1;
         TheNewShop.Instance.ChangeTab();
     }
 
@@ -639,8 +639,10 @@ public class ThongBao : MonoBehaviour
 
     private IEnumerator autoHide()
     {
+        string shownText = label.text;
         yield return new WaitForSeconds(5);
-        Close();
+        if (label.text == shownText)
+            Close();
     }
 
     public void ShowInfoAutoClose(string text)
