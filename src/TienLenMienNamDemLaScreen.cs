@@ -40,7 +40,10 @@ public class TienLenMienNamDemLaScreen : MonoBehaviour, ScreenBase
 
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 
     public List<CardGame> listCardGameInMyHand{
@@ -803,7 +806,7 @@ public class TienLenMienNamDemLaScreen : MonoBehaviour, ScreenBase
 			} else {
 				type = DOI;
 			}
-		} else if (ConfigCardGameManager.findSanh (listCardGameInMyHand, null, null, false) != null ) {
+		} else if (ConfigCardGameManager.findSanh (listCardGameInMyHand, null, null, false) != null && ConfigCardGameManager.findSanh (listCardGameInMyHand, null, null, false).Count == listCardGameInMyHand.Count) {
 			type = SANH;
 		}
 		listCards = newListCards;
