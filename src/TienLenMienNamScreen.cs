@@ -43,7 +43,8 @@ public class TienLenMienNamScreen : MonoBehaviour, ScreenBase
 
 	void OnDestroy()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public List<CardGame> listCardGameInMyHand
