@@ -252,7 +252,10 @@ public class UserInfo : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		UserInfo.instance = null;
+		if (UserInfo.instance == this)
+		{
+			UserInfo.instance = null;
+		}
 	}
 
 	private void OnDisable()
@@ -897,7 +900,10 @@ public class UserInfo : MonoBehaviour
 		Config.user.status = this.inputStatus.Text;
 		Config.user.gender = this.genderGroup.SelectedIndex;
 		Config.user.phone = this.inputSDT.Text;
-		Config.user.avatarId = this.ava;
+		if (this.ava > 0)
+		{
+			Config.user.avatarId = this.ava;
+		}
 		if (!Config.user.phone.Equals(string.Empty))
 		{
 			this.inputSDT.Text = Config.user.phone;

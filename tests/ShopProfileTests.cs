@@ -77,12 +77,16 @@ public class ShopProfileTests
         p.WaitFor("txtContent: Cảm ơn");
     }
 
-    [Fact]
-    public void ProfileEditIsShownAfterTheReply()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void ProfileEditIsShownAfterTheReply(int opens)
     {
         using PlayerSession p = new PlayerSession();
         p.LoginAsGuest();
-        p.Send("click ListGameScreen.ShowUserInfo");
+        // a second open replaces the first profile popup
+        for (int i = 0; i < opens; i++)
+            p.Send("click ListGameScreen.ShowUserInfo");
         p.Send("click UserInfo.showChangeInfo");
         p.Send("type UserInfo.inputStatus Vui vẻ");
         p.Send("type UserInfo.inputSDT 0912345678");
