@@ -50,7 +50,7 @@ public class VipScreen : MonoBehaviour
             for (int i = 0; i < listItemVips.Count; i++)
             {
                 listItemVips[i].transform.localPosition = new Vector3(100 * i - 300 * scrollableArea.Value, 0, Mathf.Abs(10f * i - 30f * scrollableArea.Value));
-                listItemVips[i].transform.localScale = new Vector3(1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value * i / 3f), 1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value));
+                listItemVips[i].transform.localScale = new Vector3(1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value), 1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value));
             }
         }
         else if(!isSetPosition)
@@ -82,7 +82,7 @@ public class VipScreen : MonoBehaviour
             for (int i = 0; i < listItemVips.Count; i++)
             {
                 listItemVips[i].transform.localPosition = new Vector3(100 * i - 300 * scrollableArea.Value, 0, Mathf.Abs(10f * i - 30f * scrollableArea.Value));
-                listItemVips[i].transform.localScale = new Vector3(1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value * i / 3f), 1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value));
+                listItemVips[i].transform.localScale = new Vector3(1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value), 1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value));
             }
         }
 
@@ -183,7 +183,7 @@ public class VipScreen : MonoBehaviour
         for (int i = 0; i < listItemVips.Count; i++)
         {
             listItemVips[i].transform.localPosition = new Vector3(100 * i - 300 * scrollableArea.Value, 0, Mathf.Abs(10f * i - 30f * scrollableArea.Value));
-            listItemVips[i].transform.localScale = new Vector3(1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value * i / 3f), 1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value));
+            listItemVips[i].transform.localScale = new Vector3(1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value), 1 - 0.3f * Mathf.Abs(i / 3f - scrollableArea.Value));
         }
         yield return null;
 
@@ -239,7 +239,7 @@ public class VipScreen : MonoBehaviour
         {
             return;
         }
-        if (Config.balance.vipPoint > listVipPoints[indexVip-2])
+        if (Config.balance.vipPoint >= listVipPoints[indexVip-2])
         {
             LockScene.Instance.gameObject.SetActive(true);
             ClientRequest.sendlistVipRegister(indexVip);
