@@ -40,6 +40,7 @@ public class XocDiaDatBienManager : MonoBehaviour {
 
 	public float cooldownDisplay;
 	public bool impAsking;
+	private Coroutine askRoutine;
 	#endregion
 
 	void Start () {
@@ -106,9 +107,10 @@ public class XocDiaDatBienManager : MonoBehaviour {
 		this.listAsk.Add (model);
 		Debug.Log ("receive ask from: " + model.idFrom);
 
-		// A request that arrives while another is showing restarts the countdown for listAsk[0]
-		// and shows it again.
-		StartCoroutine (updateAsk ());
+		// A request that arrives while another is showing waits in the queue.
+		if (this.askRoutine == null) {
+			this.askRoutine = StartCoroutine (updateAsk ());
+		}
     }
 
 	IEnumerator updateAsk() {
@@ -136,12 +138,17 @@ public class XocDiaDatBienManager : MonoBehaviour {
 			yield return null;
 		}
 		this.popup.gameObject.SetActive (false);
+		this.askRoutine = null;
 	}
 
 	public void endDatBienTime() {
 		if (impAsking) {
-			StopCoroutine ("updateAsk");
+			if (this.askRoutine != null) {
+				StopCoroutine (this.askRoutine);
+				this.askRoutine = null;
+			}
 			XocDiaScreen.Instance.sendDatBienResponse (this.currentAsk, false);
+			this.listAsk.Remove (this.currentAsk);
 		}
 
 		this.popup.gameObject.SetActive (false);
