@@ -57,6 +57,9 @@ namespace tofu.god.model {
 				this.board.Add((Card)arrayBoard[i]);
 			}
 			try {
+				if (this.info == null || this.info.tid == null) {
+					return;
+				}
 				if ("xam".Equals(this.info.tid.domain)) {
 					if (this.state == 1) {
 						this.baoXamID = SerializationUtil.ReadInt(input);
@@ -103,6 +106,7 @@ namespace tofu.god.model {
 				}
 			} catch (Exception ex) {
 				Debug.LogError(ex.StackTrace);
+				throw;
 			}
 		}
 
