@@ -90,8 +90,8 @@ namespace tofu.god.serialization
 				retVal = new TofuSerializable[len];
                 for (int i = 0; i < len; i++)
                 {
-						// Failures are swallowed, which leaves that slot null and the stream
-						// wherever the failure left it.
+						// A failure is logged and passed on to the caller, since the stream
+						// position is then unknown.
 						try {
 							if(input.ReadSByte() == NOT_NULL)
 							{
@@ -110,8 +110,10 @@ namespace tofu.god.serialization
 								retVal[i] = null;
 							}
 				        }
-				        catch (Exception)
+				        catch (Exception ex)
 				        {
+							Debug.LogException(ex);
+							throw;
 				        }
                 }
             }
