@@ -53,7 +53,8 @@ public class BaCayScreen : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	void Start ()

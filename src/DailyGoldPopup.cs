@@ -23,7 +23,8 @@ public class DailyGoldPopup : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void ReceiveListGift (List<Gift> listGifts)

@@ -35,7 +35,8 @@ public class DapTrungScreen : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void ShowListItem (List<ShopItem> listItem)

@@ -42,7 +42,8 @@ public class ListGameScreen : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	void Start ()

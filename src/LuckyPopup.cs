@@ -30,7 +30,8 @@ public class LuckyPopup : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void ReceiveLuckySpinList (int freeLuckySpin)

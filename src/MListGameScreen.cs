@@ -36,7 +36,8 @@ public class MListGameScreen : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	void Start () {

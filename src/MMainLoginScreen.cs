@@ -27,7 +27,8 @@ public class MMainLoginScreen : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void touchGuest ()

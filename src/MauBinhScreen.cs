@@ -45,7 +45,8 @@ public class MauBinhScreen : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	void Start ()

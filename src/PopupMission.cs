@@ -25,7 +25,8 @@ public class PopupMission : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void getListMission (List<UserMission> listMission)

@@ -23,7 +23,8 @@ public class PopupShareFB : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void SetScreenShot (Texture2D snap)

@@ -40,7 +40,8 @@ public class QuickPaymentPopUp : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void Init (List<ShopItem> listItem)

@@ -63,7 +63,8 @@ public class TaLaScreen : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	void Start ()

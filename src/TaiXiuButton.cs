@@ -19,7 +19,8 @@ public class TaiXiuButton : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void Open ()

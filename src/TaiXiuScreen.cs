@@ -52,7 +52,8 @@ public class TaiXiuScreen : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void Init (TaiXiu taiXiu, long betTai, long betXiu, int[] gates)

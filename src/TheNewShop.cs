@@ -54,7 +54,8 @@ public class TheNewShop : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void ChangeTab ()

@@ -51,7 +51,8 @@ public class TienLenBaseScreen : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	void Start ()

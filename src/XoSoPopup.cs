@@ -48,7 +48,8 @@ public class XoSoPopup : MonoBehaviour
 
 	void OnDestroy ()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 
 	public void ReceiveXoSoResultList (List<XoSo> listXoSo)
