@@ -23,7 +23,7 @@ public class InputNameGuest : MonoBehaviour
 	void Awake ()
 	{
 		LanguageManager.LoadLanguageFile (Config.language);
-		if ((object)instance != null) {
+		if (instance != null) {
 			Destroy (instance.gameObject);
 		}
 		instance = this;
