@@ -377,7 +377,7 @@ public class Config : MonoBehaviour
 		/// </summary>
 		public static void ResetConfig ()
 		{
-				string sessionIdPath = ConfigSQL.htap + "/lastHeroSessionId.bytes";
+				string sessionIdPath = ConfigSQL.path + "/lastHeroSessionId.bytes";
 				sessionId = 0;
 				if (ConfigPlatform.Exists (sessionIdPath)) {
 				}
@@ -746,18 +746,18 @@ public class Config : MonoBehaviour
 		}
 		
 		/// <summary>
-		/// Wipes everything the client stores: every directory and file under ConfigSQL.htap,
+		/// Wipes everything the client stores: every directory and file under ConfigSQL.path,
 		/// Unity's asset bundle cache and all PlayerPrefs, including quick config, tutorial and
 		/// play counts.
 		/// </summary>
 		public static void DeleteAll ()
 		{
-			string[] getDirectories = ConfigPlatform.GetDirectories(ConfigSQL.htap);
+			string[] getDirectories = ConfigPlatform.GetDirectories(ConfigSQL.path);
 			foreach (string dir in getDirectories)
 			{
 				ConfigPlatform.DirectoryDelete(dir);
 			}
-			string[] getFiles = ConfigPlatform.GetFiles(ConfigSQL.htap);
+			string[] getFiles = ConfigPlatform.GetFiles(ConfigSQL.path);
 			foreach (string file in getFiles)
 			{
 				if (ConfigPlatform.Exists(file))
@@ -779,16 +779,16 @@ public class Config : MonoBehaviour
 		/// </summary>
 		public static void DeleteDataConfig()
 		{
-			// Removes every subdirectory under ConfigSQL.htap and every file except those whose
+			// Removes every subdirectory under ConfigSQL.path and every file except those whose
 			// path contains the three version and link file names; PlayerPrefs and the bundle
 			// cache are kept.
-			string[] getDirectories = ConfigPlatform.GetDirectories(ConfigSQL.htap);
+			string[] getDirectories = ConfigPlatform.GetDirectories(ConfigSQL.path);
 			foreach(string dir in getDirectories)
 			{
 				ConfigPlatform.DirectoryDelete(dir);
 			}
 			
-			string[] getFiles = ConfigPlatform.GetFiles(ConfigSQL.htap);
+			string[] getFiles = ConfigPlatform.GetFiles(ConfigSQL.path);
 			foreach (string file in getFiles) {
 				// Contains is case-sensitive and matches anywhere in the path, so any file whose
 				// path includes one of these names is also kept.
@@ -810,10 +810,10 @@ public class Config : MonoBehaviour
 		#region NetWork
 		/// <summary>
 		/// Coroutine that downloads each URL one after another into the notifications image folder
-		/// under ConfigSQL.htap, then starts login on the splash screen.
+		/// under ConfigSQL.path, then starts login on the splash screen.
 		/// </summary>
 		public static IEnumerator DownloadImageEvent(string[] listURL) {
-			string path = ConfigSQL.htap + "/" + Notifications.IMAGE_FOLDER + "/";
+			string path = ConfigSQL.path + "/" + Notifications.IMAGE_FOLDER + "/";
 			bool folderExists = ConfigPlatform.DirectoryExists (path);
 			if (!folderExists) {
 				ConfigPlatform.CreateDirectory (path);

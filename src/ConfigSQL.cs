@@ -5,7 +5,7 @@ public class ConfigSQL {
 	/// <summary>
 	/// The data folder of the client's files.
 	/// </summary>
-	public static string htap {
+	public static string path {
 		get { return Application.persistentDataPath; }
 	}
 }

@@ -95,7 +95,7 @@ public class EnergyCount : MonoBehaviour {
 		foreach (ConfigInfo cf in listConfigs) {
 			pairs.Add (cf.k + "$" + cf.v);
 		}
-		ConfigPlatform.WriteAllText (ConfigSQL.htap + "/setupconfig.bytes", string.Join ("%", pairs.ToArray ()));
+		ConfigPlatform.WriteAllText (ConfigSQL.path + "/setupconfig.bytes", string.Join ("%", pairs.ToArray ()));
 		PlayerPrefs.SetInt (MSplash.VERSIONCONFIG, versionConfig);
 		Config.listConfigInfos.Clear ();
 		Config.listConfigInfos.AddRange (listConfigs);

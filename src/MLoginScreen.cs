@@ -116,14 +116,14 @@ public class MLoginScreen : MonoBehaviour {
 			LockScene.Instance.gameObject.SetActive(false);
 			Debug.Log("MLoginScreen vao game");
 
-				string directoryPath = ConfigSQL.htap;
+				string directoryPath = ConfigSQL.path;
 			bool isDirectory = ConfigPlatform.DirectoryExists(directoryPath);
 			if (! isDirectory) {			
 				ConfigPlatform.CreateDirectory(directoryPath);
 			}
 
 			// chuyen session id
-			directoryPath = ConfigSQL.htap + "/" + "lastHeroId.bytes";
+			directoryPath = ConfigSQL.path + "/" + "lastHeroId.bytes";
 			string lastHeroId = string.Empty;
 			if(ConfigPlatform.Exists(directoryPath)){
 				lastHeroId = ConfigPlatform.ReadAllText(directoryPath);
@@ -137,10 +137,10 @@ public class MLoginScreen : MonoBehaviour {
 				PlayerPrefs.SetInt("binh",0);
 			}
 
-			directoryPath = ConfigSQL.htap + "/" + "lastHeroId.bytes";
+			directoryPath = ConfigSQL.path + "/" + "lastHeroId.bytes";
 			ConfigPlatform.WriteAllText(directoryPath,Config.user.id + string.Empty);
 
-			directoryPath = ConfigSQL.htap + "/" + "lastHeroSessionId.bytes";
+			directoryPath = ConfigSQL.path + "/" + "lastHeroSessionId.bytes";
 			ConfigPlatform.WriteAllText(directoryPath,Config.sessionId + string.Empty);
 
 			textLoginInfo.transform.parent.gameObject.SetActive(false);

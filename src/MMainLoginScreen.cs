@@ -66,16 +66,16 @@ public class MMainLoginScreen : MonoBehaviour
 			PlayerPrefs.SetString ("IS_GUEST", "true");
 			PlayerPrefs.SetInt ("GUEST_USER_ID", Config.user.id);
 			PlayerPrefs.SetInt ("OLD_ACCOUNT_TYPE", 0);
-			if (!ConfigPlatform.DirectoryExists (ConfigSQL.htap))
-				ConfigPlatform.CreateDirectory (ConfigSQL.htap);
-			string path = ConfigSQL.htap + "/lastHeroId.bytes";
+			if (!ConfigPlatform.DirectoryExists (ConfigSQL.path))
+				ConfigPlatform.CreateDirectory (ConfigSQL.path);
+			string path = ConfigSQL.path + "/lastHeroId.bytes";
 			if (!ConfigPlatform.Exists (path) || !ConfigPlatform.ReadAllText (path).Equals (userId)) {
 				foreach (string game in new string[] { "tlmn", "tldl", "tlmb", "xam", "binh" })
 					PlayerPrefs.SetInt (game, 0);
 			}
 			PlayerPrefs.Save ();
 			ConfigPlatform.WriteAllText (path, userId);
-			ConfigPlatform.WriteAllText (ConfigSQL.htap + "/lastHeroSessionId.bytes", Config.sessionId + string.Empty);
+			ConfigPlatform.WriteAllText (ConfigSQL.path + "/lastHeroSessionId.bytes", Config.sessionId + string.Empty);
 			if (isNewGuess) {
 				isNewGuess = false;
 				inputNameGuest.gameObject.SetActive (true);

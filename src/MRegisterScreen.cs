@@ -177,14 +177,14 @@ public class MRegisterScreen : MonoBehaviour {
 			LockScene.Instance.gameObject.SetActive(false);
 			Debug.Log("MRegisterScreen vao game");
 
-			string directoryPath = ConfigSQL.htap;
+			string directoryPath = ConfigSQL.path;
 			bool isDirectory = ConfigPlatform.DirectoryExists(directoryPath);
 			if (! isDirectory) {			
 				ConfigPlatform.CreateDirectory(directoryPath);
 			}
 			
 			// chuyen session id
-			directoryPath = ConfigSQL.htap + "/" + "lastHeroId.bytes";
+			directoryPath = ConfigSQL.path + "/" + "lastHeroId.bytes";
 			string lastHeroId = string.Empty;
 			if(ConfigPlatform.Exists(directoryPath)){
 				lastHeroId = ConfigPlatform.ReadAllText(directoryPath);
@@ -198,10 +198,10 @@ public class MRegisterScreen : MonoBehaviour {
 				PlayerPrefs.SetInt("binh",0);
 			}
 			
-			directoryPath = ConfigSQL.htap + "/" + "lastHeroId.bytes";
+			directoryPath = ConfigSQL.path + "/" + "lastHeroId.bytes";
 			ConfigPlatform.WriteAllText(directoryPath,Config.user.id + string.Empty);
 			
-			directoryPath = ConfigSQL.htap + "/" + "lastHeroSessionId.bytes";
+			directoryPath = ConfigSQL.path + "/" + "lastHeroSessionId.bytes";
 			ConfigPlatform.WriteAllText(directoryPath,Config.sessionId + string.Empty);
 			
 			textRegInfo.transform.parent.gameObject.SetActive(false);

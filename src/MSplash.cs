@@ -162,7 +162,7 @@ public class MSplash : MonoBehaviour {
         LockScene.Instance.gameObject.SetActive (true);
         
         //get sessionId
-        string path = ConfigSQL.htap + "/lastHeroSessionId.bytes";
+        string path = ConfigSQL.path + "/lastHeroSessionId.bytes";
         Config.sessionId = 0;
         if (ConfigPlatform.Exists (path)) {
             // DataConfig writes this file as the text of Config.sessionId; int.Parse throws if the
@@ -171,13 +171,13 @@ public class MSplash : MonoBehaviour {
         }
 
 
-        path = ConfigSQL.htap + "/doBietLaGi.bytes";
+        path = ConfigSQL.path + "/doBietLaGi.bytes";
         // A new six-byte array is made each attempt; it is filled only when the key file exists.
         Config.sessionKey = new byte [6];
         if (ConfigPlatform.Exists (path)) {
             byte[] bts = ConfigPlatform.ReadAllBytes (path);
             // Ghi file loại bỏ permission xóa file
-            string directoryPath = ConfigSQL.htap + "/doBietLaGi.bytes";
+            string directoryPath = ConfigSQL.path + "/doBietLaGi.bytes";
             ConfigPlatform.WriteAllBytes (directoryPath, bts);
             // File bytes go into the key in a fixed reordered mapping (0→0, 1→3, 2→4, 3→1, 4→5,
             // 5→2) instead of straight across, and the file must hold at least six bytes.
@@ -249,7 +249,7 @@ public class MSplash : MonoBehaviour {
     public void RequestSetupConfig () {
         LockScene.Instance.gameObject.SetActive (true);
         int versionConfigSV = PlayerPrefs.GetInt (VERSIONCONFIG, -1);
-        string path = ConfigSQL.htap + "/setupconfig.bytes";
+        string path = ConfigSQL.path + "/setupconfig.bytes";
         if (!ConfigPlatform.Exists (path)) {
             versionConfigSV = -1;
         }
@@ -363,12 +363,12 @@ public class MSplash : MonoBehaviour {
             LockScene.Instance.gameObject.SetActive (false);
 
             //Check trường hợp login nhiều account
-            string path = ConfigSQL.htap;
+            string path = ConfigSQL.path;
             bool isExists = ConfigPlatform.DirectoryExists (path); 
             if (!isExists) {
                 ConfigPlatform.CreateDirectory (path); 
             }
-            path = ConfigSQL.htap + "/lastHeroId.bytes";
+            path = ConfigSQL.path + "/lastHeroId.bytes";
             string lastHeroId = string.Empty;
             if (ConfigPlatform.Exists (path)) {
                 lastHeroId = ConfigPlatform.ReadAllText (path);
@@ -384,12 +384,12 @@ public class MSplash : MonoBehaviour {
                 PlayerPrefs.SetInt ("xam", 0);
                 PlayerPrefs.SetInt ("binh", 0);
             }
-            path = ConfigSQL.htap + "/lastHeroId.bytes";
+            path = ConfigSQL.path + "/lastHeroId.bytes";
             // Writes Config.user.id rather than the userID argument, and that text is what the
             // next login compares against.
             ConfigPlatform.WriteAllText (path, Config.user.id + string.Empty);
             //save SessionID lastHeroSessionId
-            path = ConfigSQL.htap + "/lastHeroSessionId.bytes";
+            path = ConfigSQL.path + "/lastHeroSessionId.bytes";
             ConfigPlatform.WriteAllText (path, Config.sessionId + string.Empty);
 
 

@@ -338,7 +338,7 @@ public class Notifications : MonoBehaviour {
 
     bool setBanner(int idBanner) {
         try {
-			string FilePath = ConfigSQL.htap + "/" + IMAGE_FOLDER + "/" + idBanner + ".jpg";
+			string FilePath = ConfigSQL.path + "/" + IMAGE_FOLDER + "/" + idBanner + ".jpg";
 			
 			if (texture != null) {
 				Destroy(texture);

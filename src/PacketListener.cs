@@ -47,7 +47,7 @@ public class PacketListener
 	               		Config.sessionKey = new byte[6];
 	
 	                    byte[] inits = pack.getBody();
-	                    string path = ConfigSQL.htap + "/doBietLaGi.bytes";
+	                    string path = ConfigSQL.path + "/doBietLaGi.bytes";
 	
 	                    ConfigPlatform.WriteAllBytes(path, inits);
 	
@@ -297,7 +297,7 @@ public class PacketListener
                     ThreadControl.QueueOnMainThread(() =>
                     {
 					
-                        string path = ConfigSQL.htap + "/setupconfig.bytes";
+                        string path = ConfigSQL.path + "/setupconfig.bytes";
 
                         if (ConfigPlatform.Exists(path))
                         {

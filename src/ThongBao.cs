@@ -293,7 +293,7 @@ public class ThongBao : MonoBehaviour
 
     public void logout()
     {
-        String loginFile = ConfigSQL.htap + "/lastHeroSessionId.bytes";
+        String loginFile = ConfigSQL.path + "/lastHeroSessionId.bytes";
         ConfigPlatform.WriteAllText(loginFile, "0");
         
 
