@@ -6,7 +6,7 @@ using GameServer;
 using tofu.god.model;
 using Xunit;
 
-/// <summary>In-table actions (E1, E3, E5-E7, E9) and Liêng (F1-F3), typed through the player at a Liêng table.</summary>
+/// <summary>In-table actions and Liêng, typed through the player at a Liêng table.</summary>
 public class LiengTests
 {
     static int Count(string screen, string text) => Regex.Matches(screen, Regex.Escape(text)).Count;

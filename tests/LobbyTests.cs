@@ -4,7 +4,7 @@ using GameServer;
 using tofu.god.serialization;
 using Xunit;
 
-/// <summary>Lobby and table list (issue 6): jobs C1-C5, D1-D6 through the start and the server stand-in.</summary>
+/// <summary>Lobby and table list through the start and the server stand-in.</summary>
 public class LobbyTests
 {
     static Session SessionOf(PlayerSession p, string screen)

@@ -311,7 +311,7 @@ public class PhomBinhTests
 
     static string Discards(string screen) => string.Join("\n", screen.Split('\n').Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^TaLaScreen/player\d/[^/]+/rankLabel")).OrderBy(l => l));
 
-    // A7: back at the table, each seat's discards and card count, my turn to draw; the round goes on.
+    // Reconnect: back at the table, each seat's discards and card count, my turn to draw; the round goes on.
     [Fact]
     public void PhomReconnectShowsTheDiscardsAgain()
     {
@@ -331,7 +331,7 @@ public class PhomBinhTests
         p.WaitFor("listCardTransform/" + Shown("5h") + "/");
     }
 
-    // A7: back while arranging, the arrangement countdown runs; the hand is still submitted and paid.
+    // Reconnect: back while arranging, the arrangement countdown runs; the hand is still submitted and paid.
     [Fact]
     public void BinhReconnectShowsTheArrangementCountdown()
     {

@@ -2,7 +2,7 @@ using System.Linq;
 using GameServer;
 using Xunit;
 
-/// <summary>Shop, payments, transfers, support, profile and missions (issue 13) through the start and the server stand-in.</summary>
+/// <summary>Shop, payments, transfers, support, profile and missions through the start and the server stand-in.</summary>
 public class ShopProfileTests
 {
     static Session Me(PlayerSession p, string lobby)

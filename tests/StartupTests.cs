@@ -2,7 +2,7 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
-// Start-up jobs (A1-A9, AG1-AG2) through the player's start and the server stand-in.
+// Start-up jobs through the player's start and the server stand-in.
 public class StartupTests
 {
     static string File(PlayerSession p, string name) { return System.IO.File.ReadAllText(Path.Combine(p.DataDir, name)); }

@@ -348,7 +348,7 @@ public class TienLenTests
         p.WaitFor("TienLenMienNamScreen/player0/emotion/emotion: [emotion3]");
     }
 
-    // AD10: after a won Đếm Lá round the achievements list that game first; sorting by games played again puts it last.
+    // After a won Đếm Lá round the achievements list that game first; sorting by games played again puts it last.
     [Fact]
     public void AchievementsListThePlayedGameFirstAndASortReordersThem()
     {

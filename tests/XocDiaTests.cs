@@ -3,7 +3,7 @@ using GameServer;
 using tofu.god.model;
 using Xunit;
 
-/// <summary>Xóc Đĩa (L1-L6), Bầu Cua (M1-M4) and Ba Cây (N1-N6), typed through the player.</summary>
+/// <summary>Xóc Đĩa, Bầu Cua and Ba Cây, typed through the player.</summary>
 public class XocDiaTests
 {
     static Account Me(PlayerSession p) => (Account)p.Server.Sessions.First(s => s.User != null).User;
@@ -227,7 +227,7 @@ public class XocDiaTests
         p.WaitFor("Không đặt cược được\n");
     }
 
-    // A7: the other player's bet while I was away shows on the door's total, next to my own bet.
+    // Reconnect: the other player's bet while I was away shows on the door's total, next to my own bet.
     [Fact]
     public void ReconnectShowsMyBetsAndTheDoorsTotals()
     {
