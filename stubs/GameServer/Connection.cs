@@ -30,7 +30,7 @@ namespace GameServer
 		public override void Register(Server server)
 		{
 			server.On((int)TofuCMD.CMD_CONNECTED, Connect);
-			server.On((int)TofuCMD.CMD_PING, (s, p) => s.Send(3, new byte[0], null, null, p.sessionId));
+			server.On((int)TofuCMD.CMD_PING, (s, p) => s.Send((int)TofuCMD.CMD_PING, new byte[0], null, null, p.sessionId));
 			server.On((int)TofuCMD.CMD_CHECK_VERSION, Version);
 			server.On((int)TofuCMD.CMD_GET_SETUP_CONFIGS, Setup);
 			server.On(100, Bundle);
@@ -46,7 +46,7 @@ namespace GameServer
 		{
 			byte[] k = new byte[6];
 			Random.Shared.NextBytes(k);
-			s.Send(10, new byte[] { k[0], k[3], k[4], k[1], k[5], k[2] });
+			s.Send((int)TofuCMD.CMD_CONNECTED, new byte[] { k[0], k[3], k[4], k[1], k[5], k[2] });
 			s.Key = k;
 			User u = null;
 			if (p.from != null)

@@ -37,7 +37,7 @@ namespace GameServer
 			server.On(44, (s, p) =>
 			{
 				Account a = Find(s.Server, SerializationUtil.ReadString(Body(p)));
-				s.Send(44, w => SerializationUtil.WriteString(w, a == null ? "Tài khoản không tồn tại"
+				s.Send((int)TofuCMD.CMD_RETRIEVE_POPUP, w => SerializationUtil.WriteString(w, a == null ? "Tài khoản không tồn tại"
 					: "Mật khẩu đã được gửi tới số điện thoại " + a.Phone));
 			});
 			server.On((int)TofuCMD.CMD_CHECK_CHANGE_NAME_RESULT, (s, p) =>

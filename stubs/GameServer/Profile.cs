@@ -28,7 +28,7 @@ namespace GameServer
 					a.gender = SerializationUtil.ReadInt(r);
 					a.Phone = a.phone = SerializationUtil.ReadString(r);
 				}
-				s.Send(42, new byte[0]);
+				s.Send((int)TofuCMD.CMD_USER_CHANGED_INFO, new byte[0]);
 			});
 			server.On(10012, (s, p) =>
 			{
@@ -37,7 +37,7 @@ namespace GameServer
 				bool ok = SerializationUtil.ReadString(r) == a.Password;
 				if (ok)
 					a.Password = SerializationUtil.ReadString(r);
-				s.Send(10012, w => SerializationUtil.WriteInt(w, ok ? 1 : 0));
+				s.Send((int)TofuCMD.CMD_CHANGE_PASSS_RESULT, w => SerializationUtil.WriteInt(w, ok ? 1 : 0));
 			});
 			server.On(10007, (s, p) => Link(s, p, false));
 			server.On(10008, (s, p) => Link(s, p, true));
@@ -53,13 +53,13 @@ namespace GameServer
 					File.WriteAllBytes(file, a.Avatar);
 					a.avatarUrl = new System.Uri(file).AbsoluteUri;
 				}
-				s.Send(38, w => SerializationUtil.WriteString(w, a.avatarUrl));
+				s.Send((int)TofuCMD.CMD_CHANGE_AVATAR, w => SerializationUtil.WriteString(w, a.avatarUrl));
 			});
 			server.On(46, (s, p) =>
 			{
 				Record r = Stats.Of(s.User);
 				lock (r)
-					s.Send(46, w => Wire.Array(w, Games, (o, g) =>
+					s.Send((int)TofuCMD.CMD_TOP_USERS, w => Wire.Array(w, Games, (o, g) =>
 					{
 						long[] x = r.Of(g[0]);
 						SerializationUtil.WriteInt(o, s.User.id);
@@ -81,7 +81,7 @@ namespace GameServer
 				MatchLog[] log;
 				lock (r)
 					log = r.Log.Where(x => x.Key == game).Select(x => x.Value).Reverse().ToArray();
-				s.Send(1050, w =>
+				s.Send((int)TofuCMD.CMD_EVENT_TABLE, w =>
 				{
 					SerializationUtil.WriteString(w, game);
 					Wire.Array(w, log, (o, m) =>
@@ -111,12 +111,12 @@ namespace GameServer
 				s.Server.Accounts.TryGetValue(name, out held);
 				if (type != 3 || held != null && ((Account)held).Password != password)
 				{
-					s.Send(10013, w => SerializationUtil.WriteString(w, "Sai tên đăng nhập hoặc mật khẩu"));
+					s.Send((int)TofuCMD.CMD_USERNAME_LINK_ERROR, w => SerializationUtil.WriteString(w, "Sai tên đăng nhập hoặc mật khẩu"));
 					return;
 				}
 				if (held != null && held != a && !keep)
 				{
-					s.Send(10008, SerializationUtil.Serialize(held));
+					s.Send((int)TofuCMD.CMD_LINK_WITH_OBROTOR_CONFLICT, SerializationUtil.Serialize(held));
 					return;
 				}
 				string guest = s.Server.Accounts.FirstOrDefault(x => x.Value == a).Key;
@@ -124,7 +124,7 @@ namespace GameServer
 				s.Server.Accounts[name] = a;
 				a.Password = password;
 			}
-			s.Send(10007, SerializationUtil.Serialize(a));
+			s.Send((int)TofuCMD.CMD_LINK_WITH_OBROTOR_RESULT, SerializationUtil.Serialize(a));
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace GameServer
 		{
 			try
 			{
-				Send(10, new byte[0]);
+				Send((int)TofuCMD.CMD_CONNECTED, new byte[0]);
 				byte[] frame;
 				while ((frame = ClientConnection.readFrame(stream)) != null)
 					Server.Dispatch(this, Decode(frame, Key));
