@@ -30,7 +30,7 @@ namespace GameServer
 
 		public override void Register(Server server)
 		{
-			server.On(10405, (s, p) => s.Send(10405, w => Wire.Array(w, Enumerable.Range(0, Cards.Length), (o, i) =>
+			server.On(10405, (s, p) => s.Send((int)TofuCMD.CMD_LIST_GIFTDAPTRUNG, w => Wire.Array(w, Enumerable.Range(0, Cards.Length), (o, i) =>
 			{
 				SerializationUtil.WriteInt(o, i + 1);
 				SerializationUtil.WriteInt(o, ShopItem.CATEGORY_CARD);
@@ -65,7 +65,7 @@ namespace GameServer
 					}
 				}
 				Login.SendBalance(s);
-				s.Send(10407, w =>
+				s.Send((int)TofuCMD.CMD_WIN_GIFTDAPTRUNG, w =>
 				{
 					SerializationUtil.WriteInt(w, i + 1);
 					SerializationUtil.WriteString(w, result);
@@ -79,7 +79,7 @@ namespace GameServer
 					Find(s, 0);
 					mine = history.Where(h => h.Item1 == s.User).Select(h => h.Item2).Reverse().ToList();
 				}
-				s.Send(10406, w => Wire.Array(w, mine, (o, h) =>
+				s.Send((int)TofuCMD.CMD_LIST_GIFTDAPTRUNG_HIS, w => Wire.Array(w, mine, (o, h) =>
 				{
 					SerializationUtil.WriteString(o, h.item);
 					SerializationUtil.WriteInt(o, h.status);
@@ -106,7 +106,7 @@ namespace GameServer
 						phone = "Số điện thoại: " + (((Account)s.User).Phone ?? string.Empty);
 					}
 				}
-				s.Send(10408, w =>
+				s.Send((int)TofuCMD.CMD_LIST_GIFTDAPTRUNG_SEND, w =>
 				{
 					SerializationUtil.WriteString(w, name);
 					SerializationUtil.WriteString(w, phone);
@@ -126,7 +126,7 @@ namespace GameServer
 					else
 						result = "Đã nhận " + h.item + " (" + h.detail + ")";
 				}
-				s.Send(10409, w => SerializationUtil.WriteString(w, result));
+				s.Send((int)TofuCMD.CMD_LIST_GIFTDAPTRUNG_MESS, w => SerializationUtil.WriteString(w, result));
 			});
 		}
 

@@ -17,7 +17,7 @@ namespace GameServer
 
 		public override void Register(Server server)
 		{
-			server.On(10202, (s, p) => s.Send(10202, w => SerializationUtil.WriteString(w, Code(s.User.id))));
+			server.On(10202, (s, p) => s.Send((int)TofuCMD.CMD_GET_MY_GIFTCODE, w => SerializationUtil.WriteString(w, Code(s.User.id))));
 			server.On(10201, (s, p) =>
 			{
 				string code = SerializationUtil.ReadString(Shop.Read(p)).Trim().ToUpperInvariant();
@@ -37,7 +37,7 @@ namespace GameServer
 						a.Gold += CodeGift;
 					Login.SendBalance(s);
 				}
-				s.Send(10201, w => SerializationUtil.WriteInt(w, ok ? 1 : 0));
+				s.Send((int)TofuCMD.CMD_GIFTCODE_INPUT_RESULT, w => SerializationUtil.WriteInt(w, ok ? 1 : 0));
 			});
 			server.On(56, (s, p) =>
 			{
@@ -48,7 +48,7 @@ namespace GameServer
 						a.Gold += bonus = ChipBonus;
 				if (bonus > 0)
 					Login.SendBalance(s);
-				s.Send(56, w => SerializationUtil.WriteInt(w, (int)bonus));
+				s.Send((int)TofuCMD.CMD_CHIP_BONUS, w => SerializationUtil.WriteInt(w, (int)bonus));
 			});
 		}
 
@@ -70,7 +70,7 @@ namespace GameServer
 			}
 			lock (a)
 				a.Gold += DailyGold;
-			s.Send(7, w => w.Write(SerializationUtil.SerializeArray(new TofuSerializable[] { Shop.Gift(a.id, Gift.GOLD_DAILY, DailyGold) })));
+			s.Send((int)TofuCMD.CMD_GIFT_DAILY_RECEIVE, w => w.Write(SerializationUtil.SerializeArray(new TofuSerializable[] { Shop.Gift(a.id, Gift.GOLD_DAILY, DailyGold) })));
 			Login.SendBalance(s);
 		}
 	}

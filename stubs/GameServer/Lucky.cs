@@ -14,7 +14,7 @@ namespace GameServer
 
 		public override void Register(Server server)
 		{
-			server.On(10500, (s, p) => s.Send(10500, w => SerializationUtil.WriteInt(w, FreeSpins - Used((Account)s.User))));
+			server.On(10500, (s, p) => s.Send((int)TofuCMD.CMD_GET_LUCKY_INFO, w => SerializationUtil.WriteInt(w, FreeSpins - Used((Account)s.User))));
 			server.On(10501, (s, p) =>
 			{
 				Account a = (Account)s.User;
@@ -31,7 +31,7 @@ namespace GameServer
 				}
 				if (ok)
 					Login.SendBalance(s);
-				s.Send(10501, w =>
+				s.Send((int)TofuCMD.CMD_START_SPIN_LUCKY, w =>
 				{
 					SerializationUtil.WriteInt(w, ok ? 1 : 0);
 					if (ok)

@@ -33,7 +33,7 @@ namespace GameServer
 
 		public override void Register(Server server)
 		{
-			server.On(10100, (s, p) => s.Send(10100, w => Wire.Array(w, Enumerable.Range(0, List.Length), (o, i) =>
+			server.On(10100, (s, p) => s.Send((int)TofuCMD.CMD_GET_MISSION, w => Wire.Array(w, Enumerable.Range(0, List.Length), (o, i) =>
 			{
 				SerializationUtil.WriteInt(o, List[i][0]);
 				SerializationUtil.WriteString(o, Names[i]);
@@ -65,14 +65,14 @@ namespace GameServer
 					ok = m != null && Current(s, m) == m[3] && claimed.Add(s.User.id + ":" + id);
 				if (!ok)
 				{
-					s.Send(60009, new byte[0]);
+					s.Send((int)TofuCMD.CMD_MISSION_GET_REWARD_FAIL, new byte[0]);
 					return;
 				}
 				Account a = (Account)s.User;
 				lock (a)
 					a.Gold += Reward;
 				Login.SendBalance(s);
-				s.Send(10101, w =>
+				s.Send((int)TofuCMD.CMD_MISSION_GET_REWARD_RESULT, w =>
 				{
 					SerializationUtil.WriteInt(w, 1);
 					SerializationUtil.WriteInt(w, id);

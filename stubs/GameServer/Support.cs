@@ -46,7 +46,7 @@ namespace GameServer
 				List<Ticket> mine;
 				lock (tickets)
 					mine = tickets.Where(t => t.Owner == s.User.id).ToList();
-				s.Send(10400, w => Wire.Array(w, mine, (o, t) =>
+				s.Send((int)TofuCMD.CMD_SUPPORT_LIST, w => Wire.Array(w, mine, (o, t) =>
 				{
 					SerializationUtil.WriteInt(o, t.Id);
 					SerializationUtil.WriteString(o, t.Title);
@@ -72,7 +72,7 @@ namespace GameServer
 					t.Unread = true;
 					tickets.Add(t);
 				}
-				s.Send(10401, w =>
+				s.Send((int)TofuCMD.CMD_SEND_SUPPORT_RESULT, w =>
 				{
 					SerializationUtil.WriteInt(w, 1);
 					SerializationUtil.WriteInt(w, t.Id);
@@ -85,7 +85,7 @@ namespace GameServer
 				if (t != null)
 					lock (tickets)
 						t.Messages.Add("@@: " + SerializationUtil.ReadString(r));
-				s.Send(10402, w => SerializationUtil.WriteInt(w, t == null ? 0 : 1));
+				s.Send((int)TofuCMD.CMD_SEND_SUPPORT_MESSAGE_RESULT, w => SerializationUtil.WriteInt(w, t == null ? 0 : 1));
 				if (t != null)
 				{
 					lock (tickets)
@@ -93,7 +93,7 @@ namespace GameServer
 						t.Messages.Add(Answer);
 						t.Unread = true;
 					}
-					s.Send(10404, w =>
+					s.Send((int)TofuCMD.CMD_SEND_DRIECT_MESSAGE, w =>
 					{
 						SerializationUtil.WriteInt(w, t.Id);
 						SerializationUtil.WriteString(w, Answer);
@@ -110,7 +110,7 @@ namespace GameServer
 					if (t != null)
 						t.Unread = false;
 				}
-				s.Send(10403, w =>
+				s.Send((int)TofuCMD.CMD_SEND_SUPPORT_VIEW_RESULT, w =>
 				{
 					SerializationUtil.WriteInt(w, t == null ? 0 : 1);
 					if (t != null)
