@@ -36,7 +36,7 @@ namespace GameServer
 			{
 				List<Round> open;
 				lock (this) open = rounds.Where(r => r.Result < 0).ToList();
-				s.Send(10510, w =>
+				s.Send((int)TofuCMD.CMD_BINGO_INFO_LIST, w =>
 				{
 					SerializationUtil.WriteString(w, "Chọn ô và đặt cược. Đủ 50 ô sẽ quay số trúng thưởng.");
 					Wire.Array(w, open, WriteInfo);
@@ -48,7 +48,7 @@ namespace GameServer
 				if (r == null)
 					return;
 				lock (this) r.Viewers.Add(s);
-				s.Send(10511, w => w.Write(SerializationUtil.Serialize(new Wire(o => WriteBingo(o, r)))));
+				s.Send((int)TofuCMD.CMD_BINGO_DETAIL, w => w.Write(SerializationUtil.Serialize(new Wire(o => WriteBingo(o, r)))));
 			});
 			server.On(77, UserInfo);
 			server.On(10512, Bet);
@@ -56,7 +56,7 @@ namespace GameServer
 			{
 				List<Round> mine;
 				lock (this) mine = rounds.Where(r => r.Cells.Contains(s.User.id)).Reverse().ToList();
-				s.Send(10514, w => Wire.Array(w, mine, WriteBingo));
+				s.Send((int)TofuCMD.CMD_BINGO_INFO, w => Wire.Array(w, mine, WriteBingo));
 			});
 			server.On(10515, (s, p) =>
 			{
@@ -115,7 +115,7 @@ namespace GameServer
 			int[] fields = SerializationUtil.deserializeIntArray(r);
 			Dictionary<int, User> users;
 			lock (server.Accounts) users = server.Accounts.Values.GroupBy(u => u.id).ToDictionary(g => g.Key, g => g.First());
-			s.Send(77, w =>
+			s.Send((int)TofuCMD.CMD_BINGO_USER_INFO, w =>
 			{
 				w.Write(SerializationUtil.SerializeIntArray(ids));
 				w.Write(SerializationUtil.SerializeIntArray(fields));
@@ -172,7 +172,7 @@ namespace GameServer
 			foreach (int c in cells)
 				r.Cells[c] = userId;
 			foreach (Session v in r.Viewers)
-				v.Send(10512, w => w.Write(SerializationUtil.SerializeIntArray(cells)), null, new TID(userId, TID.TYPE_PLAYER, string.Empty));
+				v.Send((int)TofuCMD.CMD_BINGO_BET_RESULT, w => w.Write(SerializationUtil.SerializeIntArray(cells)), null, new TID(userId, TID.TYPE_PLAYER, string.Empty));
 		}
 
 		// Stand-in players take the free cells, then a cell is drawn.
@@ -204,7 +204,7 @@ namespace GameServer
 				}
 				foreach (Session v in r.Viewers)
 				{
-					v.Send(10513, w =>
+					v.Send((int)TofuCMD.CMD_USER_GET_BINGO_RESULT, w =>
 					{
 						SerializationUtil.WriteInt(w, r.Id);
 						SerializationUtil.WriteInt(w, r.Result);

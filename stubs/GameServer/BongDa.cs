@@ -38,8 +38,8 @@ namespace GameServer
 			for (int i = 0; i < 5; i++)
 				matches.Add(new Match { Id = i + 1, Home = teams[i], Away = teams[(i + 1) % teams.Length], Handicap = 0.5f * (i % 3), Line = 2.5f,
 					Start = now.AddHours(2 * i - 1) });
-			server.On(11000, (s, p) => SendMatches(s, 11000, false));
-			server.On(11004, (s, p) => SendMatches(s, 11004, true));
+			server.On(11000, (s, p) => SendMatches(s, (int)TofuCMD.CMD_BONG_DA_LIST, false));
+			server.On(11004, (s, p) => SendMatches(s, (int)TofuCMD.CMD_BONG_DA_LIST_KET_QUA, true));
 			server.On(11001, (s, p) => PlaceBet(s, p, 1));
 			server.On(11002, (s, p) => PlaceBet(s, p, 2));
 			server.On(11003, (s, p) =>
@@ -50,7 +50,7 @@ namespace GameServer
 					Settle();
 					mine = bets.Where(b => b.Owner == s.User).Reverse().ToList();
 				}
-				s.Send(11003, w => Wire.Array(w, mine, (o, b) =>
+				s.Send((int)TofuCMD.CMD_BONG_DA_LIST_BET, w => Wire.Array(w, mine, (o, b) =>
 				{
 					SerializationUtil.WriteInt(o, b.Match.Id);
 					SerializationUtil.WriteInt(o, b.Match.HomeGoals < 0 ? 0 : 1);
@@ -75,7 +75,7 @@ namespace GameServer
 					}
 				}
 				Login.SendBalance(s);
-				s.Send(11005, new byte[0]);
+				s.Send((int)TofuCMD.CMD_BONG_DA_LHS, new byte[0]);
 			});
 		}
 

@@ -28,9 +28,9 @@ namespace GameServer
 					mine.Add(letter);
 					mine = mine.ToList();
 				}
-				s.Send(10602, w => SerializationUtil.WriteString(w, "Bạn nhận được chữ " + letter));
+				s.Send((int)TofuCMD.CMD_USER_RECEIVE_BAT_CHU, w => SerializationUtil.WriteString(w, "Bạn nhận được chữ " + letter));
 				int count = Word.GroupBy(l => l).Min(g => mine.Count(m => m == g.Key) / g.Count());
-				s.Send(10600, w =>
+				s.Send((int)TofuCMD.CMD_INIT_BAT_CHU, w =>
 				{
 					SerializationUtil.WriteInt(w, 1);
 					SerializationUtil.WriteString(w, string.Join("#", Word));
@@ -44,7 +44,7 @@ namespace GameServer
 			{
 				List<KeyValuePair<Account, List<string>>> top;
 				lock (this) top = owned.OrderByDescending(k => k.Value.Count).Take(10).ToList();
-				s.Send(10601, w =>
+				s.Send((int)TofuCMD.CMD_INIT_BAT_CHU_XEP_HANG, w =>
 				{
 					SerializationUtil.WriteInt(w, 1);
 					Wire.Array(w, top, (o, k) => TaiXiu.WriteUserInfo(o, k.Key, k.Value.Count));

@@ -37,7 +37,7 @@ namespace GameServer
 			{
 				List<string[]> logs;
 				lock (this) logs = history.AsEnumerable().Reverse().Take(20).ToList();
-				s.Send(10530, w => Wire.Array(w, logs, (o, l) =>
+				s.Send((int)TofuCMD.CMD_TAI_XIU_LIST_RESULT, w => Wire.Array(w, logs, (o, l) =>
 				{
 					SerializationUtil.WriteString(o, l[0]);
 					SerializationUtil.WriteString(o, l[1]);
@@ -48,7 +48,7 @@ namespace GameServer
 				List<KeyValuePair<Account, long>> top;
 				lock (this) top = winnings.OrderByDescending(k => k.Value).ToList();
 				int me = top.FindIndex(k => k.Key == s.User) + 1;
-				s.Send(10531, w =>
+				s.Send((int)TofuCMD.CMD_TAI_XIU_RANK, w =>
 				{
 					SerializationUtil.WriteInt(w, me);
 					Wire.Array(w, top.Take(10), (o, k) => WriteUserInfo(o, k.Key, k.Value));
@@ -85,7 +85,7 @@ namespace GameServer
 				watchers.Add(s);
 				long[] mine;
 				bets.TryGetValue((Account)s.User, out mine);
-				s.Send(10516, w =>
+				s.Send((int)TofuCMD.CMD_TAI_XIU_SESSION, w =>
 				{
 					w.Write(SerializationUtil.Serialize(new Wire(o =>
 					{
@@ -137,7 +137,7 @@ namespace GameServer
 					bets[a] = mine = new long[2];
 				a.Gold -= amount;
 				mine[side - 1] += amount;
-				s.Send(10518, w =>
+				s.Send((int)TofuCMD.CMD_TAI_XIU_SESSION_BET, w =>
 				{
 					SerializationUtil.WriteInt(w, side);
 					SerializationUtil.WriteLong(w, amount);
@@ -146,7 +146,7 @@ namespace GameServer
 				});
 				Login.SendBalance(s);
 				foreach (Session v in watchers)
-					v.Send(10520, w =>
+					v.Send((int)TofuCMD.CMD_TAI_XIU_SESSION_CLIENT_UPDATE, w =>
 					{
 						SerializationUtil.WriteInt(w, side);
 						SerializationUtil.WriteInt(w, Count(side - 1));
@@ -202,7 +202,7 @@ namespace GameServer
 				{
 					NewRound();
 					foreach (Session v in watchers)
-						v.Send(10523, w => SerializationUtil.WriteInt(w, remain));
+						v.Send((int)TofuCMD.CMD_TAI_XIU_START, w => SerializationUtil.WriteInt(w, remain));
 					return;
 				}
 				betting = false;
@@ -221,10 +221,10 @@ namespace GameServer
 				}
 				foreach (Session v in watchers)
 				{
-					v.Send(10527, w => w.Write(SerializationUtil.SerializeIntArray(dice)));
+					v.Send((int)TofuCMD.CMD_TAI_XIU_RESULT, w => w.Write(SerializationUtil.SerializeIntArray(dice)));
 					if (bets.ContainsKey((Account)v.User))
 					{
-						v.Send(10524, w => SerializationUtil.WriteLong(w, ((Account)v.User).Gold));
+						v.Send((int)TofuCMD.CMD_TAI_XIU_END, w => SerializationUtil.WriteLong(w, ((Account)v.User).Gold));
 						Login.SendBalance(v);
 					}
 				}

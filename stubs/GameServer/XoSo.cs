@@ -49,7 +49,7 @@ namespace GameServer
 			{
 				List<tofu.god.model.XoSo> list;
 				lock (this) list = results.ToList();
-				s.Send(10901, w => Wire.Array(w, list, (o, x) =>
+				s.Send((int)TofuCMD.CMD_XO_SO_LIST, w => Wire.Array(w, list, (o, x) =>
 				{
 					SerializationUtil.WriteInt(o, x.timeStart);
 					SerializationUtil.WriteString(o, x.jsonResult);
@@ -61,7 +61,7 @@ namespace GameServer
 				int page = SerializationUtil.ReadInt(Body(p));
 				List<XoSoHistory> list;
 				lock (this) list = settled.Where(h => h.userId == s.User.id).Reverse().Skip(page * PageSize).Take(PageSize).ToList();
-				s.Send(10903, w =>
+				s.Send((int)TofuCMD.CMD_XO_SO_GET_HISTORY_BOSS_SUCCESS, w =>
 				{
 					SerializationUtil.WriteInt(w, page);
 					Wire.Array(w, list, (o, h) =>
@@ -92,14 +92,14 @@ namespace GameServer
 					bosses.Add(new Boss { Id = bosses.Max(b => b.Id) + 1, Owner = a, Name = a.name, Fund = limit });
 				}
 				Login.SendBalance(s);
-				s.Send(10904, w => SerializationUtil.WriteInt(w, 1));
+				s.Send((int)TofuCMD.CMD_XO_SO_BOSS_SUCCESS, w => SerializationUtil.WriteInt(w, 1));
 			});
 			server.On(10905, (s, p) =>
 			{
 				int page = SerializationUtil.ReadInt(Body(p));
 				List<Boss> list;
 				lock (this) list = bosses.Skip(page * PageSize).Take(PageSize).ToList();
-				s.Send(10905, w =>
+				s.Send((int)TofuCMD.CMD_XOSO_BOSS_LIST, w =>
 				{
 					SerializationUtil.WriteInt(w, page);
 					Wire.Array(w, list, (o, b) =>
@@ -113,7 +113,7 @@ namespace GameServer
 					});
 				});
 			});
-			server.On(10906, (s, p) => s.Send(10906, new byte[0]));
+			server.On(10906, (s, p) => s.Send((int)TofuCMD.CMD_XO_SO_GET_BOSS_INFO_SUCCESS, new byte[0]));
 			server.On(10907, (s, p) =>
 			{
 				int page = SerializationUtil.ReadInt(Body(p));
@@ -124,7 +124,7 @@ namespace GameServer
 					boss = bosses.Any(b => b.Owner == s.User);
 					json = Json(pending.Where(x => x.Boss.Owner == s.User), page);
 				}
-				s.Send(10907, w =>
+				s.Send((int)TofuCMD.CMD_XO_SO_BET_LIST_APPLY, w =>
 				{
 					SerializationUtil.WriteInt(w, boss ? 1 : 0);
 					SerializationUtil.WriteInt(w, page);
@@ -142,14 +142,14 @@ namespace GameServer
 					pending.Remove(b);
 					b.Owner.Gold += b.money;
 				}
-				s.Send(10908, w => SerializationUtil.WriteInt(w, 1));
+				s.Send((int)TofuCMD.CMD_XO_SO_BOSS_REJECT_SUCCESS, w => SerializationUtil.WriteInt(w, 1));
 			});
 			server.On(10909, (s, p) =>
 			{
 				int page = SerializationUtil.ReadInt(Body(p));
 				string json;
 				lock (this) json = Json(pending.Where(x => x.Owner == s.User), page);
-				s.Send(10909, w =>
+				s.Send((int)TofuCMD.CMD_XO_SO_GET_BET_HISTORY_SUCCESS, w =>
 				{
 					SerializationUtil.WriteInt(w, page);
 					w.Write(SerializationUtil.SerializeStringArray(new[] { json }));
@@ -206,7 +206,7 @@ namespace GameServer
 					timer = new Timer(_ => Settle(), null, DrawSeconds * 1000, DrawSeconds * 1000);
 			}
 			Login.SendBalance(s);
-			s.Send(10902, w => SerializationUtil.WriteInt(w, 1));
+			s.Send((int)TofuCMD.CMD_XO_SO_BET_SUCCESS, w => SerializationUtil.WriteInt(w, 1));
 		}
 
 		private void Settle()
