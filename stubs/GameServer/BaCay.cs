@@ -152,7 +152,7 @@ namespace GameServer
 				Dictionary<int, long> pot = type == 1 ? g.Ga : g.Bets;
 				pot[seat] = pot.GetValueOrDefault(seat) + amount;
 				XocDia.AddMoney(t, seat, -amount);
-				t.Broadcast(3200, w =>
+				t.Broadcast((int)TofuCMD.CMD_BACAY_TIENTUONG, w =>
 				{
 					SerializationUtil.WriteInt(w, id);
 					SerializationUtil.WriteInt(w, type);
@@ -166,9 +166,9 @@ namespace GameServer
 				if (to < 0 || to == seat || t.Players[to].user.id == g.Boss)
 					return;
 				if (t.Sessions[to] == null)
-					s.Send(3202, w => SerializationUtil.WriteInt(w, 0), t.Tid(to), s.User.tid);
+					s.Send((int)TofuCMD.CMD_BACAY_SOLO_RESPONSE, w => SerializationUtil.WriteInt(w, 0), t.Tid(to), s.User.tid);
 				else
-					t.Sessions[to].Send(3201, w => SerializationUtil.WriteLong(w, amount), s.User.tid, t.Tid(to));
+					t.Sessions[to].Send((int)TofuCMD.CMD_BACAY_SOLO_REQUEST, w => SerializationUtil.WriteLong(w, amount), s.User.tid, t.Tid(to));
 			}
 			else if (code == 3202)
 			{
@@ -178,7 +178,7 @@ namespace GameServer
 					g.Bien.Add(new long[] { p.to.id, id, amount });
 				for (int i = 0; i < t.Sessions.Length; i++)
 					if (t.Sessions[i] != null)
-						t.Sessions[i].Send(3202, w =>
+						t.Sessions[i].Send((int)TofuCMD.CMD_BACAY_SOLO_RESPONSE, w =>
 						{
 							SerializationUtil.WriteInt(w, accept);
 							if (accept != 0)
@@ -194,7 +194,7 @@ namespace GameServer
 					g.KeCua.Add(new long[] { id, t.Players[to].user.id, amount });
 				for (int i = 0; i < t.Sessions.Length; i++)
 					if (t.Sessions[i] != null)
-						t.Sessions[i].Send(3203, w =>
+						t.Sessions[i].Send((int)TofuCMD.CMD_BA_CAY_KE_CUA_RESPONSE, w =>
 						{
 							SerializationUtil.WriteInt(w, ok ? 1 : 0);
 							if (ok)
