@@ -93,7 +93,7 @@ public class BauCuaScreen : MonoBehaviour
 	public void UpdateUserBalance (Balance userBalance)
 	{
 		if (userBalance.userId == Config.user.id)
-			UpdateUserBalance ((int)(Config.currentTable.info.currentMoney == 1 ? userBalance.gem : userBalance.gold));
+			UpdateUserBalance ((int)(Config.currentTable.info.currentMoney == TableInfo.TYPE_MEGA ? userBalance.gem : userBalance.gold));
 	}
 
 	public void UpdateUserBalance (int balance)

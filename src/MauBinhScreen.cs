@@ -380,7 +380,7 @@ public class MauBinhScreen : MonoBehaviour
 	{
 		MatchPlayerGame seat = SeatOf (userBalance.userId);
 		if (seat != null) {
-			seat.SetBalance (table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold);
+			seat.SetBalance (table.info.currentMoney == TableInfo.TYPE_MEGA ? userBalance.gem : userBalance.gold);
 		}
 	}
 

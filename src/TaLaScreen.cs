@@ -657,7 +657,7 @@ public class TaLaScreen : MonoBehaviour
 	{
 		MatchPlayerGame seat = SeatOf (userBalance.userId);
 		if (seat != null) {
-			seat.SetBalance (table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold);
+			seat.SetBalance (table.info.currentMoney == TableInfo.TYPE_MEGA ? userBalance.gem : userBalance.gold);
 		}
 	}
 

@@ -64,7 +64,7 @@ public class TienLenBaseScreen : MonoBehaviour
 		xamPanel.SetActive (false);
 		secondLabel.gameObject.SetActive (false);
 		infoTableLabel.text = "Bàn " + table.info.id + " - Mức cược " + Config.ConvertAmountToShortText (table.info.minBet)
-			+ (table.info.currentMoney == 2 ? "©" : "¶");
+			+ (table.info.currentMoney == TableInfo.TYPE_CHIP ? "©" : "¶");
 		SetPlayerPos ();
 		ClientRequest.requestQuickShop ();
 	}
@@ -535,7 +535,7 @@ public class TienLenBaseScreen : MonoBehaviour
 
 	public void ShowBalancePlayer (Balance userBalance)
 	{
-		StartCoroutine (ShowBalance (userBalance.userId, table.info.currentMoney == 1 ? userBalance.gem : userBalance.gold));
+		StartCoroutine (ShowBalance (userBalance.userId, table.info.currentMoney == TableInfo.TYPE_MEGA ? userBalance.gem : userBalance.gold));
 	}
 
 	// so du cua ghe, sau khi tien bay xong

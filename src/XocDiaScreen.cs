@@ -59,7 +59,7 @@ public class XocDiaScreen : MonoBehaviour
 	{
 		LockScene.Instance.SetTransparent ();
 		LockScene.Instance.gameObject.SetActive (false);
-		ShowBalance (Config.currentTable.info.currentMoney == 1 ? Config.balance.gem : Config.balance.gold);
+		ShowBalance (Config.currentTable.info.currentMoney == TableInfo.TYPE_MEGA ? Config.balance.gem : Config.balance.gold);
 		for (int i = 0; i < listPlayer.Length; i++) {
 			listPlayer [i].SetMatchPlayer (table.players [i]);
 		}
@@ -98,7 +98,7 @@ public class XocDiaScreen : MonoBehaviour
 	public void UpdateUserBalance (Balance userBalance)
 	{
 		if (userBalance.userId == Config.user.id)
-			ShowBalance (Config.currentTable.info.currentMoney == 1 ? userBalance.gem : userBalance.gold);
+			ShowBalance (Config.currentTable.info.currentMoney == TableInfo.TYPE_MEGA ? userBalance.gem : userBalance.gold);
 	}
 
 	public void UpdateUserBalance (int balance)
