@@ -68,7 +68,7 @@ public class BaCayScreen : MonoBehaviour
 		ResetTable ();
 		ChonNguoi ();
 		SetBoss (table.bossID);
-		if (table.state == 1 && table.listIdRealPlayers != null) {
+		if (table.state == Table.PLAYING && table.listIdRealPlayers != null) {
 			for (int i = 0; i < table.listIdRealPlayers.Length; i++) {
 				if (table.amountBetOfPlayer [i] > 0)
 					ReceiveBet (table.listIdRealPlayers [i], table.amountBetOfPlayer [i]);
@@ -313,7 +313,7 @@ public class BaCayScreen : MonoBehaviour
 		ResetTable ();
 		SetBoss (table.bossID);
 		long ga = myBetGa;
-		if (table.state == 1 && table.listIdRealPlayers != null) {
+		if (table.state == Table.PLAYING && table.listIdRealPlayers != null) {
 			for (int k = 0; k < table.listIdRealPlayers.Length; k++) {
 				if (table.amountBetOfPlayer [k] > 0)
 					ReceiveBet (table.listIdRealPlayers [k], table.amountBetOfPlayer [k]);

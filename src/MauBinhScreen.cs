@@ -87,7 +87,7 @@ public class MauBinhScreen : MonoBehaviour
 				listPlayer [i].homeIcon.SetActive (table.master != null && table.master.user.tid.id == p.user.tid.id);
 			}
 		}
-		startButton.SetActive (table.state == 0 && count >= 2 && table.master != null && table.master.user.tid.id == Config.user.tid.id);
+		startButton.SetActive (table.state == Table.FREE && count >= 2 && table.master != null && table.master.user.tid.id == Config.user.tid.id);
 	}
 
 	MatchPlayerGame SeatOf (int uid)
@@ -185,7 +185,7 @@ public class MauBinhScreen : MonoBehaviour
 	public void TableStart (int firstUid, Card[] listCard, int[] listHono)
 	{
 		StopAllCoroutines ();
-		table.state = 1;
+		table.state = Table.PLAYING;
 		startButton.SetActive (false);
 		foreach (CardGame c in GetComponentsInChildren<CardGame> ()) {
 			Destroy (c.gameObject);
@@ -213,7 +213,7 @@ public class MauBinhScreen : MonoBehaviour
 	{
 		table = _table;
 		SetPlayerPos ();
-		if (table.state == 1) {
+		if (table.state == Table.PLAYING) {
 			TableStart (0, listCard.ToArray (), null);
 			for (int i = 0; i < playerIds.Length; i++) {
 				if (statePlayer [i] == MatchPlayerGame.XEP_XONG) {
@@ -317,7 +317,7 @@ public class MauBinhScreen : MonoBehaviour
 				}
 			}
 		}
-		table.state = 0;
+		table.state = Table.FREE;
 		StartCoroutine (WaitForNextMatch (5f));
 	}
 

@@ -104,7 +104,7 @@ public class TaLaScreen : MonoBehaviour
 				listPlayer [i].homeIcon.SetActive (table.master != null && table.master.user.tid.id == p.user.tid.id);
 			}
 		}
-		startButton.SetActive (table.state == 0 && count >= 2 && table.master != null && table.master.user.tid.id == Config.user.tid.id);
+		startButton.SetActive (table.state == Table.FREE && count >= 2 && table.master != null && table.master.user.tid.id == Config.user.tid.id);
 	}
 
 	MatchPlayerGame SeatOf (int uid)
@@ -204,7 +204,7 @@ public class TaLaScreen : MonoBehaviour
 	public void TableStart (int firstUid, Card[] listCard)
 	{
 		StopAllCoroutines ();
-		table.state = 1;
+		table.state = Table.PLAYING;
 		startButton.SetActive (false);
 		foreach (CardGame c in GetComponentsInChildren<CardGame> ()) {
 			Destroy (c.gameObject);
@@ -239,7 +239,7 @@ public class TaLaScreen : MonoBehaviour
 	{
 		table = _table;
 		SetPlayerPos ();
-		if (table.state == 1) {
+		if (table.state == Table.PLAYING) {
 			TableStart (0, listCard.ToArray ());
 			ActiveCuocLon (table.cuoclon);
 			for (int i = 1; i < listPlayer.Length; i++) {
@@ -594,7 +594,7 @@ public class TaLaScreen : MonoBehaviour
 				seat.SetMatchEndTL (result.rank, result.totalGold, result.type);
 			}
 		}
-		table.state = 0;
+		table.state = Table.FREE;
 		StartCoroutine (WaitForNextMatch (5f));
 	}
 

@@ -84,7 +84,7 @@ public class TienLenBaseScreen : MonoBehaviour
 			if (player != null)
 				count++;
 		}
-		startButton.SetActive (table.state == 0 && count >= 2 && table.master.user.id == Config.user.id);
+		startButton.SetActive (table.state == Table.FREE && count >= 2 && table.master.user.id == Config.user.id);
 	}
 
 	MatchPlayerGame GetPlayer (int uid)
@@ -188,7 +188,7 @@ public class TienLenBaseScreen : MonoBehaviour
 		SoundManager.Instance.vanmoi ();
 		ClearHand ();
 		ClearTable ();
-		table.state = 1;
+		table.state = Table.PLAYING;
 		table.baoXamID = 0;
 		lastCastId = 0;
 		startButton.SetActive (false);
@@ -501,7 +501,7 @@ public class TienLenBaseScreen : MonoBehaviour
 		secondLabel.gameObject.SetActive (false);
 		main.SetActive (false);
 		xamPanel.SetActive (false);
-		table.state = 0;
+		table.state = Table.FREE;
 		foreach (TienLenPlayerResult result in listResult) {
 			MatchPlayerGame player = GetPlayer (result.userId);
 			if (player != null)
@@ -527,7 +527,7 @@ public class TienLenBaseScreen : MonoBehaviour
 	{
 		table = _table;
 		SetPlayerPos ();
-		if (table.state == 1) {
+		if (table.state == Table.PLAYING) {
 			TableStart (0, listCard.ToArray ());
 			ShowTurn (currentTurnPlayerID);
 		}
