@@ -283,8 +283,7 @@ namespace GameServer
 		{
 			lock (Sync)
 			{
-				TID who = t.Tid(seat);
-				t.Broadcast(code, w => { }, who);
+				t.Broadcast(code, w => { }, t.Tid(seat));
 				if (t.Sessions[seat] != null)
 					seated.Remove(t.Sessions[seat]);
 				t.Players[seat] = null;
