@@ -26,7 +26,7 @@ public class TienLenTests
     static ScreenBase Rules(Type rules, string table = null, int typeAction = -2)
     {
         Host.Reset();
-        Config.gameTID = new TID(0, 3, rules == typeof(TienLenMienNamScreen) ? "tlmn" : "tldl");
+        Config.gameTID = new TID(0, TID.TYPE_ROOM, rules == typeof(TienLenMienNamScreen) ? "tlmn" : "tldl");
         GameObject root = new GameObject("screen");
         TienLenBaseScreen screen = root.AddComponent<TienLenBaseScreen>();
         ScreenBase r = (ScreenBase)root.AddComponent(rules);
@@ -243,12 +243,12 @@ public class TienLenTests
     public void NorthernAndXamAnswersFollowColourSuitOrRank()
     {
         Host.Reset();
-        Config.gameTID = new TID(0, 3, "tlmb");
+        Config.gameTID = new TID(0, TID.TYPE_ROOM, "tlmb");
         Assert.NotNull(ConfigCardGameManager.findDupLonHonTLMB(Hand("7s 7c 9d 9h"), 2, null, Hand("5s 5c"), false));
         Assert.Null(ConfigCardGameManager.findDupLonHonTLMB(Hand("9d 9h"), 2, null, Hand("5s 5c"), false));
         Assert.NotNull(ConfigCardGameManager.findSanhTLMB(Hand("6h 7h 8h"), null, Hand("3h 4h 5h"), false));
         Assert.Null(ConfigCardGameManager.findSanhTLMB(Hand("6h 7s 8h"), null, Hand("3h 4h 5h"), false));
-        Config.gameTID = new TID(0, 3, "xam");
+        Config.gameTID = new TID(0, TID.TYPE_ROOM, "xam");
         List<CardGame> table = Hand("5s 5c");
         Assert.NotNull(ConfigCardGameManager.findDupLonHonXam(Hand("6d 6h"), 2, null, table[1], false));
         Assert.Null(ConfigCardGameManager.findDupLonHonXam(Hand("5d 5h"), 2, null, table[1], false));
