@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using tofu.god.model;
 
 public class BingoMainScript : MonoBehaviour
 {
@@ -51,7 +52,7 @@ public class BingoMainScript : MonoBehaviour
 		string text = string.Empty;
 		for (int i = 0; i < listBingo.Count; i++) {
 			BingoInfo info = listBingo [i];
-			text += (i == indexBingo ? "> #" : "  #") + info.id + "  " + Config.FormatGold (info.prize.amount) + (info.prize.itemId == 1 ? " ¶" : " ©")
+			text += (i == indexBingo ? "> #" : "  #") + info.id + "  " + Config.FormatGold (info.prize.amount) + (info.prize.itemId == Gift.GEM ? " ¶" : " ©")
 				+ "  " + info.cellSelected + "/" + info.cellCount + "  " + (info.cellPriceGem > 0 ? info.cellPriceGem + " ¶" : info.cellPriceGold + " ©") + "\n";
 		}
 		txtDanhSach.text = text;
