@@ -806,7 +806,7 @@ public class TienLenMienNamDemLaScreen : MonoBehaviour, ScreenBase
 			} else {
 				type = DOI;
 			}
-		} else if (ConfigCardGameManager.findSanh (listCardGameInMyHand, null, null, false) != null && ConfigCardGameManager.findSanh (listCardGameInMyHand, null, null, false).Count == listCardGameInMyHand.Count) {
+		} else if (ConfigCardGameManager.findSanh (listCardGameInMyHand, null, null, false)?.Count == listCardGameInMyHand.Count) {
 			type = SANH;
 		}
 		listCards = newListCards;

@@ -616,7 +616,7 @@ public class TienLenMienNamScreen : MonoBehaviour, ScreenBase
 		{
 			type = listCardGameInMyHand[0].card.rank == 0 ? DOIHEO : DOI;
 		}
-		else if (ConfigCardGameManager.findSanh(listCardGameInMyHand, null, null, false) != null && ConfigCardGameManager.findSanh(listCardGameInMyHand, null, null, false).Count == count)
+		else if (ConfigCardGameManager.findSanh(listCardGameInMyHand, null, null, false)?.Count == count)
 		{
 			type = SANH;
 		}
