@@ -235,7 +235,7 @@ public class SupportDetail : MonoBehaviour
 	public void ReceiveSupportMessage ()
 	{
 		LockScene.Instance.gameObject.SetActive(false);
-		string result = Config.user.name + ": " + newMessage;
+		string result = "@@: " + newMessage;
 		listSupportViews.Add (result);
 		ShowListSupport ();
 	}

@@ -74,7 +74,8 @@ public class ShopProfileTests
         Assert.Contains("txtTitle: No.1  Lỗi nạp thẻ", p.WaitFor(answer));
         p.Send("type SupportDetail.txtMessage Cảm ơn");
         p.Send("click SupportDetail.TouchSendSupportDetail");
-        p.WaitFor("txtContent: Cảm ơn");
+        // the sent line is shown on the player's own side
+        p.WaitFor("itemMySupportDetailPrefab(Clone)/txtContent/txtContent: Cảm ơn");
     }
 
     [Theory]
