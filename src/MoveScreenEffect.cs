@@ -2,10 +2,10 @@
  * Slides six groups of interface objects into place from fixed off-screen coordinates and back out
  * again, each group along one axis. On enable, setSpecialPossition first places listed objects at
  * given world positions. setFirstPosition then records every object's local position as its rest
- * point and moves the active ones off-screen, and a large collider is created as a lock. move
- * tweens each object back with a per-index stagger, and the tween judged to end last removes the
- * lock. DestroyScreen runs moveback, which sends objects out in reverse order at double time scale
- * and sets onFinish when the longest exit ends.
+ * point, on the first enable only, and moves the active ones off-screen, and a large collider is
+ * created as a lock. move tweens each object back with a per-index stagger, and the tween judged
+ * to end last removes the lock. DestroyScreen runs moveback, which sends objects out in reverse
+ * order at double time scale and sets onFinish when the longest exit ends.
  */
 using UnityEngine;
 using System.Collections;
@@ -211,27 +211,21 @@ public class MoveScreenEffect : MonoBehaviour {
     }
 
     /// <summary>
-    /// Clears and refills the rest-position lists, so calling it again re-captures whatever
-    /// positions the objects have at that moment, including mid-tween ones.
+    /// Records each element's rest position the first time it is seen; later calls keep it, so an
+    /// element moved off-screen by an exit or caught mid-tween still slides back to its place.
     /// </summary>
     public void setFirstPosition() {
         onFinish = false;
-
-        listPositionDown.Clear();
-        listPositionUp.Clear();
-        listPositionLeftTop.Clear();
-        listPositionLeftBottom.Clear();
-        listPositionRightTop.Clear();
-        listPositionRightBottom.Clear();
 
         //tạo vị trí xuất phát
         if (ListObjectMoveDown != null && ListObjectMoveDown.Count > 0) {
             // Down objects start at y = +rangeMoveY and drop into place.
             for (int i = 0; i < ListObjectMoveDown.Count; i++) {
-                // A rest position is recorded for every element, active or not, to keep indices
-                // aligned with the object list.
-                Vector3 vt = ListObjectMoveDown[i].transform.localPosition;
-                listPositionDown.Add(vt);
+                // A rest position is recorded once for every element, active or not, to keep indices
+                // aligned with the object list; a later enable finds it where the last exit left it.
+                if (listPositionDown.Count == i)
+                    listPositionDown.Add(ListObjectMoveDown[i].transform.localPosition);
+                Vector3 vt = listPositionDown[i];
 				// Inactive objects stay at their rest point; move also skips them, so they need no
 				// start position.
 				if (ListObjectMoveDown [i].gameObject.activeSelf)
@@ -242,8 +236,9 @@ public class MoveScreenEffect : MonoBehaviour {
         // Up objects start at y = -rangeMoveY, below their rest point, and rise into place.
         if (ListObjectMoveUp != null && ListObjectMoveUp.Count > 0) {
             for (int i = 0; i < ListObjectMoveUp.Count; i++) {
-                Vector3 vt = ListObjectMoveUp[i].transform.localPosition;
-                listPositionUp.Add(vt);
+                if (listPositionUp.Count == i)
+                    listPositionUp.Add(ListObjectMoveUp[i].transform.localPosition);
+                Vector3 vt = listPositionUp[i];
 				if (ListObjectMoveUp [i].gameObject.activeSelf)
 					ListObjectMoveUp [i].transform.localPosition = new Vector3 (vt.x, -rangeMoveY, vt.z);
             }
@@ -253,8 +248,9 @@ public class MoveScreenEffect : MonoBehaviour {
         // at -rangeMoveX and travel rightward.
         if (ListObjectMoveLeftTop != null && ListObjectMoveLeftTop.Count > 0) {
             for (int i = 0; i < ListObjectMoveLeftTop.Count; i++) {
-                Vector3 vt = ListObjectMoveLeftTop[i].transform.localPosition;
-                listPositionLeftTop.Add(vt);
+                if (listPositionLeftTop.Count == i)
+                    listPositionLeftTop.Add(ListObjectMoveLeftTop[i].transform.localPosition);
+                Vector3 vt = listPositionLeftTop[i];
 				if (ListObjectMoveLeftTop [i].gameObject.activeSelf)
 					ListObjectMoveLeftTop [i].transform.localPosition = new Vector3 (rangeMoveX, vt.y, vt.z);
             }
@@ -262,8 +258,9 @@ public class MoveScreenEffect : MonoBehaviour {
 
         if (ListObjectMoveLeftBottom != null && ListObjectMoveLeftBottom.Count > 0) {
             for (int i = 0; i < ListObjectMoveLeftBottom.Count; i++) {
-                Vector3 vt = ListObjectMoveLeftBottom[i].transform.localPosition;
-                listPositionLeftBottom.Add(vt);
+                if (listPositionLeftBottom.Count == i)
+                    listPositionLeftBottom.Add(ListObjectMoveLeftBottom[i].transform.localPosition);
+                Vector3 vt = listPositionLeftBottom[i];
 				if (ListObjectMoveLeftBottom [i].gameObject.activeSelf)
 					ListObjectMoveLeftBottom [i].transform.localPosition = new Vector3 (rangeMoveX, vt.y, vt.z);
             }
@@ -271,8 +268,9 @@ public class MoveScreenEffect : MonoBehaviour {
 
         if (ListObjectMoveRightTop != null && ListObjectMoveRightTop.Count > 0) {
             for (int i = 0; i < ListObjectMoveRightTop.Count; i++) {
-                Vector3 vt = ListObjectMoveRightTop[i].transform.localPosition;
-                listPositionRightTop.Add(vt);
+                if (listPositionRightTop.Count == i)
+                    listPositionRightTop.Add(ListObjectMoveRightTop[i].transform.localPosition);
+                Vector3 vt = listPositionRightTop[i];
 				if (ListObjectMoveRightTop [i].gameObject.activeSelf)
 					ListObjectMoveRightTop [i].transform.localPosition = new Vector3 (-rangeMoveX, vt.y, vt.z);
             }
@@ -280,8 +278,9 @@ public class MoveScreenEffect : MonoBehaviour {
 
         if (ListObjectMoveRightBottom != null && ListObjectMoveRightBottom.Count > 0) {
             for (int i = 0; i < ListObjectMoveRightBottom.Count; i++) {
-                Vector3 vt = ListObjectMoveRightBottom[i].transform.localPosition;
-                listPositionRightBottom.Add(vt);
+                if (listPositionRightBottom.Count == i)
+                    listPositionRightBottom.Add(ListObjectMoveRightBottom[i].transform.localPosition);
+                Vector3 vt = listPositionRightBottom[i];
 				if (ListObjectMoveRightBottom [i].gameObject.activeSelf)
 					ListObjectMoveRightBottom [i].transform.localPosition = new Vector3 (-rangeMoveX, vt.y, vt.z);
             }
