@@ -32,6 +32,7 @@ public class FriendPopup : MonoBehaviour
 	public tk2dUIToggleButton moiBanFBToggleButton;
 
 	public GameObject vungMenu;
+	private int userDataRetries;
 
 	public FriendPopup ()
 	{
@@ -113,6 +114,7 @@ public class FriendPopup : MonoBehaviour
 			AccessToken aToken = AccessToken.CurrentAccessToken;
 			Debug.Log ("User logged in : " + aToken.UserId + " - expire at : " + aToken.ExpirationTime + "\nresult = " + result.RawResult);
 			//getData id,name,picture all public
+			userDataRetries = 0;
 			FB.API ("/me?fields=id,name,picture", HttpMethod.GET, CallbackGetUserData);
 
 
@@ -125,12 +127,14 @@ public class FriendPopup : MonoBehaviour
 	
 		if (result == null) {
 			Debug.Log ("getuserinfo result null");
-			FB.API ("/me?fields=id,name,picture", HttpMethod.GET, CallbackGetUserData);
+			if (userDataRetries++ < 3)
+				FB.API ("/me?fields=id,name,picture", HttpMethod.GET, CallbackGetUserData);
 		
 		} else {
 			if (result.Error != null) {
 				Debug.Log ("GetUserInfo Error = " + result.Error);
-				FB.API ("/me?fields=id,name,picture", HttpMethod.GET, CallbackGetUserData);
+				if (userDataRetries++ < 3)
+					FB.API ("/me?fields=id,name,picture", HttpMethod.GET, CallbackGetUserData);
 			} else {
 				Debug.Log ("GetUserInfoSuccess result = " + result.RawResult);
 			
