@@ -186,9 +186,9 @@ public class EventTests
         a.Send("click ListGameScreen.ShowXoSo");
         a.Send("type XoSoPopup.inputGioiHan 50000");
         a.Send("click XoSoPopup.LamNhaCai");
-        a.WaitFor("txtName: " + name);
+        a.WaitFor("itemNhaCaiPrefab(Clone)/txtName/txtName: " + name);
         b.Send("click ListGameScreen.ShowXoSo");
-        b.WaitFor("txtName: " + name);
+        b.WaitFor("itemNhaCaiPrefab(Clone)/txtName/txtName: " + name);
         b.Send("click ItemXoSoNhaCai.TouchItem 2");
         b.Send("type XoSoPopup.inputSo 27");
         b.Send("type XoSoPopup.inputTien 5000");
