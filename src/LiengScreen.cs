@@ -110,9 +110,7 @@ public class LiengScreen : MonoBehaviour
 			} else if (table.info.currentMoney == 1) {
 				infoTableLabel.text += "¶";
 			}
-		}
-		// neu vao game moi
-		if (table != null) {
+			// neu vao game moi
 			TableJoin (table);
 		} else {
 			// neu vao game tu home
