@@ -425,7 +425,7 @@ public class BingoBoardMainScript : MonoBehaviour
                 this.thongbao.showBingoBetResult(null, listSuccess.ToArray());
             }
         }
-        for (int i = 0; !wasLocked && i < arrBet.GetLength(0); i++)
+        for (int i = 0; i < arrBet.GetLength(0); i++)
         {
 
             bingo.cells[arrBet[i]] = tidFrom;
